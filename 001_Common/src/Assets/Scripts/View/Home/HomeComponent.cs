@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace Common
+{
+    [Serializable]
+    public class FurniturePosInfoList
+    {
+        public List<FurniturePosInfo> PosList;
+    }
+}

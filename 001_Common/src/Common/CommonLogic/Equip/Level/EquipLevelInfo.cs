@@ -1,0 +1,8 @@
+namespace Common
+{
+    public class EquipLevelInfo
+    {
+        public int Level;
+        public int Exp;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common
+{
+    public class EquipLevelMatInfo
+    {
+        public int Id;
+        public int Exp;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common
+{
+    public class EquipRefineInfo
+    {
+        public int Level;
+        public int Money;
+    }
+}

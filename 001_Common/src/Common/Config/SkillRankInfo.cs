@@ -1,0 +1,8 @@
+namespace Common
+{
+    public class SkillRankInfo
+    {
+        public int Rank;
+        public int Piece;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+using UnityEngine;
+namespace Common
+{
+    [System.Serializable]
+    public class GameCharacterComponentInfo : EcComponentInfo
+    {
+        public bool DestroyOnDie;
+    }
+}

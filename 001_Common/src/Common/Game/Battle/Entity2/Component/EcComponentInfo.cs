@@ -1,0 +1,9 @@
+namespace Common
+{
+    public class EcComponentInfo
+    {
+        public virtual void Init()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common
+{
+    class PassiveSkillManager
+    {
+        public PassiveSkillManager()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using MessagePack;
+using GFrameCore;
+
+namespace Common
+{
+    [MessagePackObject]
+    public class StatusAutoDestroyComponent : StatusBaseComponent
+    {
+        public override ushort GetOpCode()
+        {
+            return 12753;
+        }
+    }
+}

@@ -1,0 +1,688 @@
+using System.Collections.Generic;
+
+namespace Common
+{
+    /// <summary>
+    /// 长整型列表
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2008)] 
+    public class LongList : MySerializable
+    {
+        [MessagePack.Key(0)] public List<long> ValArray;
+        
+        public override ushort GetOpCode()
+        {
+            return 2008;
+        }
+
+        public static implicit operator List<long>(LongList d)
+        {
+            return d != null ? d.ValArray : null;
+        }
+        
+        public static implicit operator LongList(List<long> l)
+        {
+            return l != null ? new LongList { ValArray = new List<long>(l) } : null;
+        }
+        
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2003)] 
+    public class IntList : MySerializable
+    {
+        [MessagePack.Key(0)] public List<int> ValArray;
+        
+        public override ushort GetOpCode()
+        {
+            return 2003;
+        }
+
+        public static implicit operator List<int>(IntList d)
+        {
+            return d != null ? d.ValArray : null;
+        }
+        
+        public static implicit operator IntList(List<int> l)
+        {
+            return l != null ? new IntList { ValArray = new List<int>(l) } : null;
+        }
+        
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2020)] 
+    public class Vector3List : MySerializable
+    {
+        [MessagePack.Key(0)] public List<UnityEngine.Vector3> ValArray;
+        
+        public override ushort GetOpCode()
+        {
+            return 2020;
+        }
+
+        public static implicit operator List<UnityEngine.Vector3>(Vector3List d)
+        {
+            return d != null ? d.ValArray : null;
+        }
+        
+        public static implicit operator Vector3List(List<UnityEngine.Vector3> l)
+        {
+            return l != null ? new Vector3List { ValArray = new List<UnityEngine.Vector3>(l) } : null;
+        }
+        
+    }
+    
+    /// <summary>
+    /// 整型和布尔数据
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2009)]
+    public class IntBoolData : MySerializable
+    {
+        [MessagePack.Key(0)] public int Val;
+
+        [MessagePack.Key(1)] public bool ValB;
+
+        public override ushort GetOpCode()
+        {
+            return 2009;
+        }
+    }
+    
+    /// <summary>
+    /// 消息数据
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2016)]
+    public class MessageData : MySerializable
+    {
+        public virtual void Reset()
+        {
+            
+        }
+        public override ushort GetOpCode()
+        {
+            return 2016;
+        }
+    }
+    
+    /// <summary>
+    /// 对象数据
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2011)]
+    public class ObjData : MySerializable
+    {
+        [MessagePack.Key(0)] public MySerializable Obj;
+        
+        public override ushort GetOpCode()
+        {
+            return 2011;
+        }
+    }
+    
+    
+    
+    /// <summary>
+    /// 对象列表数据
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2012)]
+    public class ObjListData : MySerializable
+    {
+        [MessagePack.Key(0)] public List<MySerializable> ObjList;
+        
+        public override ushort GetOpCode()
+        {
+            return 2012;
+        }
+    }
+    
+    /// <summary>
+    /// 字符串整型列表数据
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2013)]
+    public class StringIntListData : MySerializable
+    {
+        [MessagePack.Key(0)] public List<int> IntList = new List<int>();
+
+        [MessagePack.Key(1)] public string Str;
+
+        public override ushort GetOpCode()
+        {
+            return 2013;
+        }
+    }
+
+    /// <summary>
+    /// 整型和字符串数据
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2010)]
+    public class IntStringData : MySerializable
+    {
+        [MessagePack.Key(0)] public int Int;
+
+        [MessagePack.Key(1)] public string Str;
+
+        public override ushort GetOpCode()
+        {
+            return 2010;
+        }
+    }
+    
+    /// <summary>
+    /// 字符串集合
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2018)]
+    public class StringSet : MySerializable
+    {
+        [MessagePack.Key(0)] public HashSet<string> Set = new HashSet<string>();
+
+        public static implicit operator HashSet<string>(StringSet set)
+        {
+            return set != null ? set.Set : null;
+        }
+        
+        public static implicit operator StringSet(HashSet<string> set)
+        {
+            return set != null ? new StringSet { Set = new HashSet<string>(set) } : null;
+        }
+        
+        public override ushort GetOpCode()
+        {
+            return 2018;
+        }
+    }
+    
+    /// <summary>
+    /// 整型集合
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2019)]
+    public class IntSet : MySerializable
+    {
+        [MessagePack.Key(0)] public HashSet<int> Set = new HashSet<int>();
+        
+        public static implicit operator HashSet<int>(IntSet set)
+        {
+            return set != null ? set.Set : null;
+        }
+        
+        public static implicit operator IntSet(HashSet<int> set)
+        {
+            return set != null ? new IntSet { Set = new HashSet<int>(set) } : null;
+        }
+        
+        public override ushort GetOpCode()
+        {
+            return 2019;
+        }
+    }
+
+    /// <summary>
+    /// 请求
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2014)]
+    public class RequestData : MySerializable
+    {
+        public override ushort GetOpCode()
+        {
+            return 2014;
+        }
+    }
+
+    /// <summary>
+    /// 响应
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2015)]
+    public class ResponseData : MySerializable
+    {
+        public override ushort GetOpCode()
+        {
+            return 2015;
+        }
+    }
+    
+    /// <summary>
+    /// 组件心跳
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2500)]
+    public class ManagerAliveData : MySerializable
+    {
+        [MessagePack.Key(0)] public int Weight;
+        
+        public override ushort GetOpCode()
+        {
+            return 2500;
+        }
+    }
+    
+    /// <summary>
+    /// 广播请求
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2501)]
+    public class BroadcastRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public int ReqType;
+        [MessagePack.Key(1)] public object Req;
+        
+        public override ushort GetOpCode()
+        {
+            return 2501;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3003)]
+    public class PlayerAwardRequest : RequestData
+    {
+        [MessagePack.Key(0)] public List<PlayerSingleAwardData> DataList = new List<PlayerSingleAwardData>();
+        [MessagePack.Key(1)] public AwardSourceData SourceData;
+
+        public override ushort GetOpCode()
+        {
+            return 3003;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3005)]
+    public class PlayerAwardRequestList : RequestData
+    {
+        [MessagePack.Key(0)] public List<PlayerAwardRequest> DataList = new List<PlayerAwardRequest>();
+
+        public override ushort GetOpCode()
+        {
+            return 3005;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3013)]
+    public class PlayerGameNextRoundRequest : MessageData
+    {
+        [MessagePack.Key(0)] public long GameId;
+        
+        [MessagePack.Key(1)] public int CurRound;
+        
+        public override ushort GetOpCode()
+        {
+            return 3013;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3004)]
+    public class PlayerAwardMsg : MessageData
+    {
+        [MessagePack.Key(0)] public List<AwardData> DataList = new List<AwardData>();
+        
+        [MessagePack.Key(1)] public AwardSourceData SourceData;
+
+        public override ushort GetOpCode()
+        {
+            return 3004;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3019)]
+    public class PlayerChangeMapRequest : RequestData
+    {
+        [MessagePack.Key(0)] public MapType MapType;
+
+        [MessagePack.Key(1)] public int ClassId;
+        
+        public override ushort GetOpCode()
+        {
+            return 3019;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3002)]
+    public class PlayerGameRecordMsg : MessageData
+    {
+        [MessagePack.Key(0)] public List<MessageData> RecordList = new List<MessageData>();
+
+        public override ushort GetOpCode()
+        {
+            return 3002;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3016)]
+    public class PlayerBagUpdateMsg : MessageData
+    {
+        [MessagePack.Key(0)] public int Index;
+
+        [MessagePack.Key(1)] public int Count;
+        
+        public override ushort GetOpCode()
+        {
+            return 3016;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3000)]
+    public class PlayerConnectMsg : MessageData
+    {
+        [MessagePack.Key(0)] public int Handle;
+
+        [MessagePack.Key(1)] public Player Player;
+
+        [MessagePack.Key(2)] public bool EnterLobby = true;
+
+        [MessagePack.Key(3)] public long Time;
+
+        public override ushort GetOpCode()
+        {
+            return 3000;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerDebugApplySkillRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long GameId;
+
+        [MessagePack.Key(1)] public int CharacterId;
+
+        [MessagePack.Key(2)] public int SkillIndex;
+        
+        [MessagePack.Key(3)] public Pos2d TargetPos;
+
+        public override ushort GetOpCode()
+        {
+            return 53297;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerDebugChangeEquipRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long GameId;
+
+        [MessagePack.Key(1)] public int CharacterId;
+
+        [MessagePack.Key(2)] public int EquipId;
+
+        [MessagePack.Key(3)] public int Level;
+
+        [MessagePack.Key(4)] public int UpgradeLevel;
+
+        [MessagePack.Key(5)] public List<int> RefineLevels;
+
+        public override ushort GetOpCode()
+        {
+            return 23143;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerDebugChangeSkillRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long GameId;
+
+        [MessagePack.Key(1)] public int CharacterId;
+
+        [MessagePack.Key(2)] public int SkillIndex;
+        
+        [MessagePack.Key(3)] public int SkillId;
+        
+        [MessagePack.Key(4)] public int Level;
+
+        [MessagePack.Key(5)] public int Rank;
+
+        public override ushort GetOpCode()
+        {
+            return 8745;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerDebugMoveRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long GameId;
+
+        [MessagePack.Key(1)] public int CharacterId;
+        
+        [MessagePack.Key(2)] public Pos2d TargetPos;
+
+        public override ushort GetOpCode()
+        {
+            return 25396;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerDebugSpawnMonsterRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long GameId;
+
+        [MessagePack.Key(1)] public int MonsterId;
+
+        [MessagePack.Key(2)] public int Level;
+
+        [MessagePack.Key(3)] public int Faction;
+        
+        [MessagePack.Key(4)] public Pos2d Pos;
+
+        [MessagePack.Key(5)] public Direction Rot;
+
+        public override ushort GetOpCode()
+        {
+            return 22987;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerDebugStageMopupRequest : RequestData
+    {
+        [MessagePack.Key(0)] public int Count;
+
+        public override ushort GetOpCode()
+        {
+            return 42190;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(1525)]
+    public class PlayerGameEndListenerData : MySerializable
+    {
+        [MessagePack.Key(0)] public long MapId;
+
+        [MessagePack.Key(1)] public long PlayerId;
+        
+        [MessagePack.Key(2)] public MySerializable UserData;
+        
+        public override ushort GetOpCode()
+        {
+            return 1525;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3017)]
+    public class PlayerMapMoveRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long MapId;
+        
+        [MessagePack.Key(1)] public List<UnityEngine.Vector3> Path;
+
+        [MessagePack.Key(2)] public int MoveMask;
+        
+        public override ushort GetOpCode()
+        {
+            return 3017;
+        }
+    }
+
+    public class PlayerEndUseFurnitureRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public long MapId;
+
+        public override ushort GetOpCode()
+        {
+            return 15477;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerHomeFurnitureEditAddInfo
+    {
+        [MessagePack.Key(0)] public int ClassId;
+
+        [MessagePack.Key(1)] public UnityEngine.Vector3 Pos;
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerHomeFurnitureEditRemoveInfo
+    {
+        [MessagePack.Key(0)] public int EntityId;
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerHomeFurnitureEditMoveInfo
+    {
+        [MessagePack.Key(0)] public int EntityId;
+
+        [MessagePack.Key(1)] public UnityEngine.Vector3 Pos;
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(3015)]
+    public class PlayerHomeFurnitureEditRequest : RequestData
+    {
+        [MessagePack.Key(0)] public long MapId;
+
+        [MessagePack.Key(1)] public List<PlayerHomeFurnitureEditAddInfo> AddInfos;
+
+        [MessagePack.Key(2)] public List<PlayerHomeFurnitureEditRemoveInfo> RemoveInfos;
+
+        [MessagePack.Key(3)] public List<PlayerHomeFurnitureEditMoveInfo> MoveInfos;
+
+        public override ushort GetOpCode()
+        {
+            return 3015;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(1517)]
+    public class PlayerSingleAwardData : MySerializable
+    {
+        [MessagePack.Key(0)] public int Id;
+
+        [MessagePack.Key(1)] public int Amount;
+
+        [MessagePack.Key(2)] public Dictionary<string, ItemParam> ParamDict;
+
+        public override ushort GetOpCode()
+        {
+            return 1517;
+        }
+    }
+
+    public class PlayerItemMergeRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public int ItemId;
+        
+        [MessagePack.Key(1)] public int Amount;
+
+        public override ushort GetOpCode()
+        {
+            return 4836;
+        }
+    }
+
+    public class PlayerItemSplitRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public Dictionary<int, int> ItemIndexDict;
+
+        public override ushort GetOpCode()
+        {
+            return 16976;
+        }
+    }
+
+    public class PlayerEquipSkillRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public ItemType SkillKind;
+        
+        [MessagePack.Key(1)] public int Slot;
+
+        [MessagePack.Key(2)] public int Index;
+        
+        public override ushort GetOpCode()
+        {
+            return 20931;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerEquipLevelUpRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public int EquipIndex;
+
+        [MessagePack.Key(1)] public Dictionary<int, int> Materials;
+
+        public override ushort GetOpCode()
+        {
+            return 25101;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerEquipLevelUpResponse : MySerializable
+    {
+        [MessagePack.Key(0)] public PlayerRemoveItemsResponse RemoveItems;
+        
+        [MessagePack.Key(1)] public int Level;
+        
+        [MessagePack.Key(2)] public int Exp;
+
+        public override ushort GetOpCode()
+        {
+            return 25267;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerEquipRefineRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public int EquipIndex;
+
+        [MessagePack.Key(1)] public List<int> MaterialsIndex;
+
+        public override ushort GetOpCode()
+        {
+            return 45177;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    public class PlayerEquipRefineResponse : MySerializable
+    {
+        [MessagePack.Key(0)] public PlayerRemoveItemsResponse RemoveItems;
+
+        [MessagePack.Key(1)] public List<int> PropIndex;
+
+        public override ushort GetOpCode()
+        {
+            return 22373;
+        }
+    }
+}

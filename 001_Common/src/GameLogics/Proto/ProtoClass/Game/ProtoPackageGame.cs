@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+
+namespace Common
+{
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4000)]
+    public class GameStartMsg : MessageData
+    {
+        [MessagePack.Key(0)] public EcContainer Game;
+
+        [MessagePack.Key(1)] public int Faction;
+
+        public override ushort GetOpCode()
+        {
+            return 4000;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4001)]
+    public class GameResultMsg : MessageData
+    {
+        [MessagePack.Key(0)] public int GameClassId;
+
+        [MessagePack.Key(1)] public long GameId;
+
+        [MessagePack.Key(2)] public bool Win;
+        
+        [MessagePack.Key(3)] public int WinFaction;
+        
+        [MessagePack.Key(4)] public int Round;
+        
+        [MessagePack.Key(5)] public List<AwardData> AwardList;
+        
+        public override ushort GetOpCode()
+        {
+            return 4001;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4002)]
+    public class GameRoundMsg : MessageData
+    {
+        [MessagePack.Key(0)] public List<GameStepMsg> StepList = new List<GameStepMsg>();
+
+        public override ushort GetOpCode()
+        {
+            return 4002;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4008)]
+    public class GamePackMsg : MessageData
+    {
+        [MessagePack.Key(0)] public List<GameRoundMsg> RoundList = new List<GameRoundMsg>();
+
+        public override ushort GetOpCode()
+        {
+            return 4008;
+        }
+    }
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4003)]
+    public class GameCreateResponse : ResponseData
+    {
+        [MessagePack.Key(0)] public int NodeId;
+
+        [MessagePack.Key(1)] public int Handle;
+
+        [MessagePack.Key(2)] public long GameId;
+        
+        public override ushort GetOpCode()
+        {
+            return 4003;
+        }
+    }
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4004)]
+    public class GameEnterRequest : RequestData
+    {
+        [MessagePack.Key(0)] public List<GamePlayerInfo> PlayerList;
+
+        public override ushort GetOpCode()
+        {
+            return 4004;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4005)]
+    public class GameEntityRemoveMsg : MessageData
+    {
+        [MessagePack.Key(0)] public int EntityId;
+
+        [MessagePack.Key(1)] public MySerializable UserData;
+        
+        public override ushort GetOpCode()
+        {
+            return 4005;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4006)]
+    public class GameEntityAddMsg : MessageData
+    {
+        [MessagePack.Key(0)] public EcEntity Entity;
+
+        public override ushort GetOpCode()
+        {
+            return 4006;
+        }
+    }
+
+    /// <summary>
+    /// 让游戏开始的请求
+    /// </summary>
+    [MessagePack.MessagePackObject(false)]
+    public class GameStartRequest : MySerializable
+    {
+        [MessagePack.Key(0)] public int ClassId;
+
+        [MessagePack.Key(1)] public float Level;
+
+        [MessagePack.Key(2)] public List<GameMonsterInfo> Monsters;
+
+        [MessagePack.Key(3)] public List<int> AwardRules;
+
+        [MessagePack.Key(4)] public bool IsAwardBagItems; //奖励是否放到背包里 如果奖励是道具类型 反之进入待领取奖励列表
+        [MessagePack.Key(5)] public PlayerGameEndListenerData ListenerData;
+
+        [MessagePack.Key(6)] public int StageId;
+
+        [MessagePack.Key(7)] public Dictionary<int, int> FaildReward;
+
+        [MessagePack.Key(8)] public List<FactionInfo> FactionInfoList; // 关卡阵营信息
+
+        public override ushort GetOpCode()
+        {
+            return 32834;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(4007)]
+    public class GameStepMsg : MessageData
+    {
+        [MessagePack.Key(0)] public int MsgType;
+
+        [MessagePack.Key(1)] public byte[] Data;
+
+        [MessagePack.Key(2)] public float Time;
+
+        public override ushort GetOpCode()
+        {
+            return 4007;
+        }
+    }
+}

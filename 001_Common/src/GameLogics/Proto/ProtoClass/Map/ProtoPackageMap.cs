@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+
+namespace Common
+{
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5000)]
+    public class MapStartMsg : MessageData
+    {
+        [MessagePack.Key(0)] public EcContainer Map;
+
+        public override ushort GetOpCode()
+        {
+            return 5000;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5001)]
+    public class MapCreateResponse : ResponseData
+    {
+        [MessagePack.Key(0)] public int NodeId;
+
+        [MessagePack.Key(1)] public int Handle;
+
+        [MessagePack.Key(2)] public long MapId;
+
+        public override ushort GetOpCode()
+        {
+            return 5001;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5002)]
+    public class MapPlayerUpdateMsg : MessageData
+    {
+        [MessagePack.Key(0)] public MapPlayerInfo PlayerInfo;
+        
+        [MessagePack.Key(1)] public HashSet<string> DirtyProps;
+        
+        public override ushort GetOpCode()
+        {
+            return 5002;
+        }
+    }
+
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5004)]
+    public class MapEntityRemoveMsg : MessageData
+    {
+        [MessagePack.Key(0)] public long ContainerId;
+        
+        [MessagePack.Key(1)] public int EntityId;
+
+        [MessagePack.Key(2)] public MySerializable UserData;
+
+        public override ushort GetOpCode()
+        {
+            return 5004;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5003)]
+    public class MapEntityAddMsg : MessageData
+    {
+        [MessagePack.Key(0)] public long ContainerId;
+
+        [MessagePack.Key(1)] public EcEntity Entity;
+
+        public override ushort GetOpCode()
+        {
+            return 5003;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5005)]
+    public class MapModifactionMsg : MessageData
+    {
+        [MessagePack.Key(0)] public long ContainerId;
+        [MessagePack.Key(1)] public EcModifaction Modifaction;
+        
+        public override ushort GetOpCode()
+        {
+            return 5005;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5006)]
+    public class WorldExploreMsg : MessageData
+    {
+        [MessagePack.Key(0)] public long ContainerId;
+
+        [MessagePack.Key(1)] public List<EcEntity> EntityList;
+
+        public override ushort GetOpCode()
+        {
+            return 5006;
+        }
+    }
+    
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(5007)]
+    public class MapGameEndRequest : MessageData
+    {
+        [MessagePack.Key(0)] public long GameId;
+
+        [MessagePack.Key(1)] public long PlayerId;
+
+        [MessagePack.Key(2)] public bool End; //手动结束
+
+        [MessagePack.Key(3)] public bool Win;
+        
+        [MessagePack.Key(4)] public MySerializable UserData;
+        
+        public override ushort GetOpCode()
+        {
+            return 5007;
+        }
+    }
+}

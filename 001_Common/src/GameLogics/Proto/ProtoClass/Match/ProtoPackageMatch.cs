@@ -1,0 +1,16 @@
+namespace Common
+{
+    [MessagePack.MessagePackObject(false)]
+    [GFrameCore.ExplicitOpcode(2700)]
+    public class McPlayerOnlineResponse : ResponseData
+    {
+        [MessagePack.Key(0)] public int NodeId;
+
+        [MessagePack.Key(1)] public int Handle;
+
+        public override ushort GetOpCode()
+        {
+            return 2700;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Newtonsoft.Json;
+
+namespace Common
+{
+    public enum TaskType
+    {
+        Achievement,
+    }
+
+    public enum TimeLimitType
+    {
+        Item
+    }
+
+    public enum TaskState
+    {
+        Processing,
+        Completed,
+        Received,
+        Expired,
+        Removed
+    }
+
+    public enum UIRelPosType
+    {
+        Left,
+        Right,
+        Above,
+        Below
+    }
+}

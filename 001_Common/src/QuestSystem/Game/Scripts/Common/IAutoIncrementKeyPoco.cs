@@ -1,0 +1,7 @@
+namespace PetaPoco
+{
+    public interface IAutoIncrementKeyPoco : IPoco
+    {
+        ulong UniqueId { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using GFrameCore;
+using MessagePack;
+using Newtonsoft.Json;
+
+namespace Common {
+	[ExplicitOpcode(233)]
+	[MessagePackObject]
+	public class GameLogicComponent: EcComponent {
+		#region AttrComponents
+		private GameComponent _Game;
+
+		[IgnoreMember, JsonIgnore]
+		public GameComponent Game { get { if(_Game == null) _Game = GetComponent<GameComponent>(); return _Game; } }
+		#endregion
+
+		public override ushort GetOpCode() {
+			return 233;
+		}
+	}
+}

@@ -1,0 +1,474 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using GFrameCore;
+using MessagePack;
+using PBLib;
+using Newtonsoft.Json;
+using Common;
+
+namespace Common
+{
+    [MessagePackObject]
+    [ExplicitOpcode(3006)]
+    public class PlayerMapStopRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public Vector3 StopPos;
+        public override UInt16 GetOpCode()
+        {
+            return 3006;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(1531)]
+    public class PlayerMopUpStageRequest : MySerializable
+    {
+        [Key(0)]
+        public int StageId;
+        [Key(1)]
+        public int Count;
+        public override UInt16 GetOpCode()
+        {
+            return 1531;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(1532)]
+    public class PlayerMopUpStageResponse : MySerializable
+    {
+        [Key(0)]
+        public PlayerRemoveItemsResponse RemoveItemRep;
+        [Key(1)]
+        public List<PlayerAwardMsg> AwardList;
+        [Key(2)]
+        public Dictionary<int,int> StageCountDict = new Dictionary<int, int>();
+        public override UInt16 GetOpCode()
+        {
+            return 1532;
+        }
+    }
+    public class PlayerOpenChestRequest : MySerializable
+    {
+        [Key(0)]
+        public int ChestId;
+        [Key(1)]
+        public int OpenCount;
+        [Key(2)]
+        public int CostItemId;
+        public override UInt16 GetOpCode()
+        {
+            return 28741;
+        }
+    }
+    [MessagePackObject]
+    public class PlayerRemoveItemsResponse : ResponseData
+    {
+        [Key(0)]
+        public Dictionary<int, int> Items;
+        [Key(1)]
+        public AwardSourceData SourceData;
+        public override UInt16 GetOpCode()
+        {
+            return 37946;
+        }
+    }
+    [MessagePackObject]
+    public class PlayerSkillLevelUpRequest : MySerializable
+    {
+        [Key(0)]
+        public int SkillId;
+        public override UInt16 GetOpCode()
+        {
+            return 21322;
+        }
+    }
+    [MessagePackObject]
+    public class PlayerSkillLevelUpResponse : ResponseData
+    {
+        [Key(0)]
+        public PlayerRemoveItemsResponse RemoveItems;
+        [Key(1)]
+        public int Level;
+        public override UInt16 GetOpCode()
+        {
+            return 6484;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3008)]
+    public class PlayerStageBattleRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public int EntityId;
+        [Key(2)]
+        public Vector3 Pos;
+        public override UInt16 GetOpCode()
+        {
+            return 3008;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3012)]
+    public class PlayerStageLandRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public Vector3 Pos;
+        public override UInt16 GetOpCode()
+        {
+            return 3012;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3018)]
+    public class PlayerStageStageRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public int EntityId;
+        [Key(2)]
+        public Vector3 Pos;
+        public override UInt16 GetOpCode()
+        {
+            return 3018;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(1527)]
+    public class PlayerStageSubmitSimpleData : MySerializable
+    {
+        [Key(0)]
+        public int ItemIndex;
+        [Key(1)]
+        public int ItemId;
+        [Key(2)]
+        public int Count;
+        public override UInt16 GetOpCode()
+        {
+            return 1527;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3014)]
+    public class PlayerStageSubmitRequest : RequestData
+    {
+        [Key(0)]
+        public int MapId;
+        [Key(1)]
+        public int EntityId;
+        [Key(2)]
+        public List<PlayerStageSubmitSimpleData> DataList = new List<PlayerStageSubmitSimpleData>();
+        public override UInt16 GetOpCode()
+        {
+            return 3014;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3009)]
+    public class PlayerStageTouchRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public int EntityId;
+        public override UInt16 GetOpCode()
+        {
+            return 3009;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(1529)]
+    public class PlayerStartStageRequest : MySerializable
+    {
+        [Key(0)]
+        public int StageId;
+        [Key(1)]
+        public PlayerGameEndListenerData ListenerData;
+        [Key(2)]
+        public bool IsAwardBagItem;
+        public override UInt16 GetOpCode()
+        {
+            return 1529;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3011)]
+    public class PlayerSwitchMapRequest : RequestData
+    {
+        [Key(0)]
+        public long SourceMapId;
+        [Key(1)]
+        public MapType TargetMapType;
+        public override UInt16 GetOpCode()
+        {
+            return 3011;
+        }
+    }
+    public class PlayerTakeOffEquipRequest : MySerializable
+    {
+        [Key(0)]
+        public EquipPos EquipPos;
+        public override UInt16 GetOpCode()
+        {
+            return 26120;
+        }
+    }
+    public class PlayerTakeOffSkillRequest : MySerializable
+    {
+        [Key(0)]
+        public ItemType SkillKind;
+        [Key(1)]
+        public int Slot;
+        public override UInt16 GetOpCode()
+        {
+            return 11722;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3001)]
+    public class PlayerTransferRequest : RequestData
+    {
+        [Key(0)]
+        public int MsgType;
+        [Key(1)]
+        public MySerializable MsgData;
+        public override UInt16 GetOpCode()
+        {
+            return 3001;
+        }
+    }
+    public class PlayerUseFurnitureRequest : MySerializable
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public int FurnitureId;
+        [Key(2)]
+        public HomeBehaviour HomeBehaviour;
+        public override UInt16 GetOpCode()
+        {
+            return 40372;
+        }
+    }
+    public class PlayerWearEquipRequest : MySerializable
+    {
+        [Key(0)]
+        public EquipPos EquipPos;
+        [Key(1)]
+        public int Index;
+        public override UInt16 GetOpCode()
+        {
+            return 12999;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3007)]
+    public class PlayerWorldExploreRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public Vector3 Pos;
+        public override UInt16 GetOpCode()
+        {
+            return 3007;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(3010)]
+    public class PlayerWorldFlyRequest : RequestData
+    {
+        [Key(0)]
+        public long MapId;
+        [Key(1)]
+        public Vector3 Pos;
+        public override UInt16 GetOpCode()
+        {
+            return 3010;
+        }
+    }
+    [MessagePackObject]
+    public class AsCookie : AwardSourceData
+    {
+        [Key(3)]
+        public int Cookie;
+        public override UInt16 GetOpCode()
+        {
+            return 5238;
+        }
+    }
+    [MessagePackObject]
+    public class AsGameEnd : AwardSourceData
+    {
+        [Key(3)]
+        public long GameId;
+        public override UInt16 GetOpCode()
+        {
+            return 6342;
+        }
+    }
+    [MessagePackObject]
+    public class AsMapEntity : AwardSourceData
+    {
+        [Key(3)]
+        public long MapId;
+        [Key(4)]
+        public int EntityId;
+        [Key(5)]
+        public Vector3 Pos;
+        public override UInt16 GetOpCode()
+        {
+            return 32897;
+        }
+    }
+    [MessagePackObject]
+    public class AwardSourceData : MySerializable
+    {
+        [Key(0)]
+        public SourceOperate SourceOperate;
+        [Key(1)]
+        public bool Agio;
+        [Key(2)]
+        public bool IsBagItem;
+        public override UInt16 GetOpCode()
+        {
+            return 60480;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(2601)]
+    public class PCCreateResponse : ResponseData
+    {
+        [Key(0)]
+        public string Ip;
+        [Key(1)]
+        public int Port = 0;
+        [Key(2)]
+        public int Handle = 0;
+        [Key(3)]
+        public long PlayerId = 0;
+        public override UInt16 GetOpCode()
+        {
+            return 2601;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(2600)]
+    public class PCLoadOrPrepareResponse : ResponseData
+    {
+        [Key(0)]
+        public string Ip;
+        [Key(1)]
+        public int Port = 0;
+        [Key(2)]
+        public int Handle = 0;
+        public override UInt16 GetOpCode()
+        {
+            return 2600;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(2300)]
+    public class PMAliveResponse : ResponseData
+    {
+        [Key(0)]
+        public string Ip;
+        [Key(1)]
+        public string LanIp;
+        [Key(2)]
+        public int Port;
+        [Key(3)]
+        public int NodeId;
+        [Key(4)]
+        public int Handle;
+        [Key(5)]
+        public int Weight;
+        public override UInt16 GetOpCode()
+        {
+            return 2300;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(2301)]
+    public class PMConnectRequest : RequestData
+    {
+        [Key(0)]
+        public long PlayerId;
+
+        [Key(1)]
+        public int Cookie = 0;
+        [Key(2)]
+        public string Version;
+        [Key(3)]
+        public string ExtData;
+        public override UInt16 GetOpCode()
+        {
+            return 2301;
+        }
+    }
+    [MessagePackObject]
+    public class PlayerTaskUpdateMsg : MessageData
+    {
+        public override UInt16 GetOpCode()
+        {
+            return 2247;
+        }
+        [Key(0)]
+        public List<TaskData> TaskList = new List<TaskData>();
+        [Key(1)]
+        public List<int> RemoveTaskList = new List<int>();
+    }
+    [MessagePackObject]
+    public class Pos2dw: MySerializable
+    {
+        [Key(0)]
+        public Pos2d Pos;
+        public Pos2dw(){}
+        public Pos2dw(Pos2d p)
+        {
+            this.Pos = p;
+        }
+        public static implicit operator Pos2d(Pos2dw w)
+        {
+            return w.Pos;
+        }
+        public static implicit operator Pos2dw(Pos2d p)
+        {
+            return new Pos2dw(){
+                Pos = p
+            };
+        }
+        public override UInt16 GetOpCode()
+        {
+            return 60443;
+        }
+    }
+    [MessagePackObject]
+    [ExplicitOpcode(2017)]
+    public class Vector3w : MySerializable
+    {
+        [Key(0)]
+        public Vector3 Vec;
+        public static implicit operator Vector3(Vector3w w)
+        {
+            return w.Vec;
+        }
+        public static implicit operator Vector3w(Vector3 v)
+        {
+            return new Vector3w(){
+                Vec = v
+            };
+        }
+        public override UInt16 GetOpCode()
+        {
+            return 2017;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using GFrameCore;
+using MessagePack;
+using Newtonsoft.Json;
+
+namespace Common {
+	[ExplicitOpcode(229)]
+	[MessagePackObject]
+	[ServerOnly]
+	public class GameFailedPlayerDieComponent: GameLogicComponent {
+		public override ushort GetOpCode() {
+			return 229;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using GFrameCore;
+using MessagePack;
+using Newtonsoft.Json;
+
+namespace Common {
+	[Serializable]
+	[ExplicitOpcode(1500)]
+	[MessagePackObject]
+	[JsonObject(MemberSerialization.OptOut)]
+	public class GamePosData: MySerializable {
+		[IgnoreMember, JsonIgnore] public GamePosInfo Info;
+		[IgnoreMember, JsonIgnore] public HashSet<EcEntity> Entitys = new HashSet<EcEntity>();
+
+		public override ushort GetOpCode() {
+			return 1500;
+		}
+	}
+
+	[Serializable]
+	public class GamePosInfo {
+		public Pos2d Pos;
+		public GroundType GroundType;
+	}
+}

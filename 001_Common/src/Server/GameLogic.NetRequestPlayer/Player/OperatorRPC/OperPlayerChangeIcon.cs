@@ -1,0 +1,22 @@
+using Common;
+using System;
+
+public class OperPlayerChangeIcon
+{
+    public static void DoOperation(string icon, Action<int> callback)
+    {
+        StringData request = new StringData();
+        request.Val = icon;
+        MyNetwork.Instance.PlayerRPC(2038, request, (date, eData) =>
+        {
+            if (eData == 0)
+            {
+                MeManager.MainPlayer.Icon = icon;
+            }
+            if(callback != null)
+            {
+                callback(eData);
+            }
+        });
+    }
+}

@@ -1,0 +1,22 @@
+using Common;
+using System;
+
+public class OperPlayerChangeName
+{
+    public static void DoOperation(string name, Action<int> callback)
+    {
+        StringData request = new StringData();
+        request.Val = name;
+        MyNetwork.Instance.PlayerRPC(2039, request, (date, eData) =>
+        {
+            if (eData == 0)
+            {
+                MeManager.MainPlayer.Name = name;
+            }
+            if (callback != null)
+            {
+                callback(eData);
+            }
+        });
+    }
+}

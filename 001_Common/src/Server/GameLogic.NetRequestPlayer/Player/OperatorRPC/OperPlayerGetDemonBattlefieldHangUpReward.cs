@@ -1,0 +1,22 @@
+using Common;
+using System;
+
+public class OperPlayerGetDemonBattlefieldHangUpReward
+{
+    public static void DoOperation(Action callback)
+    {
+        MyNetwork.Instance.PlayerRPC(2037, null, (date, eData) =>
+        {
+            if (eData == 0)
+            {
+                long curTime = TimeManager.Instance.GetTime();
+                MeManager.MainPlayer.LastDemonBattlefieldHangUpRewardTime = curTime;
+                MeManager.MainPlayer.LastDemonBattlefieldHangUpRefreshTime = curTime;
+            }
+            if(callback != null)
+            {
+                callback();
+            }
+        });
+    }
+}

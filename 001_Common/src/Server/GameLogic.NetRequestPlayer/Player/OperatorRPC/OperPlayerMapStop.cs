@@ -1,0 +1,17 @@
+using Common;
+using UnityEngine;
+
+public class OperPlayerMapStop
+{
+    public static void DoOperation(long mapId, Vector3 stopPos)
+    {
+        PlayerMapStopRequest request = new PlayerMapStopRequest();
+        request.MapId = mapId;
+        request.StopPos = stopPos;
+
+        MyNetwork.Instance.PlayerRPC(2022, request, (date, eData) =>
+        {
+
+        });
+    }
+}

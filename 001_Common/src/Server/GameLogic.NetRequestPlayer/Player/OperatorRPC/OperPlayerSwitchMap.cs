@@ -1,0 +1,16 @@
+using Common;
+
+public class OperPlayerSwitchMap
+{
+    public static void DoOperation(long sourceMapId, MapType targetMapType)
+    {
+        LogUtils.Info(string.Format("OperPlayerSwitchMap, sourceMapId:{0} targetMapType:{1}", sourceMapId, targetMapType));
+        PlayerSwitchMapRequest request = new PlayerSwitchMapRequest();
+        request.SourceMapId = sourceMapId;
+        request.TargetMapType = targetMapType;
+        MyNetwork.Instance.PlayerRPC(2012, request, (date, eData) =>
+        {
+            LogUtils.Info(string.Format("OperPlayerStartGame response, {0}", eData));
+        });
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using Common;
+
+public class OperPlayerTakeOffSkill
+{
+	public static void DoOperation(ItemType skillKind, int slot, Action callback)
+	{
+		PlayerTakeOffSkillRequest request = new PlayerTakeOffSkillRequest();
+		request.SkillKind = skillKind;
+		request.Slot = slot;
+		MyNetwork.Instance.PlayerRPC<PlayerTakeOffSkillRequest>(2028, request, (date, eData) =>
+		{
+			if (eData == 0)
+			{
+				MeManager.MainPlayer.TakeOffSkill(skillKind, slot);
+			}
+			if (callback != null)
+			{
+				callback();
+			}
+		});
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using Common;
+
+public class OperPlayerUseFurniture
+{
+	public static void DoOperation(long mapId, int furnitureId, HomeBehaviour behaviour, Action<int> callback = null)
+	{
+		PlayerUseFurnitureRequest def = new PlayerUseFurnitureRequest();
+		def.MapId = mapId;
+		def.FurnitureId = furnitureId;
+		def.HomeBehaviour = behaviour;
+		MyNetwork.Instance.PlayerRPC<PlayerUseFurnitureRequest>(2006, def, (response, ec) => 
+		{ 
+			if (callback != null)
+			{
+				callback(ec);
+			}
+		});
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using Common;
+
+public class OperPlayerWearEquip
+{
+	public static void DoOperation(EquipPos pos, int index, Action callback)
+	{
+		PlayerWearEquipRequest request = new PlayerWearEquipRequest();
+		request.EquipPos = pos;
+		request.Index = index;
+		MyNetwork.Instance.PlayerRPC<PlayerWearEquipRequest>(2029, request, (date, eData) =>
+		{
+			if (eData == 0)
+			{
+				MeManager.MainPlayer.WearEquip(pos, index);
+			}
+			if (callback != null)
+			{
+				callback();
+			}
+		});
+	}
+}

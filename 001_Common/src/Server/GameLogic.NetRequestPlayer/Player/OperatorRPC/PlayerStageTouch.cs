@@ -1,0 +1,16 @@
+using Common;
+
+public class OperPlayerStageTouch
+{
+    public static void DoOperation(long mapId, int stageId)
+    {
+        PlayerStageTouchRequest request = new PlayerStageTouchRequest();
+        request.MapId = mapId;
+        request.EntityId = stageId;
+
+        MyNetwork.Instance.PlayerRPC(2010, request, (date, eData) =>
+        {
+
+        });
+    }
+}

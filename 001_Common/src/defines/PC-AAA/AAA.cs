@@ -1,0 +1,67 @@
+using GFrameCore;
+using GodNetServer.DataStruct;
+using MessagePack;
+
+namespace Common {
+    [MessagePackObject]
+    [ExplicitOpcode(2201)]
+    public class AAALoginRequest : RequestData {
+        [Key(0)]
+        public string AccountType;
+
+        [Key(1)]
+        public string Version;
+
+        [Key(2)]
+        public AuthInfo AuthInfo;
+
+        [Key(3)]
+        public DeviceData DeviceData;
+
+        public override ushort GetOpCode() {
+            return 2201;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(2202)]
+    public class AAALoginResponse : ResponseData {
+        [Key(0)]
+        public string Ip;
+
+        [Key(1)]
+        public int Port;
+
+        [Key(2)]
+        public int Handle;
+
+        [Key(3)]
+        public long PlayerId;
+
+        [Key(4)]
+        public int Cookie;
+
+        public override ushort GetOpCode() {
+            return 2202;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(1516)]
+    public class AuthInfo : MySerializable {
+        [Key(0)]
+        public string Account;
+
+        public override ushort GetOpCode() {
+            return 1516;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(1509)]
+    public class FastLoginAuthInfo : AuthInfo {
+        public override ushort GetOpCode() {
+            return 1509;
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using GFrameCore;
+using MessagePack;
+
+namespace Common {
+    [MessagePackObject]
+    [ExplicitOpcode(2000)]
+    public class BoolData : MySerializable {
+        [Key(0)]
+        public bool Val;
+
+        public override ushort GetOpCode() {
+            return 2000;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(2004)]
+    public class StringData : MySerializable {
+        [Key(0)]
+        public string Val;
+
+        public override ushort GetOpCode() {
+            return 2004;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(2001)]
+    public class IntData : MySerializable {
+        [Key(0)]
+        public int Val;
+
+        public override ushort GetOpCode() {
+            return 2001;
+        }
+    }
+
+    #region bug
+    [MessagePackObject]
+    [ExplicitOpcode(2002)]
+    public class IntDictData : MySerializable {
+        [Key(0)]
+        public System.Collections.Generic.Dictionary<int, int> Dict = new System.Collections.Generic.Dictionary<int, int>();
+        public static implicit operator System.Collections.Generic.Dictionary<int, int>(IntDictData d) {
+            return d == null ? null : d.Dict;
+        }
+        public static implicit operator IntDictData(System.Collections.Generic.Dictionary<int, int> l) {
+            return l == null ? null : new IntDictData { Dict = new System.Collections.Generic.Dictionary<int, int>(l) };
+        }
+        public override ushort GetOpCode() {
+            return 2002;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(2005)]
+    public class StringArrayData : MySerializable {
+        [Key(0)]
+        public System.Collections.Generic.List<string> List = new System.Collections.Generic.List<string>();
+        public static implicit operator System.Collections.Generic.List<string>(StringArrayData d) {
+            return d == null ? null : d.List;
+        }
+        public static implicit operator StringArrayData(System.Collections.Generic.List<string> l) {
+            return l == null ? null : new StringArrayData { List = new System.Collections.Generic.List<string>(l) };
+        }
+        public override ushort GetOpCode() {
+            return 2005;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(2006)]
+    public class UIntData : MySerializable {
+        [Key(0)]
+        public uint Val;
+
+        public override ushort GetOpCode() {
+            return 2006;
+        }
+    }
+
+    [MessagePackObject]
+    [ExplicitOpcode(2007)]
+    public class LongData : MySerializable {
+        [Key(0)]
+        public long Val;
+
+        public override ushort GetOpCode() {
+            return 2007;
+        }
+    }
+    #endregion bug
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SplashSceneProc : MonoBehaviour
+{
+    void Start()
+    {
+        MySceneManager.Instance.EnterTargetScene();
+    }
+}

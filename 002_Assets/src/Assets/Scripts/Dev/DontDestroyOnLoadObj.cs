@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestroyOnLoadObj : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject);
+    }
+}

@@ -1,0 +1,6 @@
+using Common;
+
+public class SkillPanelSwitchData {
+    public CommonTabPanelToggle.CommonTabPanelToggleType ToggleType;
+    public object Param;
+}

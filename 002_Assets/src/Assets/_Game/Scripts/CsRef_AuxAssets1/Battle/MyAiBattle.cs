@@ -1,0 +1,7 @@
+using Common;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MyAiBattle : MyComponent<AiBattleComponent, AiBattleComponentInfo>
+{
+}

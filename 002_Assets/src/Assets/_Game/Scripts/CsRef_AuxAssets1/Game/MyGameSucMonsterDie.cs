@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyGameSucMonsterDie : MyComponent<GameSucMonsterDieComponent>
+{
+}

@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyStatusAutoDestroy : MyComponent<StatusAutoDestroyComponent>
+{
+}

@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyActionAward : MyActionBase<ActionAwardComponent>
+{
+}

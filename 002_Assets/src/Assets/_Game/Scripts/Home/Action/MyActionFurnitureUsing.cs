@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyActionFurnitureUsing : MyActionBase<ActionFurnitureUsingComponent>
+{
+}

@@ -1,0 +1,7 @@
+using Common;
+using UnityEngine;
+
+public class MyHomeActionFurniture : MyComponent<HomeActionFurnitureComponent, HomeActionFurnitureComponentInfo>
+{
+    
+}

@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyHomeFurnitureExit : MyComponent<HomeFurnitureExitComponent, HomeFurnitureExitComponentInfo>
+{
+}

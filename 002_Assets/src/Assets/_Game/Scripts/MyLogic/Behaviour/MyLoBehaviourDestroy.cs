@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyLoBehaviourDestroy : MyComponent<LoBehaviourDestroyComponent, LoBehaviourDestroyComponentInfo>
+{
+}

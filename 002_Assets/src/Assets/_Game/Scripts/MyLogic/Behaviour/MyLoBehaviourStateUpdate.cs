@@ -1,0 +1,6 @@
+using Common;
+using UnityEngine;
+
+public class MyLoBehaviourStateUpdate : MyComponent<LoBehaviourStateUpdateComponent, LoBehaviourStateUpdateComponentInfo>
+{
+}

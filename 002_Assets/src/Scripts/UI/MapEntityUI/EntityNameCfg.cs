@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EntityNameCfg : MonoBehaviour
+{
+    public EntityNameUIManager.NameUIType myUIType;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StageUI : MonoBehaviour
+{
+    public virtual void Init(MyWorldStage stage)
+    {
+    }
+}

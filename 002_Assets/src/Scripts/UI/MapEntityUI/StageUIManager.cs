@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class StageUIManager : MonoBehaviour
+{
+    private void Start()
+    {
+        MapControlManager.Instance.OnEntityClick += Instance_OnEntityClick;
+    }
+
+    private void OnDestroy()
+    {
+        if (MapControlManager.Instance != null)
+        {
+            MapControlManager.Instance.OnEntityClick -= Instance_OnEntityClick;
+        }
+    }
+
+    private void Instance_OnEntityClick(MyEntity entity)
+    {
+        MyWorldStage stage = entity.GetComponent<MyWorldStage>();
+        if (stage == null)
+        {
+            return;
+        }
+
+        if (!stage.Component.IsActive())
+        {
+            return;
+        }
+
+        MyMapCharacter player = MapRoot.Instance.myMeCharacter;
+        if (player == null)
+        {
+            return;
+        }
+
+        MyActionAgent agent = player.GetComponent<MyActionAgent>();
+        if (agent == null)
+        {
+            return;
+        }
+
+        if (agent.Component.HasActionType(Common.ActionType.CLIMB_UP))
+        {
+            if (!stage.myFlyStage)
+            {
+                return;
+            }
+        }
+
+        if (agent.Component.HasActionType(Common.ActionType.CLIMB_DOWN))
+        {
+            if (!stage.myLandStage)
+            {
+                return;
+            }
+        }
+
+        MyWorldStage.StageStateCfg cfg = stage.GetCurStateCfg();
+        if (cfg != null && !string.IsNullOrEmpty(cfg.myUIName))
+        {
+            WindowManager.Instance.Popup(cfg.myUIName, true).GetComponent<StageDialog>().Init(stage);
+
+            return;
+        }
+
+        (Common.EcComponent, int) index = stage.Component.GetStateBehaviourComponent();
+        if (index.Item1 is Common.StageBehBattleComponent)
+        {
+            OperPlayerStageBattle.DoOperation(entity.myContainer.Id, entity.Id, MapRoot.Instance.myMeCharacter.myTransform.Position);
+        }
+        else if (index.Item1 is Common.StageBehTouchComponent)
+        {
+            OperPlayerStageTouch.DoOperation(entity.myContainer.Id, entity.Id);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public class MyAi : MyComponent<Common.AiComponent, Common.EcComponentInfo>
+{
+
+}

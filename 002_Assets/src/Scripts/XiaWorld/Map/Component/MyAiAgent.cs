@@ -1,0 +1,3 @@
+public class MyAiAgent : MyComponent<Common.AiAgentComponent, Common.EcComponentInfo>
+{
+}

@@ -1,0 +1,3 @@
+public class MyComponent<T> : MyComponent<T, Common.EcComponentInfo> where T : Common.EcComponent
+{
+}

@@ -1,0 +1,3 @@
+public class MyLineGround : MyComponent<Common.LineGroundComponent, Common.LineGroundComponentInfo>
+{
+}

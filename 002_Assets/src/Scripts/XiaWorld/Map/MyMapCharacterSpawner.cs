@@ -1,0 +1,6 @@
+using Common;
+
+public class MyMapCharacterSpawner : MyComponent<Common.MapCharacterSpawnerComponent, Common.MapCharacterSpawnerComponentInfo>
+{
+
+}
