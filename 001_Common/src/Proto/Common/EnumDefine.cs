@@ -1451,14 +1451,4 @@ namespace Common
 
         [LangKey("StageType_DemonBattlefield")]DemonBattlefield, 
     }
-    
-    public interface IPosAction
-    {
-        Vector3 CalcPos();
-    }
-
-    public interface IRotAction
-    {
-        Quaternion CalcRot();
-    }
 }

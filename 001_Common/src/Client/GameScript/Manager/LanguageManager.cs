@@ -58,7 +58,7 @@ public class LanguageManager
 	{
 		ErrorCodeDict.Clear();
 		var codeReflect = typeof(ErrCode);
-		var fields = codeReflect.GetFields(BindingFlags.Static | BindingFlags.Public);
+		var fields = codeReflect.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
 		foreach (var field in fields)
 		{
 			ErrorCodeDict[(int)field.GetValue(null)] = field.Name;

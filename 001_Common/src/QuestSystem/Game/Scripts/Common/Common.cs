@@ -9,7 +9,8 @@ namespace Common
 
     public enum TimeLimitType
     {
-        Item
+        Item,
+        Show
     }
 
     public enum TaskState
