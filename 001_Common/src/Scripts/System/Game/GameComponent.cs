@@ -83,7 +83,7 @@ namespace Common {
 			return 232;
 		}
 
-		public LinkedList<GameRoundMsg> RoundMsgList = new LinkedList<GameRoundMsg>();
+		[IgnoreMember] public LinkedList<GameRoundMsg> RoundMsgList = new LinkedList<GameRoundMsg>();
 
 		public void HandlePackMsg(GamePackMsg msg) {
 			LogUtils.Info(string.Format("GamePlayManager HandlePackMsg, roundCount:{0}", msg.RoundList.Count));
