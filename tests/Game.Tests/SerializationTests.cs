@@ -23,7 +23,7 @@ namespace Game.Tests
         {
             var entity = new EcEntity { ClassId = 3100, Id = 7 };
             var transform = new TransformComponent { Position = new Vector3(1, 2, 3), Rotation = Quaternion.AngleAxis(90, Vector3.up) };
-            var prop = new PropComponent { ElementType = ElementType.Fire };
+            var prop = new PropComponent { ElementType = ElementType.Mu };
             prop.Props[PropType.Attack] = 12;
             entity.ComponentList.AddRange(new EcComponent[] { transform, prop, new LevelComponent { Level = 4 } });
             var container = new EcContainer { ClassId = 3, Id = 99, CurEntityId = 7 };
@@ -38,7 +38,7 @@ namespace Game.Tests
             Assert.Equal(new Vector3(1, 2, 3), ((TransformComponent)copyEntity.ComponentList[0]).Position);
             Assert.True(transform.Rotation == ((TransformComponent)copyEntity.ComponentList[0]).Rotation);
             Assert.Equal(12, ((PropComponent)copyEntity.ComponentList[1]).Props[PropType.Attack]);
-            Assert.Equal(ElementType.Fire, ((PropComponent)copyEntity.ComponentList[1]).ElementType);
+            Assert.Equal(ElementType.Mu, ((PropComponent)copyEntity.ComponentList[1]).ElementType);
             Assert.Equal(4, ((LevelComponent)copyEntity.ComponentList[2]).Level);
 
             var msg = RoundTrip(new MapModifactionMsg { ContainerId = 99, Modifaction = new StageStateUpdateModifaction { EntityId = 7, State = 2 } });
