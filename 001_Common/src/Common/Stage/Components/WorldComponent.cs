@@ -18,7 +18,7 @@ namespace Common
 
     [ExplicitOpcode(OpCode)]
     [MessagePackObject]
-    public class WorldComponent : EcComponent<WorldStageComponentInfo>
+    public class WorldComponent : EcComponent<WorldComponentInfo>
     {
         public new const ushort OpCode = 259;
 

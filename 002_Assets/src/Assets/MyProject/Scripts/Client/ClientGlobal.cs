@@ -44,6 +44,7 @@ public class ConsoleInitProc : MonoBehaviour
         ProfessionManager.Instance.Init();
         LogUtils.Info("PlayerManager Inited");
 
+        TimeLimitManager.Instance.Init();
         ItemManager.Instance.Init();
         LogUtils.Info("ItemManager Inited");
 
@@ -111,6 +112,7 @@ public class ConsoleInitProc : MonoBehaviour
         LogUtils.Info("LineNavigationManager Inited");
 
         ItemMergeManager.Instance.Init();
+        ItemSplitManager.Instance.Init();
         LogUtils.Info("ItemMergeManager Inited");
 
         PictureStageManager.Instance.Init();
