@@ -37,7 +37,19 @@ namespace GameServer
                 { ReqType.AAA_LOGIN, AAALogin },
                 { ReqType.PM_CONNECT, PMConnect },
             };
+            AddEquipHandlers();
+            AddSkillHandlers();
+            AddItemHandlers();
+            AddStageHandlers();
+            AddMapHandlers();
         }
+
+        // 各组请求的处理函数在各自的文件里登记到 myHandlers
+        partial void AddEquipHandlers();
+        partial void AddSkillHandlers();
+        partial void AddItemHandlers();
+        partial void AddStageHandlers();
+        partial void AddMapHandlers();
 
         /// <summary>在 127.0.0.1:port 上监听；配置须已载入（ServerBoot.Init）</summary>
         public void Start(int port)
