@@ -12,78 +12,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The network tests share the client's singletons (MyNetwork, ConnectManager, MeManager) and the
-    /// config managers: they run alone, after the parallel tests.</summary>
-    [CollectionDefinition("Network", DisableParallelization = true)]
-    public class NetworkCollection
-    {
-    }
-
-    /// <summary>The client's network layer against the stand-in server, started in-process on a free loopback port.</summary>
+    /// <summary>The client's network layer against the stand-in server.</summary>
     [Collection("Network")]
-    public class NetworkTests : IDisposable
+    public class NetworkTests : ServerTestBase
     {
-        static readonly TimeSpan WaitLimit = TimeSpan.FromSeconds(10);
-
-        readonly Server myServer = new Server();
-        readonly ConcurrentQueue<string> myErrors = new ConcurrentQueue<string>();
-
-        public NetworkTests()
-        {
-            // the configs load once per process: ConfigTests may have booted them already
-            if (VersionManager.Instance.Version == null)
-            {
-                ServerBoot.Init(ServerBoot.FindResources());
-            }
-            LogUtils.RegisterLogger(m => { }, m => { }, m => { }, m => myErrors.Enqueue(m.ToString()), (m, e) => myErrors.Enqueue(m + " " + e));
-
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            ChannelManager.Instance.myCurrentServer = new ServerConfig { name = "test", ip = "127.0.0.1", port = port };
-            myServer.Start(port);
-
-            MeManager.Instance.ResetAll();
-            MyNetwork.Instance.Start();
-        }
-
-        public void Dispose()
-        {
-            ConnectManager.Instance.UnlinkPlayer();
-            MeManager.Instance.ResetAll();
-            myServer.Stop();
-        }
-
-        /// <summary>Runs the frame loop's network pump until done, for at most WaitLimit.</summary>
-        static void PumpUntil(Func<bool> done, NetClient other = null)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.Elapsed < WaitLimit, "timed out");
-                MyNetwork.Instance.LateUpdate();
-                if (other != null)
-                {
-                    other.Update();
-                }
-                Thread.Sleep(5);
-            }
-        }
-
-        /// <summary>As LoginProc.LoginFast does it, less its minimum wait.</summary>
-        static int Login(string account)
-        {
-            int? result = null;
-            var wrapper = new CallbackWrapper(errCode => result = errCode);
-            var authInfo = new FastLoginAuthInfo { Account = account };
-            MeManager.Instance.IsConnecting = true;
-            ConnectManager.Instance.DoLogin("fast", authInfo, new DeviceData { DeviceId = "test" }, wrapper.HandleCallback);
-            PumpUntil(() => result != null);
-            MeManager.Instance.IsConnecting = false;
-            return result.Value;
-        }
-
         /// <summary>A request on a second, bare connection.</summary>
         static int Request(NetClient client, int key, MySerializable request, out MySerializable response)
         {

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Common;
+using GameServer;
+using GodNetClient;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The network tests share the client's singletons (MyNetwork, ConnectManager, MeManager) and the
+    /// config managers: they run alone, after the parallel tests.</summary>
+    [CollectionDefinition("Network", DisableParallelization = true)]
+    public class NetworkCollection
+    {
+    }
+
+    /// <summary>A client logged in to the stand-in server, started in-process on a free loopback port.</summary>
+    [Collection("Network")]
+    public abstract class ServerTestBase : IDisposable
+    {
+        static readonly TimeSpan WaitLimit = TimeSpan.FromSeconds(10);
+
+        protected readonly Server myServer = new Server();
+        protected readonly ConcurrentQueue<string> myErrors = new ConcurrentQueue<string>();
+
+        protected ServerTestBase()
+        {
+            // the configs load once per process: ConfigTests may have booted them already
+            if (VersionManager.Instance.Version == null)
+            {
+                ServerBoot.Init(ServerBoot.FindResources());
+            }
+            LogUtils.RegisterLogger(m => { }, m => { }, m => { }, m => myErrors.Enqueue(m.ToString()), (m, e) => myErrors.Enqueue(m + " " + e));
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            ChannelManager.Instance.myCurrentServer = new ServerConfig { name = "test", ip = "127.0.0.1", port = port };
+            myServer.Start(port);
+
+            MeManager.Instance.ResetAll();
+            MyNetwork.Instance.Start();
+        }
+
+        public void Dispose()
+        {
+            ConnectManager.Instance.UnlinkPlayer();
+            MeManager.Instance.ResetAll();
+            myServer.Stop();
+        }
+
+        /// <summary>Runs the frame loop's network pump until done, for at most WaitLimit.</summary>
+        protected static void PumpUntil(Func<bool> done, NetClient other = null)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.Elapsed < WaitLimit, "timed out");
+                MyNetwork.Instance.LateUpdate();
+                if (other != null)
+                {
+                    other.Update();
+                }
+                Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>As LoginProc.LoginFast does it, less its minimum wait.</summary>
+        protected static int Login(string account)
+        {
+            int? result = null;
+            var wrapper = new CallbackWrapper(errCode => result = errCode);
+            var authInfo = new FastLoginAuthInfo { Account = account };
+            MeManager.Instance.IsConnecting = true;
+            ConnectManager.Instance.DoLogin("fast", authInfo, new DeviceData { DeviceId = "test" }, wrapper.HandleCallback);
+            PumpUntil(() => result != null);
+            MeManager.Instance.IsConnecting = false;
+            return result.Value;
+        }
+    }
+}
