@@ -76,6 +76,16 @@ namespace GameServer
             }
         }
 
+        /// <summary>玩家的账号（在内存里的那一份）</summary>
+        public Account GetAccount(long playerId)
+        {
+            lock (myLock)
+            {
+                myPlayers.TryGetValue(playerId, out Account account);
+                return account;
+            }
+        }
+
         /// <summary>断开玩家的连接，如同掉线</summary>
         public void Drop(long playerId)
         {

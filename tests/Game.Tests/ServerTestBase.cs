@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -68,6 +70,25 @@ namespace Game.Tests
                 }
                 Thread.Sleep(5);
             }
+        }
+
+        /// <summary>The stand-in's own account of the logged-in player.</summary>
+        protected Account ServerAccount => myServer.GetAccount(MeManager.Instance.PlayerId);
+
+        /// <summary>Gives items as the server does (PLAYER_AWARD, one award each), and waits for the client's copy.</summary>
+        protected void Give(params (int id, int count)[] items)
+        {
+            Awards.Give(ServerAccount, items.Select(i => new KeyValuePair<int, int>(i.id, i.count)), Awards.Source(SourceOperate.PlayerInit));
+            PumpUntil(() => items.All(i => MeManager.MainPlayer.GetItemAmount(i.id) == ServerAccount.Player.GetItemAmount(i.id)));
+        }
+
+        /// <summary>A request as an Oper call sends it, for its error code (most Oper callbacks drop it).</summary>
+        protected static int Rpc(int reqType, MySerializable request)
+        {
+            int? result = null;
+            MyNetwork.Instance.PlayerRPC(reqType, request, (data, errCode) => result = errCode);
+            PumpUntil(() => result != null);
+            return result.Value;
         }
 
         /// <summary>As LoginProc.LoginFast does it, less its minimum wait.</summary>
