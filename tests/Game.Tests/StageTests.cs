@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common;
+using GameServer;
+using GodNetClient;
+using GodNetClient.NetCore;
+using Xunit;
+using ErrCode = Common.ErrCode;
+
+namespace Game.Tests
+{
+    /// <summary>Stages, battles, mop-up, secret areas, the demon battlefield and pictures: the panels' Oper calls against the stand-in server.</summary>
+    [Collection("Network")]
+    public class StageTests : ServerTestBase
+    {
+        public StageTests()
+        {
+            // a fresh client has no award waiting for its panels
+            AwardManager.Instance.MsgList.Clear();
+        }
+
+        /// <summary>As StageInfoPanel, StageListPanel and GameBattleNextStageBtn start a stage; all the game's pushes come before the answer.</summary>
+        static int StartStage(int stageId)
+        {
+            int? result = null;
+            OperPlayerStartStage.DoOperation(stageId, errCode => result = errCode);
+            PumpUntil(() => result != null);
+            return result.Value;
+        }
+
+        static int MopUp(int stageId, int count, out List<PlayerAwardMsg> awards)
+        {
+            int? result = null;
+            List<PlayerAwardMsg> list = null;
+            OperPlayerMopUpStage.DoOperation(stageId, count, (errCode, awardList) =>
+            {
+                result = errCode;
+                list = awardList;
+            });
+            PumpUntil(() => result != null);
+            awards = list;
+            return result.Value;
+        }
+
+        /// <summary>What the client's playback does with the queued turns: each step to the handler of its message.</summary>
+        static void Replay()
+        {
+            for (GameRoundMsg round = MeManager.MainGame.GetRoundMsg(); round != null; round = MeManager.MainGame.GetRoundMsg())
+            {
+                foreach (GameStepMsg step in round.StepList)
+                {
+                    var message = new NetMessage { msgKey = step.MsgType, data = NetMessageRegister.Instance.Deserialize(step.MsgType, new ArraySegment<byte>(step.Data)) };
+                    if (step.MsgType == MsgType.GAME_ENTITY_ADD)
+                    {
+                        MsgGameEntityAdd.OnMessage(message);
+                    }
+                    else if (step.MsgType == MsgType.GAME_ENTITY_REMOVE)
+                    {
+                        MsgGameEntityRemove.OnMessage(message);
+                    }
+                    else
+                    {
+                        MsgGameModifactionRun.OnMessage(message);
+                    }
+                }
+            }
+        }
+
+        /// <summary>The game-end award that GameAwardPanel / GameLosePanel take: AsGameEnd of the current game.</summary>
+        static PlayerAwardMsg GameEndAward()
+        {
+            return AwardManager.Instance.MsgList.Single(m => m.SourceData.SourceOperate == SourceOperate.GameEnd
+                && (m.SourceData as AsGameEnd)?.GameId == MeManager.MainGame.Container.Id);
+        }
+
+        static EcEntity Me()
+        {
+            return MeManager.MainGame.Container.EntityDict.Values.SingleOrDefault(e => e.GetComponent<CharacterComponent>()?.PlayerId == MeManager.MainPlayer.Id);
+        }
+
+        [Fact]
+        public void FirstStageIsWonWithItsAwardsThenTheNextStartsAndLeavingReturnsToTheMap()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_win"));
+            var player = MeManager.MainPlayer;
+
+            Assert.Equal(ErrCode.Ok, StartStage(101));
+            var game = MeManager.MainGame;
+            Assert.Equal(101, game.StageId);
+            Assert.Equal(2001, game.Container.ClassId);
+            // what GameRoundUI and SkillListUI read: both characters on the round driver, the character's skill
+            Assert.Equal(2, game.RoundDriver.DataList.Count);
+            Assert.Single(Me().GetComponent<SkillAgentComponent>().SkillDatas);
+            Replay();
+
+            Assert.True(game.GameEnd.IsGameEnd);
+            Assert.True(MeManager.Instance.GameResult.Win);
+            Assert.True(Me().GetComponent<BattleComponent>().Hp > 0);
+            Assert.Null(game.Container.EntityDict.Values.FirstOrDefault(e => e.GetComponent<MonsterComponent>() != null));
+            var award = GameEndAward();
+            Assert.Contains(award.DataList, a => a.Id == Const.MoneyId && a.Amount == 100);
+            Assert.Contains(award.DataList, a => a.Id == Const.PlayerExpItemId && a.Amount == 60);
+            Assert.Equal(1, player.GetItemAmount(3));
+            Assert.Equal(1, player.GetStageCount(101));
+            Assert.Equal(1, player.Tasks.Single(t => t.TaskClassId == 1).CompletedTimes);
+
+            // GameBattleNextStageBtn, then LeaveGameBtn
+            Assert.Equal(ErrCode.Ok, StartStage(MeManager.MainGame.StageId + 1));
+            Assert.Equal(102, MeManager.MainGame.StageId);
+            OperPlayerLeaveGame.DoOperation(MeManager.MainGame.Container.Id);
+            PumpUntil(() => MeManager.MainGame == null);
+            Assert.NotNull(MeManager.Instance.CurrentMap);
+            Assert.Empty(myErrors);
+        }
+
+        [Fact]
+        public void StageBehindAnUnclearedPreStageIsRefusedAndTheStrongerStageIsLost()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_lose"));
+            var player = MeManager.MainPlayer;
+
+            Assert.Equal(ErrCode.PLAYER_STAGE_NOT_AVAILABLE, StartStage(201));
+            Assert.Equal(ErrCode.Ok, StartStage(101));
+            Give((Const.PlayerExpItemId, 540));
+            Assert.Equal(4, player.Level);
+            Assert.Equal(ErrCode.Ok, StartStage(102));
+            Assert.True(MeManager.Instance.GameResult.Win);
+            int money = player.GetItemAmount(Const.MoneyId);
+
+            Assert.Equal(ErrCode.Ok, StartStage(201));
+            Replay();
+            Assert.True(MeManager.MainGame.GameEnd.IsGameEnd);
+            Assert.False(MeManager.Instance.GameResult.Win);
+            Assert.Null(Me());
+            Assert.Equal(10, Assert.Single(GameEndAward().DataList).Amount);
+            Assert.Equal(money + 10, player.GetItemAmount(Const.MoneyId));
+            Assert.Equal(0, player.GetStageCount(201));
+            Assert.Empty(myErrors);
+        }
+
+        [Fact]
+        public void BattleWithoutDamageEndsAtTheRoundCapAsALoss()
+        {
+            var game = Battle.Build(PlayerFactory.Create(1), StageManager.Instance.GetInfo(101), 1);
+            game.RootEntity.GetComponent<GameComponent>().BattleList.ForEach(b => b.SkillAgent.SkillDatas.Clear());
+            var rounds = new List<GameRoundMsg>();
+
+            Assert.Equal(0, Battle.Run(game, rounds));
+            Assert.Equal(Battle.MaxRound, rounds.Count);
+            Assert.True(game.RootEntity.GetComponent<GameEndComponent>().IsGameEnd);
+        }
+
+        [Fact]
+        public void MopUpOfAClearedStageGivesEachTimesAwardsInTheAnswer()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_mop_up"));
+            var player = MeManager.MainPlayer;
+            Assert.Equal(ErrCode.PLAYER_STAGE_FIRST_NOT_SUPPORT_MOP_UP, MopUp(101, 1, out _));
+            Assert.Equal(ErrCode.Ok, StartStage(101));
+            int money = player.GetItemAmount(Const.MoneyId);
+
+            Assert.Equal(ErrCode.Ok, MopUp(101, 3, out List<PlayerAwardMsg> awards));
+
+            // what MopUpResultPanel shows: one entry a time, RepeatAwards [1,2,3]
+            Assert.Equal(3, awards.Count);
+            Assert.All(awards, a => Assert.Equal(new[] { Const.MoneyId, Const.PlayerExpItemId, 101 }, a.DataList.Select(d => d.Id)));
+            Assert.Equal(money + 300, player.GetItemAmount(Const.MoneyId));
+            Assert.Equal(4, player.GetStageCount(101));
+            Assert.Equal(4, player.Tasks.Single(t => t.TaskClassId == 1).CompletedTimes);
+            Assert.Equal(player.GetItemAmount(101), ServerAccount.Player.GetItemAmount(101));
+        }
+
+        [Fact]
+        public void SecretAreaOpensAtItsLevelCostsItsStoneAndCountsItsTimes()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_secret"));
+            var player = MeManager.MainPlayer;
+            Assert.Equal(ErrCode.PLAYER_FUNCTION_LIMITED, StartStage(301));
+            Give((Const.PlayerExpItemId, 300), (3, 1));
+
+            Assert.Equal(ErrCode.Ok, StartStage(301));
+            Assert.Equal(2002, MeManager.MainGame.Container.ClassId);
+            Assert.Equal(0, player.GetItemAmount(3));
+            Assert.True(MeManager.Instance.GameResult.Win);
+            Assert.Equal(ErrCode.PLAYER_STAGE_REPEAT_COUNT_FULL, MopUp(301, 3, out _));
+            Assert.Equal(ErrCode.PLAYER_STAGE_COST_NOT_ENOUGH, MopUp(301, 1, out _));
+        }
+
+        [Fact]
+        public void DemonBattlefieldLayerSetsTheHangUpRewardPerHourSinceTheLastClaim()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_demon"));
+            var player = MeManager.MainPlayer;
+            Give((Const.PlayerExpItemId, 300));
+
+            Assert.Equal(ErrCode.Ok, StartStage(401));
+            Assert.Equal(2003, MeManager.MainGame.Container.ClassId);
+            Assert.Equal(1, player.DemonBattlefieldLayer);
+            Assert.Equal(ErrCode.PLAYER_STAGE_NOT_SUPPORT_MOP_UP, MopUp(401, 1, out _));
+
+            // created two hours ago, last claimed one hour ago
+            ServerAccount.Player.CreateTime -= 7200 * 1000;
+            ServerAccount.Player.LastDemonBattlefieldHangUpRewardTime = TimeManager.TickToTime(DateTime.UtcNow.Ticks) - 3600 * 1000;
+            bool done = false;
+            OperPlayerGetDemonBattlefieldHangUpReward.DoOperation(() => done = true);
+            PumpUntil(() => done);
+            // what StageDemonBattlefieldPanel takes: layer 1's HangUpReward for one hour
+            var award = AwardManager.Instance.MsgList.Single(m => m.SourceData.SourceOperate == SourceOperate.DemonBattlefieldHangUp);
+            Assert.Equal(new[] { (1, 600), (50, 120), (53, 20) }, award.DataList.Select(d => (d.Id, d.Amount)));
+            Assert.True(TimeManager.Instance.CalcTimeElapsed(player.LastDemonBattlefieldHangUpRewardTime) < Formula.GetDemonBattlefieldTimeDelta);
+        }
+
+        [Fact]
+        public void PictureStagesStayUnclearedWhenAPanelTriesToStartThem()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_picture"));
+            // PictureStagePanel: the picture's stages, active once cleared
+            var stages = PictureStageManager.Instance.GetPictureInfo(1).StageList;
+            Assert.Equal(new[] { 501, 502 }, stages);
+
+            Assert.Equal(ErrCode.PLAYER_STAGE_NOT_ALLOW_USER_START, StartStage(501));
+            Assert.All(stages, s => Assert.Equal(0, MeManager.MainPlayer.GetStageCount(s)));
+        }
+
+        [Fact]
+        public void DebugMovePutsTheCharacterOnTheCell()
+        {
+            Assert.Equal(ErrCode.Ok, Login("stage_debug"));
+            Assert.Equal(ErrCode.Ok, StartStage(101));
+
+            OperPlayerDebugMove.DoOperation(Me().Id, new Pos2d(2, 3));
+
+            // the Move action comes and goes
+            PumpUntil(() => Me().GridTransform.Pos == new Pos2d(2, 3) && Me().GetComponent<ActionAgentComponent>().ActionDatas.Count == 0);
+            Assert.Empty(myErrors);
+        }
+    }
+}
