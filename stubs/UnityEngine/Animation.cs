@@ -97,6 +97,7 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
+        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public void Play()
         {
         }

@@ -10,6 +10,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = transform.position + position, direction = transform.rotation * Vector3.forward };
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
+        public Vector3 WorldToScreenPoint(Vector3 position) => position;
     }
 
     public class Canvas : Behaviour

@@ -37,10 +37,10 @@ public class StageSecretAreaBtn : MonoBehaviour
 
     void Refresh()
     {
-        bool isLmit = Common.FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, Common.FunctionType.Level, 0);
+        bool isLmit = Common.FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, Common.FunctionType.SecretArea, 0);
         myBtn.interactable = !isLmit;
         myLimitObj.SetActive(isLmit);
-        Common.FunctionLimitInfo info = Common.FunctionLimitManager.Instance.GetLimitInfo(Common.FunctionType.Level, 0);
+        Common.FunctionLimitInfo info = Common.FunctionLimitManager.Instance.GetLimitInfo(Common.FunctionType.SecretArea, 0);
         myLimitText.text = string.Format(LanguageManager.Instance.GetText("function_limit_level"), info.Val);
     }
 }

@@ -374,6 +374,7 @@ namespace Common
         [LangKey("ItemType_ComplexMat")] ComplexMat,
 
         [LangKey("ItemType_Chest")] Chest,
+        [LangKey("ItemType_ALL")] ALL,
     }
 
     public enum Jingjie
@@ -1101,6 +1102,7 @@ namespace Common
         [LangKey("MapType_Dungeon")] Dungeon,
 
         [LangKey("MapType_UIHome")] UIHome,
+        [LangKey("MapType_PictureMap")] PictureMap,
     }
 
     public enum MonsterType

@@ -69,14 +69,14 @@ public class EquipSplitPanelDetailPanel : PlayerUIBase
 
     private bool HandleAward(PlayerAwardMsg msg)
     {
-        if (msg.SourceData.SourceOperate != SourceOperate.EQUIP_SPLIT)
+        if (msg.SourceData.SourceOperate != SourceOperate.ItemSplit)
         {
             return false;
         }
 
         WindowManager.Instance.Popup(WindowName.ITEM_AWARD_DIALOG)
           .GetComponent<ItemAwardDialog>()
-          .Init(msg.DataList, LanguageManager.Instance.GetText(str: "EquipSplitPanel.split_success"));
+          .Init(msg.DataList, LanguageManager.Instance.GetText(key: "EquipSplitPanel.split_success"));
         return true;
     }
 
@@ -97,7 +97,7 @@ public class EquipSplitPanelDetailPanel : PlayerUIBase
         if (items.Count == 0)
         {
             BroadcastManager.Instance.SystemMsg(
-                LanguageManager.Instance.GetText(str: "EquipSplitPanel.materials_empty"));
+                LanguageManager.Instance.GetText(key: "EquipSplitPanel.materials_empty"));
             return;
         }
 

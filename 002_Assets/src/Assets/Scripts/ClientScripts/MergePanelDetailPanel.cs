@@ -116,9 +116,9 @@ public class MergePanelDetailPanel : PlayerUIBase
 
         CanMergeAmount = ItemMergeManager.Instance.CalcCanMergeAmout(MeManager.MainPlayer, itemId);
 
-        if (FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.ITEM_MERGE, ItemId))
+        if (FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.ItemMerge, ItemId))
         {
-            int jingjie = FunctionLimitManager.Instance.GetLimitVal(FunctionType.ITEM_MERGE, ItemId);
+            int jingjie = FunctionLimitManager.Instance.GetLimitVal(FunctionType.ItemMerge, ItemId);
             myJingjieLimitText.Format(LanguageManager.Instance.GetEnumName((Jingjie)jingjie));
             myLimitGo.SetActive(true);
             myMergeGo.SetActive(false);
@@ -196,7 +196,7 @@ public class MergePanelDetailPanel : PlayerUIBase
 
     private bool HandleReward(PlayerAwardMsg msg)
     {
-        if (msg.SourceData.SourceOperate != SourceOperate.MERGE)
+        if (msg.SourceData.SourceOperate != SourceOperate.ItemMerge)
         {
             return false;
         }

@@ -35,7 +35,7 @@ public class MergePanelMergeListItem : PlayerUIBase
 
     private void UpdateStatus()
     {
-        bool isLock = FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.ITEM_MERGE, ItemId);
+        bool isLock = FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.ItemMerge, ItemId);
         myLockObj.SetActive(isLock);
         if (GetComponent<Toggle>().isOn)
         {

@@ -66,7 +66,7 @@ public class MergePanelMergeListPanel : PlayerUIBase, IWindowHandler
                     pair.Value.GetComponent<Toggle>().isOn = true;
                 }
                 pair.Value.GetComponent<MergePanelMergeListItem>().Init(pair.Key);
-                if (FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.ITEM_MERGE, pair.Key))
+                if (FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.ItemMerge, pair.Key))
                 {
                     pair.Value.transform.SetAsLastSibling();
                 }

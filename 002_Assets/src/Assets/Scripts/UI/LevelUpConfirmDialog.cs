@@ -25,7 +25,7 @@ public class LevelUpConfirmDialog : MonoBehaviour
         var i = 0;
         var oldProps = BattleFormula.CalcCharacterProps(player.Profession, fromLevel, player.Jingjie, player.Qi);
         var newProps = BattleFormula.CalcCharacterProps(player.Profession, toLevel, player.Jingjie, player.Qi);
-        foreach (var propType in PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Basic))
+        foreach (var propType in PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Base))
         {
             var oldValue = BattleFormula.GetRawProp(oldProps, propType);
             var nextValue = BattleFormula.GetRawProp(newProps, propType);

@@ -90,7 +90,7 @@ public class CharacterUpgradePanel : PlayerUIBase
         var oldProps = BattleFormula.CalcCharacterProps(player.Profession, player.Level, player.Jingjie, player.Qi);
         var newProps = BattleFormula.CalcCharacterProps(player.Profession, player.Level, player.Jingjie + 1, player.Qi);
         var i = 0;
-        foreach (var propType in PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Basic))
+        foreach (var propType in PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Base))
         {
             var go = UIUtils.Instantiate(myJingjieUpPropPrefab, myJingjieUpPropSlot);
             go.SetActive(true);

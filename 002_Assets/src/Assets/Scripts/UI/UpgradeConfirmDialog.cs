@@ -29,7 +29,7 @@ public class UpgradeConfirmDialog : MonoBehaviour
         var i = 0;
         var oldProps = BattleFormula.CalcCharacterProps(player.Profession, player.Level, fromJingjie, player.Qi);
         var newProps = BattleFormula.CalcCharacterProps(player.Profession, player.Level, toJingjie, player.Qi);
-        foreach (var propType in PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Basic))
+        foreach (var propType in PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Base))
         {
             var oldValue = BattleFormula.GetRawProp(oldProps, propType);
             var nextValue = BattleFormula.GetRawProp(newProps, propType);

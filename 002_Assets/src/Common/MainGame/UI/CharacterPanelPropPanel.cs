@@ -62,7 +62,7 @@ public class CharacterPanelPropPanel : PlayerUIBase {
 		UIUtils.DestroyActivedChildren(myAdditionPropSlot);
 		i = 0;
 		foreach (var type in
-			PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Additional)) {
+			PropCfgManager.Instance.GetPropsByCatalog(PropCatalog.Addition)) {
 			var item = UIUtils.Instantiate(myPropPrefab, myAdditionPropSlot, false);
 			item.SetActive(true);
 

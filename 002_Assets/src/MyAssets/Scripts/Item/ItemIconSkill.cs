@@ -68,7 +68,7 @@ public class ItemIconSkill : ItemIcon
             myEquipedGo.SetActive(index != -1);
             if (index != -1)
             {
-                if (mySkillInfo.ItemInfo.ItemType == Common.ItemType.ARM_SKILL_L)
+                if (mySkillInfo.ItemInfo.ItemType == Common.ItemType.ActiveSkill)
                 {
                     myEquipedImage.SetActive(false);
                     myEquipedText.gameObject.SetActive(true);

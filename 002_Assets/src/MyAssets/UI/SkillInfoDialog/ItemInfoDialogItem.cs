@@ -21,10 +21,10 @@ public class ItemInfoDialogItem : UIBase
     {
         switch (ItemGetType)
         {
-            case ItemGetType.BAGUALU:
+            case ItemGetType.ItemMerge:
                 WindowSwitchManager.Instance.Popup(WindowName.BAGUALU_PANEL, myItemInfoDialog.myItemId);
                 break;
-            case ItemGetType.STAGE:
+            case ItemGetType.Stage:
                 var stageId = (int)myParam;
                 var stageInfo = StageManager.Instance.GetInfo(stageId);
                 if (stageInfo.PreStage > 0 && MeManager.MainPlayer.GetStageCount(stageInfo.PreStage) == 0)
@@ -34,10 +34,10 @@ public class ItemInfoDialogItem : UIBase
                 }
                 switch (stageInfo.Type)
                 {
-                    case StageType.MAIN:
+                    case StageType.Main:
                         WindowManager.Instance.Popup(WindowName.STAGE_INFO_PANEL).GetComponent<StageInfoPanel>().Init(stageInfo.PartInfo as StagePartInfoMain, 0);
                         break;
-                    case StageType.DEMON_BATTLEFIELD:
+                    case StageType.DemonBattlefield:
                         WindowSwitchManager.Instance.Popup(WindowName.STAGE_DEMON_BATTLEFIELD_PANEL, new StagePanelSwitchData() { StageId = stageId, ShowReturn = true });
                         break;
                     default:
@@ -45,10 +45,10 @@ public class ItemInfoDialogItem : UIBase
                         break;
                 }
                 break;
-            case ItemGetType.SECRET_AREA:
+            case ItemGetType.StageSecretArea:
                 WindowSwitchManager.Instance.Popup(WindowName.STAGE_SECRET_AREA_PANEL, new StageSecretAreaPanelSwitchData() { ElementType = (ElementType)myParam, ShowReturn = true });
                 break;
-            case ItemGetType.GACHA:
+            case ItemGetType.Gacha:
                 WindowSwitchManager.Instance.Popup(WindowName.GACHA_PANEL, true);
                 break;
             default:
@@ -64,12 +64,12 @@ public class ItemInfoDialogItem : UIBase
 
         switch (type)
         {
-            case ItemGetType.BAGUALU:
+            case ItemGetType.ItemMerge:
                 myTypeText.text = LanguageManager.Instance.GetEnumName(type);
                 mySwitchToBtn.interactable = true;
                 mySwitchToGo.SetActive(true);
                 break;
-            case ItemGetType.STAGE:
+            case ItemGetType.Stage:
                 var stageName = Formula.GetStageName((int)param);
                 myTypeText.text = string.Format(LanguageManager.Instance.GetEnumName(type), stageName);
 
@@ -78,13 +78,13 @@ public class ItemInfoDialogItem : UIBase
                 mySwitchToBtn.interactable = switchable;
                 mySwitchToGo.SetActive(true);
                 break;
-            case ItemGetType.SECRET_AREA:
+            case ItemGetType.StageSecretArea:
                 myTypeText.text = LanguageManager.Instance.GetText("StageSecretAreaListPanel.title_" + param.ToString());
-                bool secretLimit = FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.STAGE_SECRET_AREA);
+                bool secretLimit = FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, FunctionType.SecretArea);
                 mySwitchToBtn.interactable = !secretLimit;
                 mySwitchToGo.SetActive(true);
                 break;
-            case ItemGetType.GACHA:
+            case ItemGetType.Gacha:
                 myTypeText.text = LanguageManager.Instance.GetEnumName(type);
                 mySwitchToBtn.interactable = true;
                 mySwitchToGo.SetActive(true);

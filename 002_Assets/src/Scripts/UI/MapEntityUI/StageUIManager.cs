@@ -40,7 +40,7 @@ public class StageUIManager : MonoBehaviour
             return;
         }
 
-        if (agent.Component.HasActionType(Common.ActionType.CLIMB_UP))
+        if (agent.Component.HasActionType(Common.ActionType.WorldFly))
         {
             if (!stage.myFlyStage)
             {
@@ -48,7 +48,7 @@ public class StageUIManager : MonoBehaviour
             }
         }
 
-        if (agent.Component.HasActionType(Common.ActionType.CLIMB_DOWN))
+        if (agent.Component.HasActionType(Common.ActionType.WorldLand))
         {
             if (!stage.myLandStage)
             {

@@ -106,7 +106,7 @@ public class PlayerHomeEditorPanel : MonoBehaviour, IWindowHandler
             homeFurnitureType2ClassIds[type].Clear();
         }
 
-        Dictionary<int, List<int>> itemGidsDict = MeManager.MainPlayer.FindItemsByType(ItemType.HOME_FURNITURE);
+        Dictionary<int, List<int>> itemGidsDict = MeManager.MainPlayer.FindItemsByType(ItemType.HomeFurniture);
         foreach (KeyValuePair<int, List<int>> kvp in itemGidsDict)
         {
             if (kvp.Value.Count != 1)

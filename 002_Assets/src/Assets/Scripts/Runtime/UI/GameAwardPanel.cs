@@ -131,7 +131,7 @@ public class GameAwardPanel : GameUIBase
 
     private bool HandleAward(PlayerAwardMsg msg)
     {
-        if (msg.SourceData.SourceOperate != Common.SourceOperate.None)
+        if (msg.SourceData.SourceOperate != Common.SourceOperate.GameEnd)
         {
             return false;
         }

@@ -19,7 +19,7 @@ public class GameLosePanel : GameUIBase
 
     private bool HandleAward(PlayerAwardMsg msg)
     {
-        if (msg.SourceData.SourceOperate != Common.SourceOperate.None)
+        if (msg.SourceData.SourceOperate != Common.SourceOperate.GameEnd)
         {
             return false;
         }

@@ -38,7 +38,7 @@ public class GameSpeedUI : MonoBehaviour
     {
         if (isLock)
         {
-            var info = FunctionLimitManager.Instance.GetLimitInfo(Common.FunctionType.ChangeSpeed, 0);
+            var info = FunctionLimitManager.Instance.GetLimitInfo(Common.FunctionType.BattleAccelerate, 0);
             string tips = string.Format(LanguageManager.Instance.GetText("function_limit_stage"),
                         Formula.GetStageName(info.Val));
             BroadcastManager.Instance.SystemMsg(tips);
@@ -62,7 +62,7 @@ public class GameSpeedUI : MonoBehaviour
 
     private void UpdateLock()
     {
-        isLock = FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, Common.FunctionType.ChangeSpeed, 0);
+        isLock = FunctionLimitManager.Instance.IsLimit(MeManager.MainPlayer, Common.FunctionType.BattleAccelerate, 0);
         myLockObj.SetActive(isLock);
         if (isLock)
         {

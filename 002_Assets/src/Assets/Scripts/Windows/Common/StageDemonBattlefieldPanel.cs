@@ -39,7 +39,7 @@ public class StageDemonBattlefieldPanel : PlayerUIBase, ISwitchableWindow
     private bool HandleReward(PlayerAwardMsg msg)
     {
         var sourceOperate = (SourceOperate)msg.SourceData.SourceOperate;
-        if (sourceOperate != SourceOperate.DemonBattlefield)
+        if (sourceOperate != SourceOperate.DemonBattlefieldHangUp)
         {
             return false;
         }

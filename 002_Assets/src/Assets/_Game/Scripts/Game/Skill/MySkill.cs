@@ -57,7 +57,7 @@ public class MySkill : MyComponent<SkillComponent, SkillComponentInfo>
     private void Start()
     {
         Quaternion turn;
-        if(Info.RangeType == SkillRangeType.Grid) //角色朝向
+        if(Info.RangeType == SkillRangeType.Near) //角色朝向
         {
             turn = myGridTransform.myGround.DirToRotation(myGridTransform.Direction);
         } else //朝向目标点（实体位置或者配置）
@@ -65,7 +65,7 @@ public class MySkill : MyComponent<SkillComponent, SkillComponentInfo>
             turn = Quaternion.LookRotation(myTargetGo.transform.position - mySource.transform.position);
         }
 
-        if(mySource.GetComponent<MoveAgent>().Turn(turn) > 0) //可能需要转向，延迟技能执行
+        if(mySource.GetComponent<MoveAgent>().Turn(turn, -1f) > 0) //可能需要转向，延迟技能执行
         {
             Invoke("DoAfterTurn", 0.15f); // 转换角度时间
             return;

@@ -168,7 +168,7 @@ public class PlayerHomeEditor : MonoBehaviour
     {
         CancelSelectedFurniture();
 
-        if (furniture == null || furniture.Info.PlaceType == FurniturePlaceType.Middle)
+        if (furniture == null || furniture.Info.PlaceType == FurniturePlaceType.ReplaceOnly)
         {
             //中间区域的家具不可操作
             return;
@@ -440,8 +440,8 @@ public class PlayerHomeEditor : MonoBehaviour
         offset = (Vector2)((Vector3)mousePos).Clamp(myMovingBg.transform.position.ToXYVector2() - myBgSize * Const.EditorGridSize / 2,
                      myMovingBg.transform.position.ToXYVector2() + myBgSize * Const.EditorGridSize / 2) - oldMousePos;
 
-        if (movingFurniture.Info.PlaceType == FurniturePlaceType.Left ||
-            movingFurniture.Info.PlaceType == FurniturePlaceType.Right) //仅允许在轴向对齐的方向上移动
+        if (movingFurniture.Info.PlaceType == FurniturePlaceType.Ground ||
+            movingFurniture.Info.PlaceType == FurniturePlaceType.NearGround) //仅允许在轴向对齐的方向上移动
         {
             offset.y = 0;
         }
@@ -511,7 +511,7 @@ public class PlayerHomeEditor : MonoBehaviour
             movingFurniture = null;
         }
         
-        if (movingFurniture == null || movingFurniture.Info.PlaceType == FurniturePlaceType.Middle)
+        if (movingFurniture == null || movingFurniture.Info.PlaceType == FurniturePlaceType.ReplaceOnly)
         {
             return;
         }

@@ -177,7 +177,7 @@ public class EquipPanelLevelUpPanel : PlayerUIBase
 
     private bool HandleAward(Common.PlayerAwardMsg msg)
     {
-        if (msg.SourceData.SourceOperate != SourceOperate.EQUIP_LEVEL)
+        if (msg.SourceData.SourceOperate != SourceOperate.EquipLevelUp)
             return false;
 
         return true;

@@ -22,7 +22,7 @@ public class AchievementPanel : PlayerUIBase, IWindowHandler
 
     private bool HandleAward(PlayerAwardMsg msg)
     {
-        if (msg.SourceData.SourceOperate != SourceOperate.GetAchievementReward)
+        if (msg.SourceData.SourceOperate != SourceOperate.Achievement)
         {
             return false;
         }
@@ -50,8 +50,8 @@ public class AchievementPanel : PlayerUIBase, IWindowHandler
 
         state2InfoList.Sort((x, y) =>
         {
-            var xFinished = (x.state == AchievementState.Finished);
-            var yFinished = (y.state == AchievementState.Finished);
+            var xFinished = (x.state == AchievementState.Completed);
+            var yFinished = (y.state == AchievementState.Completed);
             return (x.info.AchievementType - y.info.AchievementType) * 10000
                     + Convert.ToInt32(yFinished) * 1000
                     - Convert.ToInt32(xFinished) * 1000

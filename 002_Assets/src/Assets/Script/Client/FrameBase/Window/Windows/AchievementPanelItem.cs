@@ -36,11 +36,11 @@ public class AchievementPanelItem : PlayerUIBase
         var state = achievementInfo.GetState(MeManager.MainPlayer);
         switch (state)
         {
-            case AchievementState.Doing:
+            case AchievementState.Processing:
                 myGetRewardBtn.gameObject.SetActive(false);
                 myFinishObj.SetActive(false);
                 break;
-            case AchievementState.Finished:
+            case AchievementState.Completed:
                 myGetRewardBtn.gameObject.SetActive(true);
                 myFinishObj.SetActive(false);
                 break;

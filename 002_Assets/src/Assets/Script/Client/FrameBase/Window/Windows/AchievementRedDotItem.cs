@@ -40,7 +40,7 @@ public class AchievementRedDotItem : RedDotItemBase
         foreach (var info in AchievementManager.Instance.InfoDict)
         {
             var state = info.Value.GetState(MeManager.MainPlayer);
-            if (state == AchievementState.Finished)
+            if (state == AchievementState.Completed)
             {
                 return true;
             }

@@ -34,7 +34,7 @@ public class GachaPanel : PlayerUIBase, IWindowHandler, ISwitchableWindow {
     }
 
     bool HandleAward(PlayerAwardMsg msg) {
-        if (msg.SourceData.SourceOperate != SourceOperate.Chest) {
+        if (msg.SourceData.SourceOperate != SourceOperate.OpenChest) {
             return false;
         }
 

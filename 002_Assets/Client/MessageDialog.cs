@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// 消息对话框：Popup 带确定按钮；PopupBlock 不能手动关，等 CloseBlock
+public class MessageDialog : MonoBehaviour
+{
+    public Text myText;
+    public Button myOkBtn;
+
+    private static MessageDialog ourBlock;
+
+    void Awake()
+    {
+        myOkBtn.onClick.AddListener(() => WindowManager.Instance.Close(gameObject));
+    }
+
+    public static void Popup(string text)
+    {
+        Show(text, true);
+    }
+
+    public static void Popup(int errCode)
+    {
+        Show(LanguageManager.Instance.GetErrText(errCode), true);
+    }
+
+    public static void PopupBlock(string text)
+    {
+        CloseBlock();
+        ourBlock = Show(text, false);
+    }
+
+    public static void CloseBlock()
+    {
+        if (ourBlock != null)
+        {
+            WindowManager.Instance.Close(ourBlock.gameObject);
+        }
+        ourBlock = null;
+    }
+
+    private static MessageDialog Show(string text, bool canClose)
+    {
+        MessageDialog dialog = WindowManager.Instance.Popup(WindowName.MESSAGE_DIALOG).GetComponent<MessageDialog>();
+        dialog.myText.text = text;
+        dialog.myOkBtn.gameObject.SetActive(canClose);
+        return dialog;
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine.UI;
+
+// 多语言文本：显示 myKey 对应的文本；Format 把参数填进文本里的 {0}、{1}…
+public class MultiLanguageText : Text
+{
+    public string myKey;
+
+    private string myTemplate;
+
+    private string Template => myTemplate ??= string.IsNullOrEmpty(myKey) ? text : LanguageManager.Instance.GetText(myKey);
+
+    void Awake()
+    {
+        text = Template;
+    }
+
+    public void Format(params object[] args)
+    {
+        text = string.Format(Template, args);
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+// 开关：打开、关闭时告诉上层的 UIToggleGroup
+public class UIToggle : Toggle
+{
+    void Awake()
+    {
+        onValueChanged.AddListener(OnValueChanged);
+    }
+
+    private void OnValueChanged(bool value)
+    {
+        UIToggleGroup group = GetComponentInParent<UIToggleGroup>();
+        if (group != null)
+        {
+            group.Notify(gameObject, value);
+        }
+    }
+}
+
+// 一组 UIToggle：记着当前选中的那个，选中变化时发 onToggleChanged
+public class UIToggleGroup : MonoBehaviour
+{
+    public ToggleGroup myGroup;
+
+    public GameObject CurrentSelect { get; private set; }
+
+    public event Action<GameObject> onToggleChanged;
+
+    public void Notify(GameObject toggle, bool isOn)
+    {
+        if (isOn)
+        {
+            CurrentSelect = toggle;
+            onToggleChanged?.Invoke(toggle);
+        }
+        else if (CurrentSelect == toggle)
+        {
+            CurrentSelect = null;
+        }
+    }
+}
