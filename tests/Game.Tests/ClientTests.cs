@@ -7,20 +7,14 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [CollectionDefinition("Client", DisableParallelization = true)]
-    public class ClientCollection
-    {
-    }
-
     /// <summary>The client's own windows, buttons and settings, run on the Unity stand-in's frame loop.</summary>
-    [Collection("Client")]
+    [Collection("Network")]
     public class ClientTests
     {
-        /// <summary>The boot scene's objects, once per process: ConsoleInitProc (every manager), GlobalColors and the UI root.</summary>
+        /// <summary>The boot scene's objects, once per process: ConsoleInitProc (ConfigTests), GlobalColors and the UI root.</summary>
         static readonly Lazy<WindowManager> UIRoot = new Lazy<WindowManager>(() =>
         {
-            PlayerLoop.Tick(0.02f);
-            UnityEngine.Object.DontDestroyOnLoad(new GameObject("Console").AddComponent<ConsoleInitProc>());
+            Assert.Equal("", ConfigTests.BootErrors.Value);
             UnityEngine.Object.DontDestroyOnLoad(new GameObject("GlobalColors").AddComponent<GlobalColors>());
             UnityEngine.Object.DontDestroyOnLoad(new GameObject("UIRoot").AddComponent<WindowManager>());
             return WindowManager.Instance;
@@ -30,20 +24,16 @@ namespace Game.Tests
         static string WithPlayer(Action<WindowManager> action)
         {
             WindowManager root = UIRoot.Value;
-            TextWriter console = Console.Error;
-            StringWriter errors = new StringWriter();
-            Console.SetError(errors);
             MeManager.Instance.Player = new Player();
+            AwardManager.Instance.MsgList.Clear(); // awards an earlier player left unshown
             try
             {
-                action(root);
+                return ConfigTests.Errors(() => action(root));
             }
             finally
             {
                 MeManager.Instance.Player = null;
-                Console.SetError(console);
             }
-            return errors.ToString();
         }
 
         [Fact]

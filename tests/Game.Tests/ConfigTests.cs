@@ -2,101 +2,44 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Common;
-using GodNetClient;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The client's boot over the shipped config data (002_Assets/src/Assets/Resources/Config).</summary>
+    /// <summary>The client's boot over the shipped config data (002_Assets/src/Assets/Resources/Config), on the Unity stand-in.</summary>
     public class ConfigTests
     {
-        /// <summary>Errors logged while booting; the boot runs once per process (the managers are singletons).</summary>
-        static readonly Lazy<List<string>> BootErrors = new Lazy<List<string>>(Boot);
-
-        static string ResourcesDir()
+        /// <summary>What the boot scene's ConsoleInitProc.Awake logged as errors while it inited every manager over
+        /// the shipped configs; once per process (the managers are singletons).</summary>
+        internal static readonly Lazy<string> BootErrors = new Lazy<string>(() => Errors(() =>
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Game.sln")))
-            {
-                dir = dir.Parent;
-            }
-            return Path.Combine(dir.FullName, "002_Assets", "src", "Assets", "Resources");
-        }
+            PlayerLoop.Tick(0.02f); // play mode: ClientResouceRegister reads through Resources
+            UnityEngine.Object.DontDestroyOnLoad(new GameObject("Console").AddComponent<ConsoleInitProc>());
+        }));
 
-        /// <summary>As Resources.Load does in play mode: the path without its extension names exactly one file.</summary>
-        static string Find(string fileName)
+        /// <summary>Runs the action; returns what it logged as an error (LogUtilsRegister and Debug write errors there).</summary>
+        internal static string Errors(Action action)
         {
-            var stem = Path.Combine(ResourcesDir(), fileName.Replace(Path.GetExtension(fileName), ""));
-            var found = Directory.GetFiles(Path.GetDirectoryName(stem), Path.GetFileName(stem) + ".*");
-            return found.Length == 1 ? found[0] : null;
-        }
-
-        static List<string> Boot()
-        {
-            var errors = new List<string>();
-            JsonUtils.Init();
-            NetMessageRegister.Instance.SetupSerializer(new GFrameCore.NetMessageSerializer(new AutoMPG.RootSerializer()));
-            // as ClientResouceRegister registers it in play mode
-            ResourceUtils.Register(
-                f => Find(f) == null ? null : File.ReadAllText(Find(f)),
-                f => Find(f) == null ? null : File.ReadAllText(Find(f)).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries),
-                f => Find(f) == null ? null : new MemoryStream(File.ReadAllBytes(Find(f))));
-            LogUtils.RegisterLogger(m => { }, m => { }, m => { }, m => errors.Add(m.ToString()), (m, e) => errors.Add(m + " " + e));
+            TextWriter console = Console.Error;
+            StringWriter errors = new StringWriter();
+            Console.SetError(errors);
             try
             {
-                // the order of ConsoleInitProc.Awake, less the managers that live only in 002_Assets
-                TimeManager.Instance.Init();
-                LanguageManager.Instance.Init();
-                VersionManager.Instance.Init();
-                StateMutexManager.Instance.Init();
-                LevelExpManager.Instance.Init();
-                LevelPropManager.Instance.Init();
-                ProfessionManager.Instance.Init();
-                TimeLimitManager.Instance.Init();
-                ItemManager.Instance.Init();
-                EquipManager.Instance.Init();
-                EquipLevelUpManager.Instance.Init();
-                EquipUpgradeManager.Instance.Init();
-                EquipRefineManager.Instance.Init();
-                SkillManager.Instance.Init();
-                SkillRankManager.Instance.Init();
-                ContainerManager.Instance.Init();
-                EntityManager.Instance.Init();
-                HomeFurnitureManager.Instance.Init();
-                ComponentTypeManager.Instance.Init();
-                RewardConfigManager.Instance.Init();
-                RewardRuleManager.Instance.Init();
-                RandomRewardManager.Instance.Init();
-                StageMonsterManager.Instance.Init();
-                StageManager.Instance.Init();
-                StageMainManager.Instance.Init();
-                StageSecretAreaManager.Instance.Init();
-                StageDemonBattlefieldManager.Instance.Init();
-                PlayerJingjieManager.Instance.Init();
-                LineNavigationManager.Instance.Init();
-                ItemMergeManager.Instance.Init();
-                ItemSplitManager.Instance.Init();
-                PictureStageManager.Instance.Init();
-                PropCfgManager.Instance.Init();
-                FunctionLimitManager.Instance.Init();
-                ItemGetManager.Instance.Init();
-                ChestManager.Instance.Init();
-                TaskManager.Instance.Init();
-                AchievementManager.Instance.Init();
+                action();
             }
-            catch (Exception e)
+            finally
             {
-                errors.Add(e.ToString());
+                Console.SetError(console);
             }
-            return errors;
+            return errors.ToString();
         }
 
         [Fact]
         public void BootInitsEveryManagerWithoutError()
         {
-            Assert.Empty(BootErrors.Value);
+            Assert.Equal("", BootErrors.Value);
             Assert.Equal(1, VersionManager.Instance.FirstMainVersion);
             Assert.NotNull(ItemManager.Instance.GetInfo(Const.GanwuId));
             Assert.NotNull(ChestManager.Instance.GetInfo(6000));
@@ -106,8 +49,7 @@ namespace Game.Tests
         [Fact]
         public void EachNamedContainerInstantiatesAndBindsItsInfos()
         {
-            var errors = BootErrors.Value;
-            Assert.Empty(errors);
+            Assert.Equal("", BootErrors.Value);
             var ids = new SortedSet<int> { Const.GetMapDefClassId(MapType.Home), Const.GetMapDefClassId(MapType.World) };
             foreach (var stage in StageManager.Instance.GetAllInfo().Values)
             {
@@ -145,8 +87,7 @@ namespace Game.Tests
                     }
                 }
                 // awake and start every component on its info
-                container.Start();
-                Assert.Empty(errors);
+                Assert.Equal("", Errors(container.Start));
             }
         }
     }

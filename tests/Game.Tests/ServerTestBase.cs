@@ -13,8 +13,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The network tests share the client's singletons (MyNetwork, ConnectManager, MeManager) and the
-    /// config managers: they run alone, after the parallel tests.</summary>
+    /// <summary>The tests that share the client's singletons (MyNetwork, ConnectManager, MeManager, AwardManager, the
+    /// frame loop) run one at a time, after the parallel tests.</summary>
     [CollectionDefinition("Network", DisableParallelization = true)]
     public class NetworkCollection
     {
@@ -31,11 +31,8 @@ namespace Game.Tests
 
         protected ServerTestBase()
         {
-            // the configs load once per process: ConfigTests may have booted them already
-            if (VersionManager.Instance.Version == null)
-            {
-                ServerBoot.Init(ServerBoot.FindResources());
-            }
+            // the client's boot loads the configs, once per process; the in-process server shares its managers
+            Assert.Equal("", ConfigTests.BootErrors.Value);
             LogUtils.RegisterLogger(m => { }, m => { }, m => { }, m => myErrors.Enqueue(m.ToString()), (m, e) => myErrors.Enqueue(m + " " + e));
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
