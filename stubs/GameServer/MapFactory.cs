@@ -2,8 +2,11 @@
 // class is Const.GetMapDefClassId(mapType); its root entity (id 1) and preset entities (the Lo* layout
 // entities of container.csv, ids after the root) are instantiated from their prefabs; a preset whose
 // LoEntity says SpawnOnRun gets its entity spawned at its LoTransform; then the player's map character
-// (MapCharacterSpawner.CharacterClassId) stands at the map's first entry point.
-// Left out: running the map (the container is not started on the server), the home AI, other players.
+// (MapCharacterSpawner.CharacterClassId) stands at the map's first entry point. A world stage spawned
+// from a preset takes the Area and State of its LoWorldStage and the level of its LoLevel (absolute, or
+// added to the AreaInfo level of its area). The container is then started, as the client starts its copy,
+// so that actions, home props and modifactions run on the server's copy too.
+// Left out: the home AI, other players.
 using System.Collections.Generic;
 using Common;
 
@@ -40,18 +43,34 @@ namespace GameServer
                 {
                     continue;
                 }
-                EcEntity spawned = Spawn(container, loEntity.Info.ClassId, loTransform.Info.Position, loTransform.Info.Rotation);
+                EcEntity spawned = NewEntity(container, loEntity.Info.ClassId, loTransform.Info.Position, loTransform.Info.Rotation);
+                container.AddEntity(spawned);
                 loEntity.AddSpawnId(spawned.Id);
+                LoWorldStageComponent loStage = preset.GetComponent<LoWorldStageComponent>();
+                LoLevelComponent loLevel = preset.GetComponent<LoLevelComponent>();
+                if (loStage != null)
+                {
+                    spawned.GetComponent<WorldStageComponent>().Area = loStage.Info.Area;
+                    spawned.GetComponent<WorldStageComponent>().State = loStage.Info.State;
+                }
+                if (loLevel != null)
+                {
+                    int baseLevel = loLevel.Info.Absolute ? 0 : root.GetComponent<AreaAgentComponent>().Info.AreaInfos[loStage.Info.Area].Level;
+                    spawned.GetComponent<LevelComponent>().Init(baseLevel + loLevel.Info.Level);
+                }
             }
 
             MapComponent map = root.GetComponent<MapComponent>();
-            EcEntity character = Spawn(container, map.CharacterSpawner.Info.CharacterClassId, map.Info.EntryPosList[0], map.Info.EntryRotList[0]);
+            EcEntity character = NewEntity(container, map.CharacterSpawner.Info.CharacterClassId, map.Info.EntryPosList[0], map.Info.EntryRotList[0]);
+            container.AddEntity(character);
             character.GetComponent<CharacterComponent>().Init(player.Id, player.Name, player.Profession, player.Icon, player.Jingjie);
             character.GetComponent<LevelComponent>().Init(player.Level);
+            container.Start();
             return container;
         }
 
-        static EcEntity Spawn(EcContainer container, int classId, UnityEngine.Vector3 pos, UnityEngine.Quaternion rot)
+        /// <summary>新实体：取下一个实体 id，放到 pos/rot；尚未加入容器</summary>
+        public static EcEntity NewEntity(EcContainer container, int classId, UnityEngine.Vector3 pos, UnityEngine.Quaternion rot)
         {
             EcEntity entity = EntityManager.Instance.InstantiateEntity(classId);
             entity.Id = container.NewEntityId();
@@ -60,7 +79,6 @@ namespace GameServer
                 entity.Transform.Position = pos;
                 entity.Transform.Rotation = rot;
             }
-            container.AddEntity(entity);
             return entity;
         }
     }

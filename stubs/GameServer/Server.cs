@@ -55,6 +55,8 @@ namespace GameServer
         public void Start(int port)
         {
             myPort = port;
+            // 服务器自己就是时间源：路径移动等动作按 TimeManager 计时
+            TimeManager.Instance.HandleServerTime(TimeManager.TickToTime(DateTime.UtcNow.Ticks));
             myListener = new TcpListener(IPAddress.Loopback, port);
             myListener.Start();
             Thread thread = new Thread(Accept);
