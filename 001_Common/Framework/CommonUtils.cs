@@ -45,8 +45,8 @@ namespace Common
     /// <summary>货币物品 id</summary>
     public static class Money
     {
-        public const int JINBI = 1;
-        public const int YUXINHUN = 2;
+        public static readonly int JINBI = Const.MoneyId;
+        public static readonly int YUXINHUN = Const.DiamonId;
         public const int QICAI = 3;
         public const int JINGSHENI = 4;
         public const int JINGSHEN = 5;

@@ -1,5 +1,5 @@
 // 经验表 level_exp 的列号
 public enum Domain
 {
-    Level = 2,  // 技能等级
+    Level = Common.LevelExpManager.PLAYER_SKILL_LEVEL_UP_ID,  // 技能等级
 }

@@ -21,7 +21,7 @@ public class MessageDialog : MonoBehaviour
 
     public static void Popup(int errCode)
     {
-        Show(LanguageManager.Instance.GetErrText(errCode), true);
+        Show(Common.ErrUtils.ErrStr(errCode), true);
     }
 
     public static void PopupBlock(string text)

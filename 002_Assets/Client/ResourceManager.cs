@@ -32,7 +32,7 @@ public class ResourceManager
     // 不在图集里的单张图
     public Sprite LoadSpriteStandalone(string path)
     {
-        return Resources.Load<Sprite>(path);
+        return LoadSprite(path);
     }
 
     public Texture LoadTexture(string path)

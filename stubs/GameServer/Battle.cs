@@ -182,7 +182,7 @@ namespace GameServer
         {
             GameStepMsg step = new GameStepMsg();
             step.MsgType = msgType;
-            step.Data = NetMessageRegister.Instance.Serialize(msgType, msg).ToArray();
+            step.Data = SerializeUtils.SerializeSafe(msg);
             step.Time = time;
             round.StepList.Add(step);
             if (msg is EcModifaction)

@@ -17,7 +17,6 @@ namespace GameServer
 
         private readonly Dictionary<string, Account> myAccounts = new Dictionary<string, Account>();
         private readonly Dictionary<long, Account> myPlayers = new Dictionary<long, Account>();
-        private readonly Random myRandom = new Random();
         private long myLastPlayerId = 10000;
         private long myLastMapId = 0;
 
@@ -49,7 +48,7 @@ namespace GameServer
                 myPlayers.Add(account.Player.Id, account);
                 LogUtils.Info(string.Format("GameServer new player {0} for {1}", account.Player.Id, key));
             }
-            account.Cookie = myRandom.Next(1, int.MaxValue);
+            account.Cookie = RandomUtils.Range(1, int.MaxValue);
 
             AAALoginResponse loginResponse = new AAALoginResponse();
             loginResponse.Ip = Ip;
@@ -99,7 +98,7 @@ namespace GameServer
             PlayerConnectMsg connectMsg = new PlayerConnectMsg();
             connectMsg.Handle = connection.Handle;
             connectMsg.Player = player;
-            connectMsg.Time = TimeManager.TickToTime(DateTime.UtcNow.Ticks);
+            connectMsg.Time = TimeManager.Instance.GetClientRealtime();
             connection.Push(MsgType.PLAYER_CONNECT, connectMsg);
 
             EnterMap(account, MapType.Home);

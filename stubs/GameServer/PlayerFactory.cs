@@ -17,7 +17,7 @@ namespace GameServer
         {
             Player player = new Player();
             player.Id = id;
-            player.CreateTime = TimeManager.TickToTime(DateTime.UtcNow.Ticks);
+            player.CreateTime = TimeManager.Instance.GetClientRealtime();
 
             AwardSourceData source = Awards.Source(SourceOperate.PlayerInit);
             foreach (KeyValuePair<int, int> item in RewardConfigManager.Instance.GetReward(StartRewardId))

@@ -56,7 +56,7 @@ namespace GameServer
         {
             myPort = port;
             // 服务器自己就是时间源：路径移动等动作按 TimeManager 计时
-            TimeManager.Instance.HandleServerTime(TimeManager.TickToTime(DateTime.UtcNow.Ticks));
+            TimeManager.Instance.HandleServerTime(TimeManager.Instance.GetClientRealtime());
             myListener = new TcpListener(IPAddress.Loopback, port);
             myListener.Start();
             Thread thread = new Thread(Accept);

@@ -119,7 +119,7 @@ namespace GameServer
             if (demon != null)
             {
                 player.DemonBattlefieldLayer = demon.Layer;
-                player.LastDemonBattlefieldHangUpRefreshTime = TimeManager.TickToTime(DateTime.UtcNow.Ticks);
+                player.LastDemonBattlefieldHangUpRefreshTime = TimeManager.Instance.GetClientRealtime();
             }
             connection.Push(MsgType.PLAYER_STAGE_COMPLETE, new IntData { Val = info.Id });
             Tasks.Progress(account, "StageComplete", 1);
@@ -177,8 +177,8 @@ namespace GameServer
         {
             response = null;
             Player player = connection.Account.Player;
-            long now = TimeManager.TickToTime(DateTime.UtcNow.Ticks);
-            float hours = (now - Math.Max(player.LastDemonBattlefieldHangUpRewardTime, player.CreateTime)) / 3600000f;
+            long now = TimeManager.Instance.GetClientRealtime();
+            float hours = Formula.SecondToHour(TimeManager.CalcTimeElapsed(Math.Max(player.LastDemonBattlefieldHangUpRewardTime, player.CreateTime), now));
             List<KeyValuePair<int, int>> items = StageDemonBattlefieldManager.Instance.GetInfoByLayer(player.DemonBattlefieldLayer).HangUpReward
                 .Select(pair => new KeyValuePair<int, int>(pair.Key, (int)(pair.Value * hours))).Where(pair => pair.Value > 0).ToList();
             if (items.Count > 0)
