@@ -287,15 +287,21 @@ namespace GodNetClient
             }
             else if (frame.Kind == FrameKind.Message)
             {
-                Action<NetMessage> handler;
-                if (myHandlers.TryGetValue(frame.Key, out handler))
-                {
-                    handler(new NetMessage { msgKey = frame.Key, data = frame.Data });
-                }
-                else
-                {
-                    LogUtils.Warn($"NetClient no handler for message {MsgType.ToString(frame.Key)}({frame.Key})");
-                }
+                HandleMessage(frame.Key, frame.Data);
+            }
+        }
+
+        /// <summary>交给推送消息 msgKey 的处理函数</summary>
+        public void HandleMessage(int msgKey, MySerializable data)
+        {
+            Action<NetMessage> handler;
+            if (myHandlers.TryGetValue(msgKey, out handler))
+            {
+                handler(new NetMessage { msgKey = msgKey, data = data });
+            }
+            else
+            {
+                LogUtils.Warn($"NetClient no handler for message {MsgType.ToString(msgKey)}({msgKey})");
             }
         }
 

@@ -63,6 +63,12 @@ public class MyNetwork
         Rpc(rpcId, request, callback);
     }
 
+    /// <summary>如同收到推送：交给 msgKey 的处理函数（战斗回放用）</summary>
+    public void HandleMessage(int msgKey, MySerializable data)
+    {
+        myClient.HandleMessage(msgKey, data);
+    }
+
     /// <summary>推送消息号 → Msg* 的处理函数</summary>
     private void RegisterMessages()
     {

@@ -78,21 +78,21 @@ public class GameAwardPanel : GameUIBase
             seq.Append(PlayExp(award.Amount));
         }
         award = msg.DataList.Find((data) => { return data.Id == Const.DiamonId; });
-        if (award != null)
+        if (award is AwardData diamon)
         {
             seq.AppendCallback(() =>
             {
                 myDiamonObj.SetActive(true);
-                myDiamonText.text = string.Format("+{0}", award.Amount);
+                myDiamonText.text = string.Format("+{0}", diamon.Amount);
             }).AppendInterval(0.1f);
         }
         award = msg.DataList.Find((data) => { return data.Id == Const.MoneyId; });
-        if (award != null)
+        if (award is AwardData money)
         {
             seq.AppendCallback(() =>
             {
                 myMoneyObj.SetActive(true);
-                myMoneyText.text = string.Format("+{0}", award.Amount);
+                myMoneyText.text = string.Format("+{0}", money.Amount);
             }).AppendInterval(0.1f);
         }
         award = msg.DataList.Find((data) => { return data.Id == Const.GanwuId; });
