@@ -358,16 +358,13 @@ namespace GameServer
             (EcComponent behaviour, int index) = stage.GetComponent<WorldStageComponent>().GetStateBehaviourComponent();
             StageBattleInfo info = ((StageBehBattleComponent)behaviour).Info.BattleInfoList[index];
             StageInfo stageInfo = new StageInfo { GameId = info.GameClassId, Level = info.Level.GetLevel(stage), Monsters = info.MonsterInfos };
-            EcContainer game = Battle.Build(account.Player, stageInfo, ++myLastGameId);
-            myGames[account.Player.Id] = game;
-            connection.Push(MsgType.GAME_START, new GameStartMsg { Game = game, Faction = Battle.PlayerFaction });
-            List<GameRoundMsg> rounds = new List<GameRoundMsg>();
-            int winFaction = Battle.Run(game, rounds);
-            rounds.ForEach(round => connection.Push(MsgType.GAME_ROUND, round));
-            AsGameEnd source = new AsGameEnd { SourceOperate = SourceOperate.GameEnd, GameId = game.Id };
-            bool win = winFaction == Battle.PlayerFaction;
-            PlayerAwardMsg award = win ? FinishStage(account, map, stage, source) : Awards.Give(account, info.FaildReward, source);
-            connection.Push(MsgType.PLAYER_GAME_RESULT, new GameResultMsg { GameClassId = game.ClassId, GameId = game.Id, Win = win, WinFaction = winFaction, Round = rounds.Count, AwardList = award.DataList });
+            PlayGame(account, stageInfo, (game, winFaction, roundCount) =>
+            {
+                AsGameEnd source = new AsGameEnd { SourceOperate = SourceOperate.GameEnd, GameId = game.Id };
+                bool win = winFaction == Battle.PlayerFaction;
+                PlayerAwardMsg award = win ? FinishStage(account, map, stage, source) : Awards.Give(account, info.FaildReward, source);
+                account.Connection?.Push(MsgType.PLAYER_GAME_RESULT, new GameResultMsg { GameClassId = game.ClassId, GameId = game.Id, Win = win, WinFaction = winFaction, Round = roundCount, AwardList = award.DataList });
+            });
             return ErrCode.Ok;
         }
 
@@ -376,7 +373,6 @@ namespace GameServer
         {
             response = null;
             PlayerStageStageRequest request = (PlayerStageStageRequest)data;
-            Player player = connection.Account.Player;
             int errCode = CheckWorldStage(connection, request.MapId, request.EntityId, typeof(StageBehStageComponent), ErrCode.WORLD_STAGE_NOT_BATTLEABLE, out EcContainer map, out EcEntity stage);
             if (errCode != ErrCode.Ok)
             {
@@ -384,12 +380,7 @@ namespace GameServer
             }
             (EcComponent behaviour, int index) = stage.GetComponent<WorldStageComponent>().GetStateBehaviourComponent();
             StageInfo info = StageManager.Instance.GetInfo(((StageBehStageComponent)behaviour).Info.StageIdList[index]);
-            int count = player.GetStageCount(info.Id);
-            PlayStage(connection.Account, info);
-            if (player.GetStageCount(info.Id) > count)
-            {
-                FinishStage(connection.Account, map, stage, Awards.Source(SourceOperate.WorldStageAward));
-            }
+            PlayStage(connection.Account, info, () => FinishStage(connection.Account, map, stage, Awards.Source(SourceOperate.WorldStageAward)));
             return ErrCode.Ok;
         }
 

@@ -3,7 +3,7 @@
 // areas and the demon battlefield, First/RepeatCost (times the mop-up count), and pay the cost. A start plays
 // the stage at once (Battle): GAME_START, the turns as GAME_ROUND, then PLAYER_AWARD (AsGameEnd: on a win the
 // rolls of First/RepeatAwards, on a loss FaildReward), PLAYER_GAME_RESULT and, on a win, PLAYER_STAGE_COMPLETE
-// (StageCount, the demon battlefield's layer). A mop-up gives each time's RepeatAwards rolls in its response.
+// (StageCount, the demon battlefield's layer), these last ones after the turns' playback time (BattlePace). A mop-up gives each time's RepeatAwards rolls in its response.
 // Leave (2016) ends the game with GAME_DESTROY. The hang-up reward (2037) gives HangUpReward of the player's
 // demon battlefield layer for the time since the last claim (or the player's creation), the rates taken per
 // hour (inferred). Debug move (2903) puts a character of the game on the target cell with a Move action
@@ -13,6 +13,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Common;
 
 namespace GameServer
@@ -22,6 +23,8 @@ namespace GameServer
         /// <summary>玩家 id → 正在进行的游戏</summary>
         private readonly Dictionary<long, EcContainer> myGames = new Dictionary<long, EcContainer>();
         private long myLastGameId = 0;
+        /// <summary>战斗结果晚于开局的倍数（按回合的播放时间）；0 为立即</summary>
+        public float BattlePace = 1;
 
         partial void AddStageHandlers()
         {
@@ -81,48 +84,56 @@ namespace GameServer
             return ErrCode.Ok;
         }
 
-        /// <summary>开一局关卡并打完，推送开始、各回合、奖励、结果与通关</summary>
-        void PlayStage(Account account, StageInfo info)
+        /// <summary>开一局并打完，推送开始与各回合；客户端放完这些回合之后才结算（end），如同战斗在服务器上按时进行</summary>
+        void PlayGame(Account account, StageInfo info, Action<EcContainer, int, int> end)
         {
-            Player player = account.Player;
-            Connection connection = account.Connection;
-            EcContainer game = Battle.Build(player, info, ++myLastGameId);
-            myGames[player.Id] = game;
-            connection.Push(MsgType.GAME_START, new GameStartMsg { Game = game, Faction = Battle.PlayerFaction });
+            EcContainer game = Battle.Build(account.Player, info, ++myLastGameId);
+            myGames[account.Player.Id] = game;
+            account.Connection.Push(MsgType.GAME_START, new GameStartMsg { Game = game, Faction = Battle.PlayerFaction });
             List<GameRoundMsg> rounds = new List<GameRoundMsg>();
             int winFaction = Battle.Run(game, rounds);
-            foreach (GameRoundMsg round in rounds)
+            rounds.ForEach(round => account.Connection.Push(MsgType.GAME_ROUND, round));
+            float seconds = BattlePace * rounds.Sum(round => round.StepList.Count > 0 ? round.StepList[round.StepList.Count - 1].Time : 0);
+            if (seconds <= 0)
             {
-                connection.Push(MsgType.GAME_ROUND, round);
-            }
-
-            bool win = winFaction == Battle.PlayerFaction;
-            int count = player.GetStageCount(info.Id);
-            AsGameEnd source = new AsGameEnd();
-            source.SourceOperate = SourceOperate.GameEnd;
-            source.GameId = game.Id;
-            PlayerAwardMsg award = Awards.Give(account, win ? Awards.Roll(player, count == 0 ? info.FirstAwards : info.RepeatAwards) : info.FaildReward.ToList(), source);
-            GameResultMsg result = new GameResultMsg();
-            result.GameClassId = game.ClassId;
-            result.GameId = game.Id;
-            result.Win = win;
-            result.WinFaction = winFaction;
-            result.Round = rounds.Count;
-            result.AwardList = award.DataList;
-            connection.Push(MsgType.PLAYER_GAME_RESULT, result);
-            if (!win)
-            {
+                end(game, winFaction, rounds.Count);
                 return;
             }
-            player.SetStageCount(info.Id, count + 1);
-            StagePartInfoDemonBattlefield demon = info.PartInfo as StagePartInfoDemonBattlefield;
-            if (demon != null)
+            Task.Delay(TimeSpan.FromSeconds(seconds)).ContinueWith(task =>
             {
-                player.DemonBattlefieldLayer = demon.Layer;
-                player.LastDemonBattlefieldHangUpRefreshTime = TimeManager.Instance.GetClientRealtime();
-            }
-            connection.Push(MsgType.PLAYER_STAGE_COMPLETE, new IntData { Val = info.Id });
-            Tasks.Progress(account, "StageComplete", 1);
+                lock (myLock)
+                {
+                    end(game, winFaction, rounds.Count);
+                }
+            });
+        }
+
+        /// <summary>打一关：奖励、结果与通关；赢了再 onWin</summary>
+        void PlayStage(Account account, StageInfo info, Action onWin = null)
+        {
+            PlayGame(account, info, (game, winFaction, roundCount) =>
+            {
+                Player player = account.Player;
+                bool win = winFaction == Battle.PlayerFaction;
+                int count = player.GetStageCount(info.Id);
+                AsGameEnd source = new AsGameEnd { SourceOperate = SourceOperate.GameEnd, GameId = game.Id };
+                PlayerAwardMsg award = Awards.Give(account, win ? Awards.Roll(player, count == 0 ? info.FirstAwards : info.RepeatAwards) : info.FaildReward.ToList(), source);
+                account.Connection?.Push(MsgType.PLAYER_GAME_RESULT, new GameResultMsg { GameClassId = game.ClassId, GameId = game.Id, Win = win, WinFaction = winFaction, Round = roundCount, AwardList = award.DataList });
+                if (!win)
+                {
+                    return;
+                }
+                player.SetStageCount(info.Id, count + 1);
+                StagePartInfoDemonBattlefield demon = info.PartInfo as StagePartInfoDemonBattlefield;
+                if (demon != null)
+                {
+                    player.DemonBattlefieldLayer = demon.Layer;
+                    player.LastDemonBattlefieldHangUpRefreshTime = TimeManager.Instance.GetClientRealtime();
+                }
+                account.Connection?.Push(MsgType.PLAYER_STAGE_COMPLETE, new IntData { Val = info.Id });
+                Tasks.Progress(account, "StageComplete", 1);
+                onWin?.Invoke();
+            });
         }
 
         int LeaveGame(Connection connection, MySerializable data, out MySerializable response)
