@@ -83,9 +83,9 @@ namespace Game.Tests
         public void ASettingWrittenThroughSettingManagerReadsBackThroughPlayerPrefs()
         {
             SettingManagerRegister.Register();
-            SettingManager.Instance.BattleSpeed = 2;
-            Assert.Equal(2, PlayerPrefs.GetInt(SettingManager.BATTLE_SPEED));
-            Assert.Equal(2, SettingManager.Instance.BattleSpeed);
+            SettingManager.Instance.BattleSpeed = 1;
+            Assert.Equal(1, PlayerPrefs.GetInt(SettingManager.BATTLE_SPEED));
+            Assert.Equal(1, SettingManager.Instance.BattleSpeed);
         }
     }
 }
