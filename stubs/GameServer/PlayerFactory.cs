@@ -1,5 +1,5 @@
 // Stand-in for the game's server: a new account's player. It keeps the defaults that Player gives
-// (Jianxiu, Duanti, level 1, icon "1", no name) and awards the starting items of reward_config row 1
+// (Jianxiu, Duanti, level 1, icon "1"), takes the default name 道友{id}, and awards the starting items of reward_config row 1
 // with Player.Award (Awards.NewAward: index and params as the configs give).
 // Left out: name choice, profession choice.
 using System;
@@ -17,6 +17,7 @@ namespace GameServer
         {
             Player player = new Player();
             player.Id = id;
+            player.Name = "道友" + id;
             player.CreateTime = TimeManager.Instance.GetClientRealtime();
 
             AwardSourceData source = Awards.Source(SourceOperate.PlayerInit);
