@@ -65,6 +65,7 @@ namespace GameServer
             container.AddEntity(character);
             character.GetComponent<CharacterComponent>().Init(player.Id, player.Name, player.Profession, player.Icon, player.Jingjie);
             character.GetComponent<LevelComponent>().Init(player.Level);
+            character.GetComponent<EquipAgentComponent>().Init(new GamePlayerInfo(player, 0, 0, 0, 0).Equips);
             container.Start();
             return container;
         }

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Common;
 using UnityEngine;
 using Xunit;
@@ -20,10 +19,6 @@ namespace Game.Tests
             LogUtilsRegister.Register();
             StringWriter output = new StringWriter();
             errors = ConfigTests.Errors(() => new UnityPlayer.Player().Run(new StringReader(commands), output));
-            // Not the client's: the home map's EC data lacks the AreaAgent that MyFreeGround reads beside FreeGround,
-            // and MapFactory leaves the map character's EquipAgent empty (MyHome takes its weapon off).
-            string[] mapGaps = { "MyFreeGround", "TakeoffWeapon", "OnEntityAdd exception, classId:3001 " };
-            errors = string.Concat(Regex.Split(errors, "(?=^(?:Error|Exception): )", RegexOptions.Multiline).Where(e => !mapGaps.Any(e.Contains)));
             return output.ToString().Split("> ").Where(b => b.StartsWith("list")).ToArray();
         }
 
