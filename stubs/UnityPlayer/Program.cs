@@ -3,7 +3,8 @@
 // with the inspector values a scene file would hold. It runs the frame loop (30 frames a second of game time, paced
 // loosely to real time) and stands in for the screen and the touch device: it prints the active UI as text and takes
 // typed commands from standard input. The log goes to standard error.
-//   dotnet run --project stubs/UnityPlayer [-- --device <id>]     (--device: SystemInfo.deviceUniqueIdentifier)
+//   dotnet run --project stubs/UnityPlayer [-- --device <id>] [--port <n>]
+//   (--device: SystemInfo.deviceUniqueIdentifier; --port: the server's port in the client's setting, ChannelManager)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,6 +34,11 @@ namespace UnityPlayer
             if (device >= 0)
             {
                 SystemInfo.deviceUniqueIdentifier = args[device + 1];
+            }
+            int port = Array.IndexOf(args, "--port");
+            if (port >= 0)
+            {
+                ChannelManager.Instance.myCurrentServer.port = int.Parse(args[port + 1]);
             }
             TextWriter screen = Console.Out;
             Console.SetOut(Console.Error);
