@@ -23,6 +23,8 @@ public class MainPanel : MonoBehaviour
     public MapSwitchBtn myHomeBtn;
     public MapSwitchBtn myWorldBtn;
     public Button myExploreBtn;
+    public Button myFlyBtn;
+    public Button myHomeEditBtn;
     public StageSecretAreaBtn mySecretAreaBtn;
     public StageDemonBattlefieldBtn myDemonBattlefieldBtn;
 
@@ -42,6 +44,10 @@ public class MainPanel : MonoBehaviour
         myHomeBtn.gameObject.SetActive(!home);
         myWorldBtn.gameObject.SetActive(home);
         myExploreBtn.gameObject.SetActive(!home);
+        myFlyBtn.onClick.AddListener(() => OperPlayerWorldFly.DoOperation(MapRoot.Instance.myContainer.Id, MapRoot.Instance.myMeCharacter.myTransform.Position));
+        myFlyBtn.gameObject.SetActive(!home);
+        myHomeEditBtn.onClick.AddListener(() => WindowManager.Instance.Popup(WindowName.PLAYER_HOME_EDITOR_PANEL, true));
+        myHomeEditBtn.gameObject.SetActive(home);
     }
 
     void Start()

@@ -11,7 +11,10 @@ public class MultiLanguageText : Text
 
     void Awake()
     {
-        text = Template;
+        if (myTemplate == null) // 面板的 OnEnable 可能先于它的 Awake 已经 Format 过
+        {
+            text = Template;
+        }
     }
 
     public void Format(params object[] args)

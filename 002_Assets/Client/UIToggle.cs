@@ -1,10 +1,13 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// 开关：打开、关闭时告诉上层的 UIToggleGroup
+// 开关：打开、关闭时告诉上层的 UIToggleGroup；myTarget（页签的页面）随开关显隐
 public class UIToggle : Toggle
 {
+    public GameObject myTarget;
+
     void Awake()
     {
         onValueChanged.AddListener(OnValueChanged);
@@ -12,6 +15,10 @@ public class UIToggle : Toggle
 
     private void OnValueChanged(bool value)
     {
+        if (myTarget != null)
+        {
+            myTarget.SetActive(value);
+        }
         UIToggleGroup group = GetComponentInParent<UIToggleGroup>();
         if (group != null)
         {
@@ -28,6 +35,12 @@ public class UIToggleGroup : MonoBehaviour
     public GameObject CurrentSelect { get; private set; }
 
     public event Action<GameObject> onToggleChanged;
+
+    void Awake()
+    {
+        // 预制里开着的开关即当前选中
+        CurrentSelect = GetComponentsInChildren<Toggle>(true).FirstOrDefault(t => t.isOn)?.gameObject;
+    }
 
     public void Notify(GameObject toggle, bool isOn)
     {

@@ -20,11 +20,13 @@ public class WindowManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        BroadcastManager.Instance.OnSystemMsg += MessageDialog.Popup;
     }
 
     void OnDestroy()
     {
         Instance = null;
+        BroadcastManager.Instance.OnSystemMsg -= MessageDialog.Popup;
     }
 
     // single：同名窗口已打开时置顶返回它，不再开新的

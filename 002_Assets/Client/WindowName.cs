@@ -14,6 +14,7 @@ public static class WindowName
     public const string MOP_UP_RESULT_PANEL = "MopUpResultPanel";
     public const string PICTURE_PANEL = "PicturePanel";
     public const string PLAYER_BAG_PANEL = "PlayerBagPanel";
+    public const string PLAYER_HOME_EDITOR_PANEL = "PlayerHomeEditorPanel";
     public const string SKILL_MERGE_CONFIRM_DIALOG = "SkillMergeConfirmDialog";
     public const string SKILL_PANEL = "SkillPanel";
     public const string SKILL_RANK_UP_CONFIRM_DIALOG = "SkillRankUpConfirmDialog";

@@ -19,6 +19,7 @@ namespace GameServer
             player.Id = id;
             player.Name = "道友" + id;
             player.CreateTime = TimeManager.Instance.GetClientRealtime();
+            player.LastDemonBattlefieldHangUpRewardTime = player.CreateTime; // 魔晶战场的挂机从创建时算起（客户端按它显示挂机时长）
 
             AwardSourceData source = Awards.Source(SourceOperate.PlayerInit);
             foreach (KeyValuePair<int, int> item in RewardConfigManager.Instance.GetReward(StartRewardId))

@@ -4,6 +4,7 @@
 // the stage at once (Battle): GAME_START, the turns as GAME_ROUND, then PLAYER_AWARD (AsGameEnd: on a win the
 // rolls of First/RepeatAwards, on a loss FaildReward), PLAYER_GAME_RESULT and, on a win, PLAYER_STAGE_COMPLETE
 // (StageCount, the demon battlefield's layer), these last ones after the turns' playback time (BattlePace). A mop-up gives each time's RepeatAwards rolls in its response.
+// A level change by the awards goes to the PlayerLevel tasks.
 // Leave (2016) ends the game with GAME_DESTROY. The hang-up reward (2037) gives HangUpReward of the player's
 // demon battlefield layer for the time since the last claim (or the player's creation), the rates taken per
 // hour (inferred). Debug move (2903) puts a character of the game on the target cell with a Move action
@@ -116,8 +117,10 @@ namespace GameServer
                 Player player = account.Player;
                 bool win = winFaction == Battle.PlayerFaction;
                 int count = player.GetStageCount(info.Id);
+                int level = player.Level;
                 AsGameEnd source = new AsGameEnd { SourceOperate = SourceOperate.GameEnd, GameId = game.Id };
                 PlayerAwardMsg award = Awards.Give(account, win ? Awards.Roll(player, count == 0 ? info.FirstAwards : info.RepeatAwards) : info.FaildReward.ToList(), source);
+                ReportLevel(account, level);
                 account.Connection?.Push(MsgType.PLAYER_GAME_RESULT, new GameResultMsg { GameClassId = game.ClassId, GameId = game.Id, Win = win, WinFaction = winFaction, Round = roundCount, AwardList = award.DataList });
                 if (!win)
                 {
@@ -164,6 +167,7 @@ namespace GameServer
             PlayerMopUpStageResponse mopUpResponse = new PlayerMopUpStageResponse();
             mopUpResponse.RemoveItemRep = ConsumeItems(player, IndexCounts(player, cost), SourceOperate.StageMopUp);
             mopUpResponse.AwardList = new List<PlayerAwardMsg>();
+            int level = player.Level;
             for (int i = 0; i < request.Count; i++)
             {
                 // 奖励在回应里，客户端自己加上，不推送
@@ -180,6 +184,7 @@ namespace GameServer
             player.SetStageCount(info.Id, player.GetStageCount(info.Id) + request.Count);
             mopUpResponse.StageCountDict[info.Id] = request.Count;
             Tasks.Progress(connection.Account, "StageComplete", request.Count);
+            ReportLevel(connection.Account, level);
             response = mopUpResponse;
             return ErrCode.Ok;
         }

@@ -237,6 +237,14 @@ namespace UnityEngine
                 }
                 return copy;
             }
+            if (value is ValueType && value.GetType().Assembly != typeof(object).Assembly && value.GetType().IsDefined(typeof(SerializableAttribute), false))
+            {
+                // a serialized struct (a boxed copy here): its references too
+                foreach (FieldInfo f in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    f.SetValue(value, Remap(f.GetValue(value), map));
+                }
+            }
             return value;
         }
     }

@@ -167,6 +167,8 @@ namespace UnityEngine.UI
 
         public bool allowSwitchOff { get; set; }
 
+        void Start() => EnsureValidState(); // as Unity's: the first toggle on when none is
+
         internal void NotifyToggleOn(Toggle toggle, bool sendCallback)
         {
             foreach (Toggle other in myToggles.ToArray())

@@ -23,7 +23,7 @@ namespace UnityPlayer
 {
     public class Player
     {
-        const string Help = "commands: list | click <path> | wait <seconds> | quit";
+        const string Help = "commands: list | click <path> | drag <path> <dx> <dy> <seconds> | touch <x> <y> <z> | wait <seconds> | quit";
         const int FramesPerSecond = 30;
 
         readonly List<GameObject> myRoots = new List<GameObject>();
@@ -79,7 +79,6 @@ namespace UnityPlayer
             {
                 Root<WindowManager>(null, false, "UIRoot");
                 Root<ItemNewMarkManager>();
-                Root<MapRoot>();
                 Root<MapCameraManager>(m =>
                 {
                     Add<Camera>(m.gameObject);
@@ -90,7 +89,31 @@ namespace UnityPlayer
                         m.myCameraControllers.Add(Part<FixCameraController>(m.transform).gameObject);
                     }
                 });
-                Root<MainPanel>(p => p.myWorldBtn.myMapType = MapType.World);
+                Root<MainPanel>(p =>
+                {
+                    p.myWorldBtn.myMapType = MapType.World;
+                    Add<Text>(Add<AchievementRedDotItem>(p.myAchievementTab.gameObject).myRedDotObj).text = "●"; // the red dot
+                    p.mySecretAreaBtn.myLimitText.transform.SetParent(p.mySecretAreaBtn.myLimitObj.transform, false); // the level limits
+                    p.myDemonBattlefieldBtn.myLimitText.transform.SetParent(p.myDemonBattlefieldBtn.myLimitObj.transform, false);
+                });
+                Root<PlayerLevelUpEffectHandle>();
+                // the map's touch input, joystick and heads-up views (the world's stage names fade with the flight height; the
+                // home's UI hides while its furniture is edited); the map itself, listed after the UI
+                Root<MapTouchInput>();
+                JoyStickMoveMsg joyStick = Root<JoyStickMoveMsg>();
+                Root<MapControlManager>();
+                Root<StageUIManager>();
+                Root<GameTimeUI>();
+                EntityNameUIManager names = Root<EntityNameUIManager>(m => m.myDefPrefab = Template("EntityNameUI"));
+                if (MeManager.Instance.CurrentMap.Info.MapType == MapType.World)
+                {
+                    names.gameObject.AddComponent<StageNameUIHandler>();
+                }
+                else
+                {
+                    Root<HomeUIRoot>().myUIList.AddRange(new[] { GameObject.Find("MainPanel"), joyStick.gameObject });
+                }
+                Root<MapRoot>();
             };
             Battle("Battle", 2001);
             Battle("BattleSecretArea", 2002);
@@ -112,6 +135,31 @@ namespace UnityPlayer
                     }
                     g.myClassIds = new List<int> { classId };
                 });
+                Root<GamePlayManager>();
+                Root<GameCurrentStageText>(t => t.myText.text = "{0}");
+                Root<GameRoundUI>(u => u.myIconPrefab = Template("GameRoundCharacterIcon"));
+                Root<MeSkillListUI>(u => u.mySkillListUI.myIconPrefab = Template("GameSkillIcon"));
+                Root<GameSpeedUI>();
+                Root<GameFastforwardBtn>();
+                // the end UI: the win panel (the awards, the next stage, leave) and the lose panel (leave), hidden until the end
+                Root<GameEndUI>(u =>
+                {
+                    if (u.myWinEffect.GetComponent<GameAwardPanel>() == null)
+                    {
+                        GameAwardPanel win = Part<GameAwardPanel>(u.transform);
+                        win.myEndUI.gameObject.SetActive(false);
+                        win.myEndUI = u;
+                        win.myLevelText.text = "Lv.{0}/{1}";
+                        win.myExpText.gameObject.SetActive(false);
+                        win.myLevelUpGo.SetActive(false);
+                        Part<GameBattleNextStageBtn>(win.transform);
+                        Part<LeaveGameBtn>(win.transform);
+                        u.myWinEffect = win.gameObject;
+                        u.myLoseEffect = Part<LeaveGameBtn>(Part<GameLosePanel>(u.transform).transform).transform.parent.gameObject;
+                        u.myWinEffect.SetActive(false);
+                        u.myLoseEffect.SetActive(false);
+                    }
+                });
             };
         }
 
@@ -132,8 +180,27 @@ namespace UnityPlayer
                     Type type = MyComponentTypeManager.Instance.GetMyComponentType(component.GetType());
                     if (type != null)
                     {
-                        prefab.AddComponent(type);
+                        Add(prefab, type, true);
                     }
+                }
+                // a world stage shows its name label; the map character walks with its move agent
+                if (prefab.GetComponent<MyWorldStage>() != null)
+                {
+                    Add<EntityNameCfg>(prefab);
+                }
+                if (prefab.GetComponent<MyMapCharacter>() != null)
+                {
+                    Add(prefab, typeof(AnimationController), true);
+                    Add<MoveAgent>(prefab);
+                }
+                if (prefab.GetComponent<MyActionWorldLand>() is MyActionWorldLand land)
+                {
+                    Add<MyPlayable>(land.myLandEffect).myDuration = 0.5f; // the landing plays for half a second
+                }
+                // a battle character turns its model (a child) with its move agent
+                if (prefab.GetComponent<MyGameCharacter>() != null)
+                {
+                    Add(prefab, typeof(MoveAgent), true);
                 }
             }
         }
@@ -142,7 +209,7 @@ namespace UnityPlayer
         // the templates of their list items, the components the code finds beside a part.
         static void WindowPrefabs()
         {
-            foreach (string window in MainTabs.Windows)
+            foreach (string window in Windows)
             {
                 Wire(Resources.Load<GameObject>(WindowManager.PATH + window));
             }
@@ -152,6 +219,8 @@ namespace UnityPlayer
             {
                 p.myJingjieUpPropPrefab = prop;
                 p.myMaterialPrefab = Template("CharacterUpgradePanelMaterialItem");
+                p.myJingjieLevelText.text = "Lv.{0}/{1}";
+                p.myJingjieUnlockLevelText.text = "Lv.{0}";
             });
             Set<CharacterPanel>(p =>
             {
@@ -171,16 +240,343 @@ namespace UnityPlayer
                     p.myChapterObjs.Add(part.gameObject);
                 }
             });
-            Set<MergePanel>(p => Add<Toggle>(p.myCenterItem.gameObject));
+            Set<MergePanel>(p =>
+            {
+                Add<Toggle>(p.myCenterItem.gameObject);
+                p.myListPanel.gameObject.SetActive(false);
+                p.myDetailPanel.gameObject.SetActive(false);
+                MergePanelDetailPanel d = p.myDetailPanel;
+                d.myMergeCountText.text = d.myJingjieLimitText.text = "{0}";
+                d.myJingjieLimitText.transform.SetParent(d.myLimitGo.transform, false);
+                d.myMergeBtn.transform.SetParent(d.myMergeGo.transform, false);
+                d.myMinCountText.transform.SetParent(d.mySlider.transform, false);
+                d.myMaxCountText.transform.SetParent(d.mySlider.transform, false);
+            });
             Set<MergePanelMergeListPanel>(p =>
             {
-                p.myItemPrefab = Template("MergePanelMergeListItem", typeof(Toggle));
-                Add<ToggleGroup>(p.mySlot.gameObject);
+                if (p.myItemPrefab.GetComponent<MergePanelMergeListItem>() == null)
+                {
+                    p.myItemPrefab = SlotTemplate(p.mySlot, "MergePanelMergeListItem", typeof(Toggle), typeof(Animator), typeof(ItemIcon));
+                    Tab(p.myGroup, "myAllTab", new List<ItemType> { ItemType.ALL });
+                }
             });
             Set<EquipSplitPanelListPanel>(p => p.myEquipItemPrefab = Template("EquipSplitPanelListPanelItem", typeof(Toggle)));
             Set<EquipSplitPanelDetailPanel>(p => p.myItemPrefab = Template("PlayerSubmitItem", typeof(Button)));
             Set<AchievementPanel>(p => p.myAchievementPrefab = Template("AchievementPanelItem", typeof(ConditionObj), typeof(ConditionColor)));
-            Set<PicturePanel>(p => p.myActiveIconPrefab = p.myDeActiveIconPrefab = Template("PictureIcon"));
+            // the stage windows: the stage info's battle and mop-up parts under the objects that show them; the mop-up's result
+            // items; the picture's content and stage page (the enter button on the current picture's mark); the close buttons
+            Set<StageInfoPanel>(p =>
+            {
+                p.myBattleBtn.transform.SetParent(p.myBattleObj.transform, false);
+                foreach (Component part in new Component[] { p.myMopUpBtn, p.myMuAddBtn, p.myMuMinusBtn, p.myMuCountText, p.myCostText })
+                {
+                    part.transform.SetParent(p.myMopUpObj.transform, false);
+                }
+                p.myCostText.text = "{0}";
+            });
+            Set<MopUpResultPanel>(p => p.myResultPrefab = Template("MopUpResultItem"));
+            Set<PicturePanel>(p =>
+            {
+                p.myActiveIconPrefab = p.myDeActiveIconPrefab = Template("PictureIcon");
+                p.myStagePanel.myActiveIconPrefab = p.myStagePanel.myDeActiveIconPrefab = Template("PictureStageIcon");
+                p.mySlot.SetParent(p.myPictureContent.transform, false);
+                p.myEnterBtn.transform.SetParent(p.myCurrentObj.transform, false);
+                p.myStagePanel.transform.SetParent(p.myStageContent.transform, false);
+                p.myExitBtn.transform.SetParent(p.myStageContent.transform, false);
+                p.myStageContent.SetActive(false);
+            });
+            // the secret areas: a tab per element (its StringParam), the layer items, the detail hidden until a layer is chosen;
+            // the demon battlefield: its layer items, whose battle button and awards show on their battle object
+            Set<StageSecretAreaListPanel>(p =>
+            {
+                if (p.myGroup.myGroup.transform.childCount == 0)
+                {
+                    foreach (ElementType type in Enum.GetValues(typeof(ElementType)).Cast<ElementType>().Where(t => StageSecretAreaManager.Instance.GetInfosByElementType(t) != null))
+                    {
+                        Toggle<StringParam>(p.myGroup, "my" + type + "Tab").Param = type.ToString();
+                    }
+                }
+                p.myItemPrefab = Template("StageSecretAreaListPanelItem");
+                Add<ScrollRectEnsureVisible>(p.myScrollRect.gameObject);
+                p.myDetailPanel.gameObject.SetActive(false);
+                p.myDetailPanel.myCostText.text = p.myDetailPanel.myRecommendLevelText.text = "{0}";
+            });
+            Set<StageDemonBattlefieldPanel>(p =>
+            {
+                StageDemonBattlefieldPanelItem item = Template("StageDemonBattlefieldPanelItem").GetComponent<StageDemonBattlefieldPanelItem>();
+                item.myBtn.transform.SetParent(item.myBattleObj.transform, false);
+                item.myRewardSlot.SetParent(item.myBattleObj.transform, false);
+                p.myPrefab = item.gameObject;
+                Add<ScrollRectEnsureVisible>(p.myScrollRect.gameObject);
+            });
+            foreach (string window in new[] { WindowName.STAGE_INFO_PANEL, WindowName.MOP_UP_RESULT_PANEL, WindowName.STAGE_SECRET_AREA_PANEL, WindowName.STAGE_DEMON_BATTLEFIELD_PANEL })
+            {
+                Transform root = Resources.Load<GameObject>(WindowManager.PATH + window).transform;
+                if (root.GetComponentInChildren<CommonBackBtn>(true) == null)
+                {
+                    Part<CommonBackBtn>(root).name = "myCloseBtn";
+                }
+            }
+            // the bag's tabs by item type, the item info's 'where to get' items, the diamonds in the gacha, the dialogs' close buttons
+            Set<PlayerBagPanel>(p =>
+            {
+                if (p.myItemPrefab.GetComponent<PlayerBagPanelItem>() == null)
+                {
+                    p.myItemPrefab = SlotTemplate(p.mySlot, "PlayerBagPanelItem", typeof(Toggle), typeof(Animator), typeof(UIToggleAnimator));
+                    p.mySkillMergeBtn.gameObject.SetActive(false);
+                    Add<SkillCanMergeRedDotItem>(p.mySkillMergeBtn.gameObject);
+                    Tab(p.myToggle, "myItemTab", Enum.GetValues(typeof(ItemType)).Cast<ItemType>().Where(t => t > ItemType.Money && t < ItemType.ALL)
+                        .Except(Const.EquipTypes).Except(Const.SkillTypes).Except(Const.SkillPieceTypes).ToList());
+                    Tab(p.myToggle, "myEquipTab", Const.EquipTypes);
+                    Tab(p.myToggle, "mySkillTab", Const.SkillTypes.Concat(Const.SkillPieceTypes).ToList());
+                }
+            });
+            Set<ItemInfoDialog>(p => p.myGetPrefab = Template("ItemInfoDialogItem"));
+            Set<UpgradeConfirmDialog>(p => p.myPropItemPrefab = prop);
+            Set<LevelUpConfirmDialog>(p => p.myPropItemPrefab = prop);
+            Set<GachaPanel>(p =>
+            {
+                p.mySkipBtn.gameObject.SetActive(false);
+                if (p.GetComponentInChildren<MePlayerItemUI>(true) == null)
+                {
+                    MePlayerItemUI diamonds = Part<MePlayerItemUI>(p.transform);
+                    diamonds.name = "myDiamondUI";
+                    diamonds.ClassId = Const.DiamonId;
+                    diamonds.myRankBg = null;
+                }
+            });
+            foreach (string dialog in new[] { WindowName.PLAYER_BAG_PANEL, WindowName.ITEM_INFO_DIALOG, WindowName.ITEM_AWARD_DIALOG, WindowName.UPGRADE_CONFIRM_DIALOG, WindowName.LEVEL_UP_CONFIRM_DIALOG,
+                WindowName.EQUIP_UPGRADE_CONFIRM_DIALOG, WindowName.EQUIP_REFINE_CONFIRM_DIALOG, WindowName.SKILL_RANK_UP_CONFIRM_DIALOG, WindowName.SKILL_MERGE_CONFIRM_DIALOG })
+            {
+                Transform window = Resources.Load<GameObject>(WindowManager.PATH + dialog).transform;
+                if (window.GetComponentInChildren<CommonBackBtn>(true) == null)
+                {
+                    Part<CommonBackBtn>(window).name = "myCloseBtn";
+                }
+            }
+            Set<CommonBackBtn>(b =>
+            {
+                b.myBackObj.SetActive(false);
+                b.myReturnObj.SetActive(false);
+            });
+            // the home editor: its editor (whose marks are sprites), its item (the first child of the item slot), a tab a furniture type
+            Set<PlayerHomeEditorPanel>(p =>
+            {
+                if (p.myTypesList.Count == 0)
+                {
+                    PlayerHomeEditor editor = Template("PlayerHomeEditor").GetComponent<PlayerHomeEditor>();
+                    foreach (Component made in new Component[] { p.myHomeEditor, editor.myEditorPanel }) // the panel makes its editor and sets both
+                    {
+                        made.gameObject.SetActive(false);
+                        Object.Destroy(made.gameObject);
+                    }
+                    editor.myEditorPanel = null;
+                    Add<SpriteRenderer>(editor.myMovingBg);
+                    Add<SpriteRenderer>(editor.myMovingGo.gameObject);
+                    p.myHomeEditorPrefab = editor.gameObject;
+                    p.myItemPrefab = Part<PlayerHomeEditorItem>(p.myItemSlot).gameObject;
+                    foreach (HomeFurnitureType type in Enum.GetValues(typeof(HomeFurnitureType)).Cast<HomeFurnitureType>().Where(t => HomeFurnitureManager.Instance.GetInfosByType(t) != null))
+                    {
+                        GameObject tab = new GameObject("my" + type + "Tab");
+                        tab.transform.SetParent(p.transform, false);
+                        p.myTypesButtonList.Add(Add<Button>(tab));
+                        p.myTypesList.Add(type);
+                    }
+                }
+            });
+            // the character window's equipment and skills: its pages hidden but the first; the tabs; a slot per equip pos and skill
+            // slot; the lists whose items toggle; the skill and equip panels show the window's one detail panel
+            Set<CharacterPanelController>(c =>
+            {
+                foreach (Component page in new Component[] { c.myCharacterUpgradePanel, c.myChangeSkillPanel, c.mySkillUpgradePanel, c.myChangeEquipPanel, c.myEquipUpgradePanel })
+                {
+                    page.gameObject.SetActive(false);
+                }
+            });
+            Set<CharacterPanel>(p =>
+            {
+                if (p.myEquipPanel.myEquipInfoList.Count > 0)
+                {
+                    return;
+                }
+                Tabs(p.myTabPanel, "Prop", "MainSkill", "ActiveSkill", "Equip");
+                foreach (Component part in new Component[] { p.myMainSkillPanel, p.myActiveSkillPanel, p.mySkillDetailPanel, p.myEquipPanel, p.myEquipDetailPanel,
+                    p.myEquipDetailPanel.myConfirmBtn, p.myEquipDetailPanel.myTakeOffBtn, p.mySkillDetailPanel.myConfirmBtn, p.mySkillDetailPanel.myTakeOffBtn })
+                {
+                    part.gameObject.SetActive(false);
+                }
+                Share(ref p.myEquipPanel.myEquipDetailPanel, p.myEquipDetailPanel);
+                p.myEquipPanel.myToggleGroup.myGroup.allowSwitchOff = true;
+                foreach (EquipPos pos in EquipManager.Instance.EquipPos2EquipTypeList.Keys)
+                {
+                    CharacterPanelEquipItem item = Toggle<CharacterPanelEquipItem>(p.myEquipPanel.myToggleGroup, pos.ToString());
+                    Add<ItemTypeObj>(item.myItemIcon.gameObject);
+                    p.myEquipPanel.myEquipInfoList.Add(new CharacterPanelEquipPanel.EquipInfo
+                    {
+                        Item = item, EquipPos = pos, ReplaceRedDotItem = RedDot<EquipPanelRedDotItem>(item, pos), UpgradeRedDotItem = RedDot<EquipPanelCanLevelUpRedDotItem>(item, pos)
+                    });
+                }
+                foreach (CharacterPanelSkillPanel skills in new[] { p.myMainSkillPanel, p.myActiveSkillPanel })
+                {
+                    Share(ref skills.mySkillDetailPanel, p.mySkillDetailPanel);
+                    skills.myToggleGroup.myGroup.allowSwitchOff = true;
+                    for (int slot = 0; slot < Formula.CalcPlayerSkillSlotsCount(skills.SkillKinds[0]); slot++)
+                    {
+                        CharacterPanelSkillItem item = Toggle<CharacterPanelSkillItem>(skills.myToggleGroup, skills.SkillKinds[0].ToString() + slot);
+                        Add<ItemTypeObj>(item.myItemIcon.gameObject);
+                        skills.mySkillInfoList.Add(new CharacterPanelSkillPanel.SkillInfo { Item = item, SkillKind = skills.SkillKinds[0] });
+                    }
+                }
+            });
+            Set<CharacterPanelChangeEquipPanel>(p =>
+            {
+                Add<ItemTypeObj>(p.myCenterItem.gameObject);
+                Add<ConditionObj>(p.myEquipDetailPanel.myConfirmBtn.gameObject);
+                p.myEquipDetailPanel.myReplaceBtn.gameObject.SetActive(false);
+                p.myEquipDetailPanel.myLevelUpBtn.gameObject.SetActive(false);
+                if (p.myEquipListPanel.myEquipItemPrefab.GetComponent<CharacterPanelEquipListPanelItem>() == null)
+                {
+                    p.myEquipListPanel.myEquipItemPrefab = ToggleList(p.myEquipListPanel.myEquipSlot, ref p.myEquipListPanel.myToggleGroup, "CharacterPanelEquipListPanelItem");
+                }
+            });
+            Set<CharacterPanelChangeSkillPanel>(p =>
+            {
+                Add<ItemTypeObj>(p.myCenterItem.gameObject);
+                Add<ConditionObj>(p.mySkillDetailPanel.myConfirmBtn.gameObject);
+                p.mySkillDetailPanel.myReplaceBtn.gameObject.SetActive(false);
+                p.mySkillDetailPanel.myLevelUpBtn.gameObject.SetActive(false);
+                if (p.mySkillListPanel.mySkillItemPrefab.GetComponent<CharacterPanelSkillListPanelItem>() == null)
+                {
+                    p.mySkillListPanel.mySkillItemPrefab = ToggleList(p.mySkillListPanel.mySkillSlot, ref p.mySkillListPanel.myToggleGroup, "CharacterPanelSkillListPanelItem");
+                }
+            });
+            Set<CharacterPanelEquipDetailPanel>(p => p.myLevel.text = "Lv.{0}/{1}");
+            Set<CharacterPanelSkillDetailPanel>(p => p.myLevel.text = "Lv.{0}");
+            Set<EquipPanel>(p =>
+            {
+                Tabs(p.myTabPanel, "Upgrade", "Refine");
+                p.myLevelUpPanel.myMaterialPrefab = Template("EquipPanelLevelUpPanelMaterialItem");
+                p.myLevelUpPanel.myEquipLevelText.text = "Lv.{0}";
+                EquipPanelUpgradePanel u = p.myUpgradePanel;
+                u.myItemPrefab = Template("EquipPanelUpgradePanelMaterialItem");
+                u.myUpgradeLevelText.text = "Lv.{0}/{1}";
+                u.myUpgradeUnlockLevelText.text = "进阶后等级上限{0}";
+                u.myJingjieLimitText.text = "{0}境界可进阶";
+                u.myUpgradeBtn.transform.SetParent(u.myCanUpgradeObj.transform, false);
+                u.myJingjieLimitText.transform.SetParent(u.myJingjieLimitObj.transform, false);
+                EquipPanelRefinePanel r = p.myRefinePanel;
+                r.myRefineSubmitItemPrefab = Template("EquipPanelRefinePanelMaterialItem", typeof(Toggle));
+                r.myRandomRefinePropCountText.text = "洗练{0}次";
+                if (r.myRefineGos.Count == 0)
+                {
+                    r.myRefineGos.AddRange(new[] { r.myRandomRefinePropCountText.gameObject, r.myRefineSubmitItemSlot.gameObject, r.myRefineCostMoneyText.gameObject, r.myRefineBtn.gameObject });
+                    MultiLanguageText cannot = Part<MultiLanguageText>(r.transform);
+                    cannot.name = "myCannotRefineText";
+                    cannot.myKey = "PLAYER_EQUIP_CAN_NOT_REFINE";
+                    r.myCannotRefineGos.Add(cannot.gameObject);
+                }
+            });
+            Set<EquipUpgradeConfirmDialog>(d => Add(d.gameObject, typeof(EquipPanelPropPanel), true));
+            Set<EquipRefineConfirmDialog>(d => d.myPropItem = prop);
+            Set<PlayerPropItem>(p =>
+            {
+                p.myPropValueFromText.transform.SetParent(p.myPropPreviewObj.transform, false);
+                p.myPropValueToText.transform.SetParent(p.myPropPreviewObj.transform, false);
+            });
+            Set<EquipPanelPropPanel>(p =>
+            {
+                while (p.myRefinePropItems.Count < 3)
+                {
+                    p.myRefinePropItems.Add(Part<PlayerPropItem>(p.transform));
+                }
+            });
+            Set<SkillPanelPropPanel>(p =>
+            {
+                while (p.myPropItems.Count < 3)
+                {
+                    p.myPropItems.Add(Part<PlayerPropItem>(p.transform));
+                }
+            });
+            Set<SkillPanel>(p =>
+            {
+                Tabs(p.myTabPanel, "LevelUp", "RankUp");
+                if (p.myGanwuObj.transform.childCount == 0)
+                {
+                    MePlayerItemUI ganwu = Part<MePlayerItemUI>(p.myGanwuObj.transform);
+                    ganwu.name = "myGanwuUI";
+                    ganwu.ClassId = Const.GanwuId;
+                    Part<MultiLanguageText>(p.LevelUpPanel.myJingjieLimitGo.transform).text = "{0}境界可继续升级";
+                }
+                p.LevelUpPanel.myLevelUpBtn.transform.SetParent(p.LevelUpPanel.myCanLevelUpGo.transform, false);
+            });
+            // the bagualu's tabs show the merge or the split panel
+            Set<BagualuPanel>(p =>
+            {
+                Tabs(p.myTabPanel, "Merge", "Split");
+                p.myTabPanel.GetToggleByType(CommonTabPanelToggle.CommonTabPanelToggleType.Merge, true).GetComponent<UIToggle>().myTarget = p.myMergePanel.gameObject;
+                p.myTabPanel.GetToggleByType(CommonTabPanelToggle.CommonTabPanelToggleType.Split, true).GetComponent<UIToggle>().myTarget = p.myEquipSplitPanel.gameObject;
+                p.myEquipSplitPanel.gameObject.SetActive(false);
+                p.myEquipSplitPanel.myListPanel.gameObject.SetActive(false);
+                p.myEquipSplitPanel.myDetailPanel.mySelectedCountText.text = "已选{0}件";
+            });
+            Set<RedDotItemBase>(r =>
+            {
+                if (r.myRedDotObj != null)
+                {
+                    Add<Text>(r.myRedDotObj).text = "●";
+                }
+            });
+        }
+
+        // An equip pos's red dot, a part of its slot.
+        static T RedDot<T>(Component slot, EquipPos pos) where T : RedDotItemBase
+        {
+            GameObject go = new GameObject(typeof(T).Name);
+            go.transform.SetParent(slot.transform, false);
+            Add<EquipPosToggle>(go).myEquipPos = new List<EquipPos> { pos };
+            return Add<T>(go);
+        }
+
+        // A toggle of a UIToggleGroup, as the prefab holds it: a part under the group's ToggleGroup, in that group.
+        static T Toggle<T>(UIToggleGroup group, string name) where T : Component
+        {
+            T part = Part<T>(group.myGroup.transform);
+            part.name = name;
+            Add<UIToggle>(part.gameObject).group = group.myGroup;
+            return part;
+        }
+
+        // The tabs of a CommonTabPanel, by toggle type; the first one on.
+        static void Tabs(CommonTabPanel panel, params string[] types)
+        {
+            if (panel.myToggleGroup.myGroup.transform.childCount == 0)
+            {
+                foreach (string type in types)
+                {
+                    Toggle<CommonTabPanelToggle>(panel.myToggleGroup, type).myToggleType = Enum.Parse<CommonTabPanelToggle.CommonTabPanelToggleType>(type);
+                }
+                panel.myToggleGroup.myGroup.GetComponentInChildren<Toggle>(true).isOn = true;
+            }
+        }
+
+        // A list whose items toggle: the UIToggleGroup on its slot, over the slot's ToggleGroup; the item template kept in the slot.
+        static GameObject ToggleList(Transform slot, ref UIToggleGroup group, string name)
+        {
+            Share(ref group, Add<UIToggleGroup>(slot.gameObject));
+            GameObject template = SlotTemplate(slot, name, typeof(UIToggle));
+            group.myGroup = slot.GetComponent<ToggleGroup>();
+            return template;
+        }
+
+        // A part's reference to another part of the prefab, in place of its blank one.
+        static void Share<T>(ref T field, T part) where T : Component
+        {
+            if (field != part)
+            {
+                field.gameObject.SetActive(false);
+                Object.Destroy(field.gameObject);
+                field = part;
+            }
         }
 
         // A part's reference to the panel that holds it, which the blank placeholder leaves empty.
@@ -198,10 +594,13 @@ namespace UnityPlayer
             }
         }
 
-        // Sets values on each part of that type in the tab windows.
+        // The window prefabs: each name of WindowName.
+        static IEnumerable<string> Windows => typeof(WindowName).GetFields().Select(f => (string)f.GetValue(null));
+
+        // Sets values on each part of that type in the windows.
         static void Set<T>(Action<T> values) where T : Component
         {
-            foreach (string window in MainTabs.Windows)
+            foreach (string window in Windows)
             {
                 foreach (T part in Resources.Load<GameObject>(WindowManager.PATH + window).GetComponentsInChildren<T>(true))
                 {
@@ -221,6 +620,25 @@ namespace UnityPlayer
             return template;
         }
 
+        // A list item template kept inactive in its slot, its Toggle in the slot's ToggleGroup.
+        static GameObject SlotTemplate(Transform slot, string name, params Type[] companions)
+        {
+            GameObject template = Object.Instantiate(Template(name, companions), slot);
+            template.name = name;
+            template.SetActive(false);
+            template.GetComponent<Toggle>().group = Add<ToggleGroup>(slot.gameObject);
+            return template;
+        }
+
+        // A tab of a UIToggleGroup: a UIToggle in its ToggleGroup, showing those item types.
+        static void Tab(UIToggleGroup group, string name, List<ItemType> types)
+        {
+            GameObject tab = new GameObject(name);
+            tab.transform.SetParent(group.transform, false);
+            Add<UIToggle>(tab).group = group.myGroup;
+            Add<ItemTypesToggle>(tab).myTypes = types;
+        }
+
         // A part made from the placeholder prefab of its script.
         static T Part<T>(Transform parent) where T : Component
         {
@@ -232,8 +650,9 @@ namespace UnityPlayer
             return (T)Add(go, typeof(T));
         }
 
-        // A component beside a part, as a prefab holds it: its lists empty, its object references blank children.
-        static Component Add(GameObject go, Type type)
+        // A component beside a part, as a prefab holds it: its lists empty, its object references blank children (a view's
+        // component references too).
+        static Component Add(GameObject go, Type type, bool view = false)
         {
             Component c = go.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
             if (c != null)
@@ -241,7 +660,7 @@ namespace UnityPlayer
                 return c;
             }
             c = go.AddComponent(type);
-            foreach (FieldInfo f in type.GetFields().Where(f => f.GetValue(c) == null))
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.GetValue(c) == null))
             {
                 if (f.FieldType == typeof(GameObject))
                 {
@@ -251,6 +670,12 @@ namespace UnityPlayer
                 else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                }
+                else if (view && f.FieldType.IsSubclassOf(typeof(Component)) && !f.FieldType.IsAbstract)
+                {
+                    GameObject child = new GameObject(f.Name);
+                    child.transform.SetParent(go.transform, false);
+                    f.SetValue(c, Add(child, f.FieldType, true));
                 }
             }
             return c;
@@ -305,6 +730,12 @@ namespace UnityPlayer
                 case "wait":
                     Wait(float.Parse(words.Length > 1 ? words[1] : "1", CultureInfo.InvariantCulture));
                     break;
+                case "drag":
+                    Drag(words.Length > 1 ? words[1].Split(' ') : new string[0], output);
+                    break;
+                case "touch":
+                    Touch(words.Length > 1 ? words[1].Split(' ') : new string[0], output);
+                    break;
                 case "quit":
                     return false;
                 default:
@@ -313,6 +744,45 @@ namespace UnityPlayer
             }
             return true;
         }
+
+        // drag <path> <dx> <dy> <seconds>: a finger down on that object (the joystick), moved by (dx, dy) screen points, held there that long, lifted.
+        void Drag(string[] args, TextWriter output)
+        {
+            EventTrigger trigger = args.Length == 4 ? Find(args[0])?.GetComponent<EventTrigger>() : null;
+            output.WriteLine(trigger != null ? "dragged" : "nothing to drag there");
+            if (trigger != null)
+            {
+                Vector2 at = trigger.transform.position;
+                trigger.OnPointerDown(new PointerEventData(EventSystem.current) { position = at });
+                trigger.OnDrag(new PointerEventData(EventSystem.current) { position = at + new Vector2(Number(args[1]), Number(args[2])) });
+                Wait(Number(args[3]));
+                trigger.OnPointerUp(new PointerEventData(EventSystem.current) { position = at });
+            }
+        }
+
+        float myTapTime = float.MinValue;
+
+        // touch <x> <y> <z>: a tap on the map's ground at that point, as MapTouchInput passes on a tap that its ray hits there:
+        // OnClick, and OnDbClick for a second tap within its double-click interval.
+        void Touch(string[] args, TextWriter output)
+        {
+            GameObject ground = args.Length == 3 ? MapRoot.Instance?.myMap?.gameObject : null;
+            output.WriteLine(ground != null ? "touched" : "nothing to touch there");
+            if (ground != null)
+            {
+                Vector3 point = new Vector3(Number(args[0]), Number(args[1]), Number(args[2]));
+                bool dbClick = Time.time - myTapTime < MapTouchInput.Instance.myDbClickInterval;
+                ground.SendMessage("OnClick", point, SendMessageOptions.DontRequireReceiver);
+                if (dbClick)
+                {
+                    ground.SendMessage("OnDbClick", point, SendMessageOptions.DontRequireReceiver);
+                }
+                myTapTime = dbClick ? float.MinValue : Time.time;
+                Wait(0);
+            }
+        }
+
+        static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
         // Runs the frames of that much game time, at least one.
         static void Wait(float seconds)
@@ -324,7 +794,7 @@ namespace UnityPlayer
             }
         }
 
-        // The screen: each active object that shows a text or takes clicks, by its path.
+        // The screen: each active object that shows a text or takes clicks, by its path (the n-th later sibling of a name as name[n]).
         void List(TextWriter output)
         {
             output.WriteLine("scene " + SceneManager.GetActiveScene().name);
@@ -338,15 +808,19 @@ namespace UnityPlayer
         {
             string text = t.GetComponent<Text>()?.text;
             bool click = t.GetComponents<IPointerClickHandler>().Any(h => !(h is Selectable s) || s.interactable);
-            if (click || !string.IsNullOrEmpty(text))
+            bool drag = t.GetComponent<EventTrigger>() != null;
+            string at = t.GetComponent<MyEntity>() != null && t.GetComponent<MyTransform>() != null ? " at " + t.position : ""; // an entity's place
+            if (click || drag || at != "" || !string.IsNullOrEmpty(text))
             {
-                output.WriteLine(path + (click ? " [click]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\""));
+                output.WriteLine(path + (click ? " [click]" : "") + (drag ? " [drag]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\"") + at);
             }
+            Dictionary<string, int> seen = new Dictionary<string, int>();
             foreach (Transform child in t)
             {
                 if (child.gameObject.activeSelf)
                 {
-                    List(child, path + "/" + child.name, output);
+                    int n = seen[child.name] = seen.TryGetValue(child.name, out int k) ? k + 1 : 0;
+                    List(child, path + "/" + child.name + (n > 0 ? "[" + n + "]" : ""), output);
                 }
             }
         }
@@ -357,7 +831,9 @@ namespace UnityPlayer
             Transform found = myRoots.FirstOrDefault(r => r != null && r.activeSelf && r.name == names[0])?.transform;
             foreach (string name in names.Skip(1))
             {
-                found = found?.Cast<Transform>().FirstOrDefault(c => c.gameObject.activeSelf && c.name == name);
+                int i = name.EndsWith("]") ? name.LastIndexOf('[') : -1;
+                found = found?.Cast<Transform>().Where(c => c.gameObject.activeSelf && c.name == (i < 0 ? name : name.Remove(i)))
+                    .ElementAtOrDefault(i < 0 ? 0 : int.Parse(name.Substring(i + 1, name.Length - i - 2)));
             }
             return found?.gameObject;
         }

@@ -157,6 +157,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LevelFromMopUpAwardsCompletesTheLevelAchievement()
+        {
+            Assert.Equal(ErrCode.Ok, Login("item_level_task"));
+            var info = AchievementManager.Instance.GetInfo(3);
+            ServerAccount.Player.SetStageCount(101, 1);
+
+            // 17 times 60 exp: level 5
+            Assert.Equal(ErrCode.Ok, Rpc(ReqType.PLAYER_MOP_UP_STAGE, new PlayerMopUpStageRequest { StageId = 101, Count = 17 }));
+
+            PumpUntil(() => info.GetState(MeManager.MainPlayer) == AchievementState.Completed);
+            Assert.Equal(1, info.Reward[121]);
+        }
+
+        [Fact]
         public void NameAndIconChangeStayOnTheServerAndAnIllegalNameIsRefused()
         {
             Assert.Equal(ErrCode.Ok, Login("item_name"));

@@ -184,7 +184,7 @@ public class StageInfoPanel : MonoBehaviour
             WindowManager.Instance.Popup(WindowName.MOP_UP_RESULT_PANEL).GetComponent<MopUpResultPanel>().Init(awardList, myTargetId, myTargetCount);
             if (MeManager.MainPlayer.Level != level)
             {
-                WindowManager.Instance.Popup(WindowName.LEVEL_UP_CONFIRM_DIALOG).GetComponent<LevelUpConfirmDialog>()
+                WindowManager.Instance.Popup(WindowName.LEVEL_UP_CONFIRM_DIALOG, true).GetComponent<LevelUpConfirmDialog>()
                             .Init(level, MeManager.MainPlayer.Level);
             }
         });

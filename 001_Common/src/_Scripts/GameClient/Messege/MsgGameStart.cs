@@ -16,6 +16,7 @@ public class MsgGameStart
         GameStartMsg msg = (GameStartMsg)data.data;
         msg.Game.BindInfos();
         msg.Game.Start();
+        MeManager.Instance.GameResult = null;
         MeManager.Instance.GameFaction = msg.Faction;
         MeManager.Instance.Game = msg.Game.RootEntity.GetComponent<GameComponent>();
     }

@@ -9,6 +9,7 @@ public class MyTransform : MyComponent<Common.TransformComponent, Common.EcCompo
     public event Action<MyTransform> OnScaleUpdated;
 
     private Coroutine myTurnCoro;
+    private bool myPosUpdated;
 
     public Vector3 Position
     {
@@ -55,8 +56,32 @@ public class MyTransform : MyComponent<Common.TransformComponent, Common.EcCompo
         {
             this.Position = Component.Position;
             this.Rotation = Component.Rotation;
+            Component.OnPosUpdated += Component_OnPosUpdated;
         }
 
         this.Scale = Component.Scale;
+    }
+
+    protected override void OnDestroy()
+    {
+        if (Component != null)
+        {
+            Component.OnPosUpdated -= Component_OnPosUpdated;
+        }
+    }
+
+    // 逻辑位置变了（动作开始、结束）：帧末跟上，那时结束的动作已不再给出位置
+    private void Component_OnPosUpdated(TransformComponent component, Vector3 prePos)
+    {
+        myPosUpdated = true;
+    }
+
+    private void LateUpdate()
+    {
+        if (myPosUpdated)
+        {
+            myPosUpdated = false;
+            this.Position = Component.Position;
+        }
     }
 }

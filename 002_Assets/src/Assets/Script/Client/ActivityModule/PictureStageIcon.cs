@@ -26,7 +26,7 @@ public class PictureStageIcon : MonoBehaviour
         }
         if (myNameText != null)
         {
-            myNameText.text = Common.Formula.GetStageName(info.PictureId);
+            myNameText.text = Common.Formula.GetStageName(info.StageId);
         }
         transform.localPosition = info.Pos;
     }

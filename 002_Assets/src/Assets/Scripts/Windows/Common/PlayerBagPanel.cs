@@ -97,7 +97,7 @@ public class PlayerBagPanel : MonoBehaviour, IWindowHandler {
             myItemData = itemData;
             myInfoPanel.gameObject.SetActive(true);
             myInfoPanel.Init(itemData.Info.ClassId, 0);
-
+            mySkillMergeBtn.gameObject.SetActive(false);
             if (Const.SkillPieceTypes.Contains(itemData.Info.ItemType))
             {
                 mySkillMergeBtn.gameObject.SetActive(!MeManager.MainPlayer.HasItem(itemData.Id - 2000, 1));

@@ -109,7 +109,7 @@ public class EquipPanelUpgradePanel : MonoBehaviour {
 				.Init(EquipItem, EquipParam.UpgradeLevel);
 			dialog.GetComponent<EquipPanelPropPanel>().Init(EquipItem.Info.ClassId,
 				EquipParam.Level, EquipParam.UpgradeLevel - 1, EquipParam.RefineLevel,
-				EquipParam.UpgradeLevel, EquipParam.UpgradeLevel, EquipParam.RefineLevel, true);
+				EquipParam.Level, EquipParam.UpgradeLevel, EquipParam.RefineLevel, true);
 		});
 	}
 }

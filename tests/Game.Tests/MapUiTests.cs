@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The map jobs as a user types them into the UnityPlayer, against the server stand-in.</summary>
+    [Collection("Network")]
+    public class MapUiTests : ServerTestBase
+    {
+        const string Item = "UIRoot/PlayerHomeEditorPanel/myItemSlot/PlayerHomeEditorItem(Clone)(Clone)/";
+
+        /// <summary>The screen lists of one run of the player logged in on that device; the errors it logged.</summary>
+        static string[] Play(string device, string commands, out string errors)
+        {
+            SystemInfo.deviceUniqueIdentifier = device;
+            LogUtilsRegister.Register();
+            StringWriter output = new StringWriter();
+            string log = ConfigTests.Errors(() => new UnityPlayer.Player().Run(new StringReader("wait 0.5\nclick LoginPanel/myLoginBtn\nwait 1.5\n" + commands + "quit\n"), output));
+            errors = string.Join("\n", log.Split('\n').Where(l => l.StartsWith("Error:") || l.StartsWith("Exception:")));
+            return output.ToString().Split("> ").Where(b => b.StartsWith("list")).ToArray();
+        }
+
+        [Fact]
+        public void FlyFromTheMainPanelThenLandWhereTheGroundIsTappedTwice()
+        {
+            string[] screens = Play("map_ui_fly", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myFlyBtn\nwait 0.5\nlist\n"
+                + "touch 20 0 5\ntouch 20 0 5\nwait 1\nlist\n", out string errors);
+
+            Assert.Equal("", errors);
+            Assert.Contains("/3000(Clone) at (0.0, 10.0, 0.0)\n", screens[0]);
+            Assert.Contains("/3000(Clone) at (20.0, 0.0, 5.0)\n", screens[1]);
+        }
+
+        [Fact]
+        public void HomeLayoutSavedInTheEditorIsThereAtTheNextLogin()
+        {
+            Play("map_ui_edit", $"click MainPanel/myHomeEditBtn\nclick {Item}myItemBn\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\n"
+                + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n", out string errors);
+            string[] screens = Play("map_ui_edit", "list\nclick MainPanel/myHomeEditBtn\nlist\n", out string moreErrors);
+
+            Assert.Equal("", errors + moreErrors);
+            Assert.DoesNotContain("/7001(Clone)", screens[0]);
+            Assert.Contains("/7002(Clone) at (0.0, 0.0, 2.0)\n", screens[0]);
+            Assert.Contains(Item + "mySetText \"设置\"\n", screens[1]);
+        }
+    }
+}
