@@ -147,7 +147,7 @@ namespace UnityPlayer
                     if (u.myWinEffect.GetComponent<GameAwardPanel>() == null)
                     {
                         GameAwardPanel win = Part<GameAwardPanel>(u.transform);
-                        win.myEndUI.gameObject.SetActive(false);
+                        win.myEndUI.gameObject.SetActive(false); // the placeholder's blank one
                         win.myEndUI = u;
                         win.myLevelText.text = "Lv.{0}/{1}";
                         win.myExpText.gameObject.SetActive(false);
@@ -264,7 +264,7 @@ namespace UnityPlayer
             Set<EquipSplitPanelDetailPanel>(p => p.myItemPrefab = Template("PlayerSubmitItem", typeof(Button)));
             Set<AchievementPanel>(p => p.myAchievementPrefab = Template("AchievementPanelItem", typeof(ConditionObj), typeof(ConditionColor)));
             // the stage windows: the stage info's battle and mop-up parts under the objects that show them; the mop-up's result
-            // items; the picture's content and stage page (the enter button on the current picture's mark); the close buttons
+            // items; the picture's content and stage page (the enter button on the current picture's mark)
             Set<StageInfoPanel>(p =>
             {
                 p.myBattleBtn.transform.SetParent(p.myBattleObj.transform, false);
@@ -309,14 +309,6 @@ namespace UnityPlayer
                 p.myPrefab = item.gameObject;
                 Add<ScrollRectEnsureVisible>(p.myScrollRect.gameObject);
             });
-            foreach (string window in new[] { WindowName.STAGE_INFO_PANEL, WindowName.MOP_UP_RESULT_PANEL, WindowName.STAGE_SECRET_AREA_PANEL, WindowName.STAGE_DEMON_BATTLEFIELD_PANEL })
-            {
-                Transform root = Resources.Load<GameObject>(WindowManager.PATH + window).transform;
-                if (root.GetComponentInChildren<CommonBackBtn>(true) == null)
-                {
-                    Part<CommonBackBtn>(root).name = "myCloseBtn";
-                }
-            }
             // the bag's tabs by item type, the item info's 'where to get' items, the diamonds in the gacha, the dialogs' close buttons
             Set<PlayerBagPanel>(p =>
             {
@@ -346,7 +338,8 @@ namespace UnityPlayer
                 }
             });
             foreach (string dialog in new[] { WindowName.PLAYER_BAG_PANEL, WindowName.ITEM_INFO_DIALOG, WindowName.ITEM_AWARD_DIALOG, WindowName.UPGRADE_CONFIRM_DIALOG, WindowName.LEVEL_UP_CONFIRM_DIALOG,
-                WindowName.EQUIP_UPGRADE_CONFIRM_DIALOG, WindowName.EQUIP_REFINE_CONFIRM_DIALOG, WindowName.SKILL_RANK_UP_CONFIRM_DIALOG, WindowName.SKILL_MERGE_CONFIRM_DIALOG })
+                WindowName.EQUIP_UPGRADE_CONFIRM_DIALOG, WindowName.EQUIP_REFINE_CONFIRM_DIALOG, WindowName.SKILL_RANK_UP_CONFIRM_DIALOG, WindowName.SKILL_MERGE_CONFIRM_DIALOG,
+                WindowName.STAGE_INFO_PANEL, WindowName.MOP_UP_RESULT_PANEL, WindowName.STAGE_SECRET_AREA_PANEL, WindowName.STAGE_DEMON_BATTLEFIELD_PANEL })
             {
                 Transform window = Resources.Load<GameObject>(WindowManager.PATH + dialog).transform;
                 if (window.GetComponentInChildren<CommonBackBtn>(true) == null)
