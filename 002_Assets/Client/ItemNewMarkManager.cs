@@ -102,3 +102,46 @@ public class ItemNewMarkManager : PlayerUIBase
         }
     }
 }
+
+// 某几类物品有新的时显示 myNewObj
+public class ItemTypesNewMark : MonoBehaviour, IItemNewMark
+{
+    public List<ItemType> myTypes = new List<ItemType>();
+    public GameObject myNewObj;
+
+    private bool myShowNew;
+
+    void Start()
+    {
+        ItemNewMarkManager.Instance.Register(this);
+    }
+
+    private void OnDestroy()
+    {
+        if (ItemNewMarkManager.Instance != null)
+        {
+            ItemNewMarkManager.Instance.UnRegister(this);
+        }
+    }
+
+    public void SetTypes(List<ItemType> types)
+    {
+        myTypes = types;
+        ItemNewMarkManager.Instance.TriggerUpdateAddition(this);
+    }
+
+    public void BeforeNewCollectionUpdate()
+    {
+        myShowNew = false;
+    }
+
+    public void OnNewCollectionUpdate(int index, ItemInfo info)
+    {
+        myShowNew |= myTypes.Contains(info.ItemType);
+    }
+
+    public void AfterNewCollectionUpdate()
+    {
+        myNewObj.SetActive(myShowNew);
+    }
+}

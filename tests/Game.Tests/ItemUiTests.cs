@@ -14,7 +14,7 @@ namespace Game.Tests
     [Collection("Network")]
     public class ItemUiTests : ServerTestBase
     {
-        class Lines : TextReader
+        internal class Lines : TextReader
         {
             readonly IEnumerator<string> myLines;
 
@@ -26,7 +26,7 @@ namespace Game.Tests
             public override string ReadLine() => myLines.MoveNext() ? myLines.Current : null;
         }
 
-        static IEnumerable<string> Step(Action server)
+        internal static IEnumerable<string> Step(Action server)
         {
             server();
             yield break;
