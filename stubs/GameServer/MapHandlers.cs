@@ -204,15 +204,10 @@ namespace GameServer
             response = null;
             PlayerWorldExploreRequest request = (PlayerWorldExploreRequest)data;
             Account account = connection.Account;
-            EcContainer map = ActiveMap(connection, request.MapId, typeof(WorldComponent));
-            if (map == null)
+            int errCode = CheckWorldAction(connection, request.MapId, ActionType.WorldExplore, out EcContainer map, out EcEntity character);
+            if (errCode != ErrCode.Ok)
             {
-                return ErrCode.WORLD_COMPONENT_NOT_EXIST;
-            }
-            EcEntity character = MapCharacter(map, account.Player);
-            if (!character.GetComponent<ActionAgentComponent>().CanStart(ActionType.WorldExplore))
-            {
-                return ErrCode.MAP_ACTION_DISCARD;
+                return errCode;
             }
             EcEntity explore = NewAction(map, ProfessionManager.Instance.GetInfo(account.Player.Profession).ExploreAction);
             MapAct(account, map, character, explore);
@@ -237,15 +232,10 @@ namespace GameServer
             response = null;
             PlayerWorldFlyRequest request = (PlayerWorldFlyRequest)data;
             Account account = connection.Account;
-            EcContainer map = ActiveMap(connection, request.MapId, typeof(WorldComponent));
-            if (map == null)
+            int errCode = CheckWorldAction(connection, request.MapId, ActionType.WorldFly, out EcContainer map, out EcEntity character);
+            if (errCode != ErrCode.Ok)
             {
-                return ErrCode.WORLD_COMPONENT_NOT_EXIST;
-            }
-            EcEntity character = MapCharacter(map, account.Player);
-            if (!character.GetComponent<ActionAgentComponent>().CanStart(ActionType.WorldFly))
-            {
-                return ErrCode.MAP_ACTION_DISCARD;
+                return errCode;
             }
             EcEntity fly = NewAction(map, ProfessionManager.Instance.GetInfo(account.Player.Profession).FlyAction);
             fly.GetComponent<ActionWorldFlyComponent>().Init(request.Pos + map.RootEntity.GetComponent<WorldComponent>().Info.FlyOffset);
@@ -258,16 +248,11 @@ namespace GameServer
             response = null;
             PlayerStageLandRequest request = (PlayerStageLandRequest)data;
             Account account = connection.Account;
-            EcContainer map = ActiveMap(connection, request.MapId, typeof(WorldComponent));
-            if (map == null)
+            int errCode = CheckWorldAction(connection, request.MapId, ActionType.WorldLand, out EcContainer map, out EcEntity character);
+            ActionAgentComponent agent = character?.GetComponent<ActionAgentComponent>();
+            if (errCode != ErrCode.Ok || !agent.HasActionType(ActionType.WorldFly))
             {
-                return ErrCode.WORLD_COMPONENT_NOT_EXIST;
-            }
-            EcEntity character = MapCharacter(map, account.Player);
-            ActionAgentComponent agent = character.GetComponent<ActionAgentComponent>();
-            if (!agent.HasActionType(ActionType.WorldFly) || !agent.CanStart(ActionType.WorldLand))
-            {
-                return ErrCode.MAP_ACTION_DISCARD;
+                return errCode != ErrCode.Ok ? errCode : ErrCode.MAP_ACTION_DISCARD;
             }
             MapRemove(account, map, agent.FindAction(ActionType.WorldFly));
             EcEntity land = NewAction(map, ProfessionManager.Instance.GetInfo(account.Player.Profession).LandAction);
@@ -275,6 +260,19 @@ namespace GameServer
             MapAct(account, map, character, land);
             MapEndLater(account, map, land, ActionTime);
             return ErrCode.Ok;
+        }
+
+        /// <summary>世界地图上的角色开始 type 动作之前：地图在、状态互斥允许时为 Ok</summary>
+        static int CheckWorldAction(Connection connection, long mapId, ActionType type, out EcContainer map, out EcEntity character)
+        {
+            character = null;
+            map = ActiveMap(connection, mapId, typeof(WorldComponent));
+            if (map == null)
+            {
+                return ErrCode.WORLD_COMPONENT_NOT_EXIST;
+            }
+            character = MapCharacter(map, connection.Account.Player);
+            return character.GetComponent<ActionAgentComponent>().CanStart(type) ? ErrCode.Ok : ErrCode.MAP_ACTION_DISCARD;
         }
 
         /// <summary>世界关卡在、已激活、当前状态的行为是 behaviourType、角色满足条件时为 Ok</summary>
