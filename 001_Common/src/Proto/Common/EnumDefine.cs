@@ -1102,7 +1102,6 @@ namespace Common
         [LangKey("MapType_Dungeon")] Dungeon,
 
         [LangKey("MapType_UIHome")] UIHome,
-        [LangKey("MapType_PictureMap")] PictureMap,
     }
 
     public enum MonsterType
