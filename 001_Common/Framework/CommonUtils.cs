@@ -55,7 +55,6 @@ namespace Common
     /// <summary>日志出口，由各端注册</summary>
     public static class LogUtils
     {
-        private static Action<object> ourDebug = Console.WriteLine;
         private static Action<object> ourInfo = Console.WriteLine;
         private static Action<object> ourWarn = Console.WriteLine;
         private static Action<object> ourError = Console.Error.WriteLine;
@@ -63,16 +62,10 @@ namespace Common
 
         public static void RegisterLogger(Action<object> debug, Action<object> info, Action<object> warn, Action<object> error, Action<object, Exception> exception)
         {
-            ourDebug = debug;
             ourInfo = info;
             ourWarn = warn;
             ourError = error;
             ourException = exception;
-        }
-
-        public static void Debug(object msg)
-        {
-            ourDebug(msg);
         }
 
         public static void Info(object msg)
@@ -130,12 +123,17 @@ namespace Common
     {
         public static bool IsValid(Vector3 v)
         {
-            return float.IsFinite(v.x) && float.IsFinite(v.y) && float.IsFinite(v.z);
+            return IsFinite(v.x) && IsFinite(v.y) && IsFinite(v.z);
         }
 
         public static bool IsValid(Quaternion q)
         {
-            return float.IsFinite(q.x) && float.IsFinite(q.y) && float.IsFinite(q.z) && float.IsFinite(q.w);
+            return IsFinite(q.x) && IsFinite(q.y) && IsFinite(q.z) && IsFinite(q.w);
+        }
+
+        private static bool IsFinite(float f)
+        {
+            return !float.IsNaN(f) && !float.IsInfinity(f);
         }
     }
 

@@ -1,7 +1,6 @@
 // Stand-in for the game's server: its boot. It loads the client's own config data
 // (002_Assets/src/Assets/Resources/Config) into the managers of 001_Common, in the order of the
-// client's ConsoleInitProc, less the client-only ones (LanguageManager; MyComponentTypeManager of 002),
-// plus the server rule tables the client never loads (TimeLimitManager, ItemSplitManager).
+// client's ConsoleInitProc, less the client-only ones (LanguageManager; MyComponentTypeManager of 002).
 // Left out: the real server's own data store and config service.
 using System;
 using System.IO;

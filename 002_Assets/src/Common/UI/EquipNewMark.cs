@@ -52,6 +52,11 @@ namespace Common
             {
                 var equip = EquipManager.Instance.GetInfo(info.ClassId);
                 EquipTypeInfo typeInfo = EquipManager.Instance.GetTypeInfo(info.ItemType);
+                if (typeInfo == null) // 功法等没有装备栏位的物品：有新的就显示
+                {
+                    showNew = true;
+                    return;
+                }
                 if (MeManager.MainPlayer.Equips.TryGetValue(typeInfo.EquipPos, out var equipId))
                 {
                     var orgEquip = MeManager.MainPlayer.GetItem(equipId);

@@ -24,7 +24,7 @@ public class CharacterPanelSkillDetailPanel : PlayerUIBase
     public SkillPanelCanLevelUpRedDotItem myCanLevelUpRedDotItem;
     public SkillPanelCanRankUpRedDotItem myCanRankUpRedDotItem;
 
-    public ItemTypesNewMark myNewMarkItem;
+    public EquipNewMark myNewMarkItem;
 
     [NonSerialized]
     public int Index;
