@@ -1,5 +1,4 @@
 using System;
-using System.Buffers.Binary;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
@@ -84,11 +83,11 @@ namespace GodNetClient.NetCore
         {
             ArraySegment<byte> body = NetMessageRegister.Instance.Serialize(Key, Data);
             byte[] bytes = new byte[4 + HeadSize + body.Count];
-            BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(0), HeadSize + body.Count);
+            Array.Copy(BitConverter.GetBytes(HeadSize + body.Count), 0, bytes, 0, 4);
             bytes[4] = (byte)Kind;
-            BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(5), Key);
-            BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(9), Serial);
-            BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(13), ErrCode);
+            Array.Copy(BitConverter.GetBytes(Key), 0, bytes, 5, 4);
+            Array.Copy(BitConverter.GetBytes(Serial), 0, bytes, 9, 4);
+            Array.Copy(BitConverter.GetBytes(ErrCode), 0, bytes, 13, 4);
             Array.Copy(body.Array, body.Offset, bytes, 4 + HeadSize, body.Count);
             return bytes;
         }
@@ -96,22 +95,23 @@ namespace GodNetClient.NetCore
         /// <summary>读一帧；对端关闭时为 null</summary>
         public static NetFrame Read(Stream stream)
         {
-            byte[] lengthBytes = new byte[4];
-            if (stream.ReadAtLeast(lengthBytes, 4, false) < 4)
+            BinaryReader reader = new BinaryReader(stream);
+            byte[] bytes = reader.ReadBytes(4);
+            if (bytes.Length < 4)
             {
                 return null;
             }
-            int length = BinaryPrimitives.ReadInt32LittleEndian(lengthBytes);
-            byte[] bytes = new byte[length];
-            if (stream.ReadAtLeast(bytes, length, false) < length)
+            int length = BitConverter.ToInt32(bytes, 0);
+            bytes = reader.ReadBytes(length);
+            if (bytes.Length < length)
             {
                 return null;
             }
             NetFrame frame = new NetFrame();
             frame.Kind = (FrameKind)bytes[0];
-            frame.Key = BinaryPrimitives.ReadInt32LittleEndian(bytes.AsSpan(1));
-            frame.Serial = BinaryPrimitives.ReadInt32LittleEndian(bytes.AsSpan(5));
-            frame.ErrCode = BinaryPrimitives.ReadInt32LittleEndian(bytes.AsSpan(9));
+            frame.Key = BitConverter.ToInt32(bytes, 1);
+            frame.Serial = BitConverter.ToInt32(bytes, 5);
+            frame.ErrCode = BitConverter.ToInt32(bytes, 9);
             if (length > HeadSize)
             {
                 frame.Data = NetMessageRegister.Instance.Deserialize(frame.Key, new ArraySegment<byte>(bytes, HeadSize, length - HeadSize)) as MySerializable;

@@ -7,7 +7,17 @@ public class MultiLanguageText : Text
 
     private string myTemplate;
 
-    private string Template => myTemplate ??= string.IsNullOrEmpty(myKey) ? text : LanguageManager.Instance.GetText(myKey);
+    private string Template
+    {
+        get
+        {
+            if (myTemplate == null)
+            {
+                myTemplate = string.IsNullOrEmpty(myKey) ? text : LanguageManager.Instance.GetText(myKey);
+            }
+            return myTemplate;
+        }
+    }
 
     void Awake()
     {

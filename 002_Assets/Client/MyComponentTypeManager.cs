@@ -21,7 +21,10 @@ public class MyComponentTypeManager
             {
                 if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(MyComponent<,>))
                 {
-                    TypeDict.TryAdd(t.GetGenericArguments()[0], type);
+                    if (!TypeDict.ContainsKey(t.GetGenericArguments()[0]))
+                    {
+                        TypeDict.Add(t.GetGenericArguments()[0], type);
+                    }
                     break;
                 }
             }

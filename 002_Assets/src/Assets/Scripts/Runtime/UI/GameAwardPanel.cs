@@ -78,8 +78,9 @@ public class GameAwardPanel : GameUIBase
             seq.Append(PlayExp(award.Amount));
         }
         award = msg.DataList.Find((data) => { return data.Id == Const.DiamonId; });
-        if (award is AwardData diamon)
+        if (award != null)
         {
+            var diamon = award;
             seq.AppendCallback(() =>
             {
                 myDiamonObj.SetActive(true);
@@ -87,8 +88,9 @@ public class GameAwardPanel : GameUIBase
             }).AppendInterval(0.1f);
         }
         award = msg.DataList.Find((data) => { return data.Id == Const.MoneyId; });
-        if (award is AwardData money)
+        if (award != null)
         {
+            var money = award;
             seq.AppendCallback(() =>
             {
                 myMoneyObj.SetActive(true);
