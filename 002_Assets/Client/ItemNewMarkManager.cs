@@ -102,3 +102,8 @@ public class ItemNewMarkManager : PlayerUIBase
         }
     }
 }
+
+// 某几类物品有新的时显示 myNewObj（功法等）
+public class ItemTypesNewMark : EquipNewMark
+{
+}

@@ -24,7 +24,7 @@ public class CharacterPanelSkillDetailPanel : PlayerUIBase
     public SkillPanelCanLevelUpRedDotItem myCanLevelUpRedDotItem;
     public SkillPanelCanRankUpRedDotItem myCanRankUpRedDotItem;
 
-    public EquipNewMark myNewMarkItem;
+    public ItemTypesNewMark myNewMarkItem;
 
     [NonSerialized]
     public int Index;
