@@ -22,6 +22,7 @@ public static class WindowName
     public const string STAGE_INFO_PANEL = "StageInfoPanel";
     public const string STAGE_LIST_PANEL = "StageListPanel";
     public const string STAGE_SECRET_AREA_PANEL = "StageSecretAreaListPanel";
+    public const string STAGE_STAGE_UI = "StageStageUI";
     public const string UPGRADE_CONFIRM_DIALOG = "UpgradeConfirmDialog";
     public const string WORLD_EXPLORE_BTN = "WorldExploreBtn";
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's platform services: Application, Screen, QualitySettings, SystemInfo, PlayerPrefs (in memory), Debug (to the console), Input (no pointer), Profiler.
+// Stand-in for UnityEngine's platform services: Application, Screen, QualitySettings, SystemInfo, PlayerPrefs (in memory), Debug (to the console), Input (the pointer that the host sets), Profiler.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -77,11 +77,14 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
     }
 
+    /// <summary>The pointer as the host sets it for the frame: its place, and its button pressed or lifted in this frame.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+        public static Vector3 mousePosition { get; set; }
+        public static bool mouseButtonDown { get; set; }
+        public static bool mouseButtonUp { get; set; }
+        public static bool GetMouseButtonDown(int button) => button == 0 && mouseButtonDown;
+        public static bool GetMouseButtonUp(int button) => button == 0 && mouseButtonUp;
     }
 
     public class UnityException : Exception

@@ -8,7 +8,8 @@ namespace UnityEngine
     {
         public static Camera main => PlayerLoop.ourObjects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
-        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = transform.position + position, direction = transform.rotation * Vector3.forward };
+        // Screen points are world points: the ray starts at the point and runs along the camera's view.
+        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position, direction = transform.rotation * Vector3.forward };
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
         public Vector3 WorldToScreenPoint(Vector3 position) => position;
     }

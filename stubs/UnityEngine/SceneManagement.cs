@@ -1,12 +1,15 @@
 // Stand-in for UnityEngine.SceneManagement: scenes are root-object builders that the host registers by name.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
         public string name { get; internal set; }
+
+        public GameObject[] GetRootGameObjects() => PlayerLoop.ourObjects.Where(g => g.transform.parent == null && !g.myDontDestroy && !g.myDestroyed).ToArray();
     }
 
     public static class SceneManager

@@ -104,7 +104,16 @@ namespace UnityPlayer
                 Root<MapControlManager>();
                 Root<StageUIManager>();
                 Root<GameTimeUI>();
-                EntityNameUIManager names = Root<EntityNameUIManager>(m => m.myDefPrefab = Template("EntityNameUI"));
+                EntityNameUIManager names = Root<EntityNameUIManager>(m =>
+                {
+                    // the label's parts under the part that follows the entity, in the group that fades them
+                    EntityNameUI label = (m.myDefPrefab = Template("EntityNameUI")).GetComponent<EntityNameUI>();
+                    foreach (Component part in new Component[] { label.myText, label.myLevelText, label.myColoredImage, label.myBtn })
+                    {
+                        part.transform.SetParent(label.myAttach.transform, false);
+                    }
+                    label.myAttach.transform.SetParent(label.myCanvasGroup.transform, false);
+                });
                 if (MeManager.Instance.CurrentMap.Info.MapType == MapType.World)
                 {
                     names.gameObject.AddComponent<StageNameUIHandler>();
@@ -183,10 +192,24 @@ namespace UnityPlayer
                         Add(prefab, type, true);
                     }
                 }
-                // a world stage shows its name label; the map character walks with its move agent
-                if (prefab.GetComponent<MyWorldStage>() != null)
+                // a world stage shows its name label, faded in flight and clicked on the ground; a stage state pops the stage window.
+                // The world's ground and the furniture take the map's touches, at their size. The map character walks with its move agent
+                if (prefab.GetComponent<MyWorldStage>() is MyWorldStage stage)
                 {
                     Add<EntityNameCfg>(prefab);
+                    stage.myLandStage = true;
+                    stage.myStateCfgs = EntityManager.Instance.GetPrefab<WorldStageComponent>(classId).Info.StateInfos.Select(s => new MyWorldStage.StageStateCfg
+                    {
+                        myUIName = s.Behaviour.CompType == StageComponentType.BehStage ? WindowName.STAGE_STAGE_UI : null
+                    }).ToList();
+                }
+                if (prefab.GetComponent<MyWorld>() != null)
+                {
+                    Collider(prefab, new Vector3(1000, 0, 1000));
+                }
+                if (prefab.GetComponent<MyHomeFurniture>() != null)
+                {
+                    Collider(prefab, EntityManager.Instance.GetPrefab<HomeFurnitureComponent>(classId).Info.Size * Const.EditorGridSize);
                 }
                 if (prefab.GetComponent<MyMapCharacter>() != null)
                 {
@@ -203,6 +226,13 @@ namespace UnityPlayer
                     Add(prefab, typeof(MoveAgent), true);
                 }
             }
+        }
+
+        // A box collider on the layer of the map's touches (MapTouchInput), centred on the object.
+        static void Collider(GameObject prefab, Vector3 size)
+        {
+            prefab.layer = LayerMask.NameToLayer(Const.WORLD_STAGE_CLICK_MASK);
+            Add<BoxCollider>(prefab).size = size;
         }
 
         // What the window prefabs (Resources/UI/{name}) hold beyond the blank parts: references to their own parts,
@@ -275,6 +305,7 @@ namespace UnityPlayer
                 p.myCostText.text = "{0}";
             });
             Set<MopUpResultPanel>(p => p.myResultPrefab = Template("MopUpResultItem"));
+            Set<StageStageUI>(u => Add(u.gameObject, typeof(StageDialog), true));
             Set<PicturePanel>(p =>
             {
                 p.myActiveIconPrefab = p.myDeActiveIconPrefab = Template("PictureIcon");
@@ -339,7 +370,7 @@ namespace UnityPlayer
             });
             foreach (string dialog in new[] { WindowName.PLAYER_BAG_PANEL, WindowName.ITEM_INFO_DIALOG, WindowName.ITEM_AWARD_DIALOG, WindowName.UPGRADE_CONFIRM_DIALOG, WindowName.LEVEL_UP_CONFIRM_DIALOG,
                 WindowName.EQUIP_UPGRADE_CONFIRM_DIALOG, WindowName.EQUIP_REFINE_CONFIRM_DIALOG, WindowName.SKILL_RANK_UP_CONFIRM_DIALOG, WindowName.SKILL_MERGE_CONFIRM_DIALOG,
-                WindowName.STAGE_INFO_PANEL, WindowName.MOP_UP_RESULT_PANEL, WindowName.STAGE_SECRET_AREA_PANEL, WindowName.STAGE_DEMON_BATTLEFIELD_PANEL })
+                WindowName.STAGE_INFO_PANEL, WindowName.MOP_UP_RESULT_PANEL, WindowName.STAGE_SECRET_AREA_PANEL, WindowName.STAGE_DEMON_BATTLEFIELD_PANEL, WindowName.STAGE_STAGE_UI })
             {
                 Transform window = Resources.Load<GameObject>(WindowManager.PATH + dialog).transform;
                 if (window.GetComponentInChildren<CommonBackBtn>(true) == null)
@@ -352,7 +383,8 @@ namespace UnityPlayer
                 b.myBackObj.SetActive(false);
                 b.myReturnObj.SetActive(false);
             });
-            // the home editor: its editor (whose marks are sprites), its item (the first child of the item slot), a tab a furniture type
+            // the home editor: its editor (whose marks are sprites, over the home's editable area), the hint that a place is taken,
+            // its item (the first child of the item slot), a tab a furniture type
             Set<PlayerHomeEditorPanel>(p =>
             {
                 if (p.myTypesList.Count == 0)
@@ -366,6 +398,9 @@ namespace UnityPlayer
                     editor.myEditorPanel = null;
                     Add<SpriteRenderer>(editor.myMovingBg);
                     Add<SpriteRenderer>(editor.myMovingGo.gameObject);
+                    editor.myBgSize = new Vector2(16, 4);
+                    Add<Text>(p.myCannotSaveHint).text = "家具重叠，不能保存";
+                    p.myCannotSaveHint.SetActive(false);
                     p.myHomeEditorPrefab = editor.gameObject;
                     p.myItemPrefab = Part<PlayerHomeEditorItem>(p.myItemSlot).gameObject;
                     foreach (HomeFurnitureType type in Enum.GetValues(typeof(HomeFurnitureType)).Cast<HomeFurnitureType>().Where(t => HomeFurnitureManager.Instance.GetInfosByType(t) != null))
@@ -738,11 +773,14 @@ namespace UnityPlayer
             return true;
         }
 
-        // drag <path> <dx> <dy> <seconds>: a finger down on that object (the joystick), moved by (dx, dy) screen points, held there that long, lifted.
+        // drag <path> <dx> <dy> <seconds>: a finger down on that object (the joystick, or a map object at its screen point), moved by
+        // (dx, dy) screen points, held there that long, lifted.
         void Drag(string[] args, TextWriter output)
         {
-            EventTrigger trigger = args.Length == 4 ? Find(args[0])?.GetComponent<EventTrigger>() : null;
-            output.WriteLine(trigger != null ? "dragged" : "nothing to drag there");
+            GameObject target = args.Length == 4 ? Find(args[0]) : null;
+            EventTrigger trigger = target?.GetComponent<EventTrigger>();
+            bool map = target?.GetComponent<MyEntity>() != null;
+            output.WriteLine(trigger != null || map ? "dragged" : "nothing to drag there");
             if (trigger != null)
             {
                 Vector2 at = trigger.transform.position;
@@ -751,28 +789,36 @@ namespace UnityPlayer
                 Wait(Number(args[3]));
                 trigger.OnPointerUp(new PointerEventData(EventSystem.current) { position = at });
             }
+            else if (map)
+            {
+                Vector3 at = Camera.main.WorldToScreenPoint(target.transform.position);
+                Press(at, true);
+                Input.mousePosition = at + new Vector3(Number(args[1]), Number(args[2]));
+                Wait(Number(args[3]));
+                Press(Input.mousePosition, false);
+            }
         }
 
-        float myTapTime = float.MinValue;
-
-        // touch <x> <y> <z>: a tap on the map's ground at that point, as MapTouchInput passes on a tap that its ray hits there:
-        // OnClick, and OnDbClick for a second tap within its double-click interval.
+        // touch <x> <y> <z>: a finger down and up at that screen point (the stand-in camera's screen points are world points).
         void Touch(string[] args, TextWriter output)
         {
-            GameObject ground = args.Length == 3 ? MapRoot.Instance?.myMap?.gameObject : null;
-            output.WriteLine(ground != null ? "touched" : "nothing to touch there");
-            if (ground != null)
+            output.WriteLine(args.Length == 3 ? "touched" : "nothing to touch there");
+            if (args.Length == 3)
             {
-                Vector3 point = new Vector3(Number(args[0]), Number(args[1]), Number(args[2]));
-                bool dbClick = Time.time - myTapTime < MapTouchInput.Instance.myDbClickInterval;
-                ground.SendMessage("OnClick", point, SendMessageOptions.DontRequireReceiver);
-                if (dbClick)
-                {
-                    ground.SendMessage("OnDbClick", point, SendMessageOptions.DontRequireReceiver);
-                }
-                myTapTime = dbClick ? float.MinValue : Time.time;
-                Wait(0);
+                Vector3 at = new Vector3(Number(args[0]), Number(args[1]), Number(args[2]));
+                Press(at, true);
+                Press(at, false);
             }
+        }
+
+        // The touch device: the pointer at that screen point, pressed (or lifted) for one frame.
+        static void Press(Vector3 at, bool down)
+        {
+            Input.mousePosition = at;
+            Input.mouseButtonDown = down;
+            Input.mouseButtonUp = !down;
+            Wait(0);
+            Input.mouseButtonDown = Input.mouseButtonUp = false;
         }
 
         static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
@@ -791,14 +837,21 @@ namespace UnityPlayer
         void List(TextWriter output)
         {
             output.WriteLine("scene " + SceneManager.GetActiveScene().name);
-            foreach (GameObject root in myRoots.Where(r => r != null && r.activeSelf))
+            foreach (GameObject root in Roots)
             {
                 List(root.transform, root.name, output);
             }
         }
 
+        // The active roots: those the scenes declare (and those kept across scenes), then those the game made.
+        IEnumerable<GameObject> Roots => myRoots.Union(SceneManager.GetActiveScene().GetRootGameObjects()).Where(r => r != null && r.activeSelf);
+
         static void List(Transform t, string path, TextWriter output)
         {
+            if (t.GetComponent<CanvasGroup>()?.alpha == 0) // faded out
+            {
+                return;
+            }
             string text = t.GetComponent<Text>()?.text;
             bool click = t.GetComponents<IPointerClickHandler>().Any(h => !(h is Selectable s) || s.interactable);
             bool drag = t.GetComponent<EventTrigger>() != null;
@@ -821,7 +874,7 @@ namespace UnityPlayer
         GameObject Find(string path)
         {
             string[] names = path.Split('/');
-            Transform found = myRoots.FirstOrDefault(r => r != null && r.activeSelf && r.name == names[0])?.transform;
+            Transform found = Roots.FirstOrDefault(r => r.name == names[0])?.transform;
             foreach (string name in names.Skip(1))
             {
                 int i = name.EndsWith("]") ? name.LastIndexOf('[') : -1;

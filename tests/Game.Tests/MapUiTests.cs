@@ -9,7 +9,7 @@ namespace Game.Tests
     [Collection("Network")]
     public class MapUiTests : ServerTestBase
     {
-        const string Item = "UIRoot/PlayerHomeEditorPanel/myItemSlot/PlayerHomeEditorItem(Clone)(Clone)/";
+        const string Item = "UIRoot/PlayerHomeEditorPanel/myItemSlot/PlayerHomeEditorItem(Clone)(Clone)/", Furniture = "MapRoot/myContainer/myEntitySlot/7002(Clone)";
 
         /// <summary>The screen lists of one run of the player logged in on that device; the errors it logged.</summary>
         static string[] Play(string device, string commands, out string errors)
@@ -23,27 +23,51 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FlyFromTheMainPanelThenLandWhereTheGroundIsTappedTwice()
+        public void FlyFromTheMainPanelThenLandWhereTheGroundIsTappedTwiceTheStageNamesFadingInFlight()
         {
             string[] screens = Play("map_ui_fly", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myFlyBtn\nwait 0.5\nlist\n"
                 + "touch 20 0 5\ntouch 20 0 5\nwait 1\nlist\n", out string errors);
 
             Assert.Equal("", errors);
             Assert.Contains("/3000(Clone) at (0.0, 10.0, 0.0)\n", screens[0]);
+            Assert.DoesNotContain("EntityNameUI", screens[0]);
             Assert.Contains("/3000(Clone) at (20.0, 0.0, 5.0)\n", screens[1]);
+            Assert.Contains("EntityNameUI(Clone)[1]/myCanvasGroup/myAttach/myText \"试炼洞府\"\n", screens[1]);
         }
 
         [Fact]
-        public void HomeLayoutSavedInTheEditorIsThereAtTheNextLogin()
+        public void AStageTypeWorldStageIsFoughtFromItsWindow()
         {
-            Play("map_ui_edit", $"click MainPanel/myHomeEditBtn\nclick {Item}myItemBn\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\n"
+            string[] screens = Play("map_ui_stage", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)[1]/myCanvasGroup/myAttach/myBtn\n"
+                + "list\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1\nlist\n", out string errors);
+
+            Assert.Equal("", errors);
+            Assert.Contains("UIRoot/StageStageUI/myStageName \"试炼洞府\"\n", screens[0]);
+            Assert.Contains("GameEndUI/GameAwardPanel(Clone)/LeaveGameBtn(Clone)/myBtn [click]\n", screens[1]);
+        }
+
+        [Fact]
+        public void HomeLayoutEditedByTouchesIsThereAtTheNextLoginAndAFurniturePutIsListed()
+        {
+            Play("map_ui_edit", $"click MainPanel/myHomeEditBtn\ntouch -3 0 2\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\ntouch 0 0 2\ndrag {Furniture} 1.5 0 0.5\n"
                 + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n", out string errors);
-            string[] screens = Play("map_ui_edit", "list\nclick MainPanel/myHomeEditBtn\nlist\n", out string moreErrors);
+            string[] screens = Play("map_ui_edit", $"list\nclick MainPanel/myHomeEditBtn\nclick {Item}myPutBtn\nlist\n", out string moreErrors);
 
             Assert.Equal("", errors + moreErrors);
             Assert.DoesNotContain("/7001(Clone)", screens[0]);
-            Assert.Contains("/7002(Clone) at (0.0, 0.0, 2.0)\n", screens[0]);
-            Assert.Contains(Item + "mySetText \"设置\"\n", screens[1]);
+            Assert.Contains("/7002(Clone) at (1.5, 0.0, 2.0)\n", screens[0]);
+            Assert.Contains("\n7001(Clone) at (", screens[1]);
+        }
+
+        [Fact]
+        public void AFurnitureDraggedOntoAnotherIsMarkedAndCannotBeSaved()
+        {
+            string[] screens = Play("map_ui_overlap", $"click MainPanel/myHomeEditBtn\ntouch 0 0 2\ndrag {Furniture} 3 0 0.5\nlist\n", out string errors);
+
+            Assert.Equal("", errors);
+            Assert.Contains("/7002(Clone) at (3.0, 0.0, 2.0)\n", screens[0]);
+            Assert.Contains("UIRoot/PlayerHomeEditorPanel/myCannotSaveHint", screens[0]);
+            Assert.DoesNotContain("mySaveBtn", screens[0]);
         }
     }
 }
