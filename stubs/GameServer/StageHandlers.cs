@@ -3,7 +3,8 @@
 // areas and the demon battlefield, First/RepeatCost (times the mop-up count), and pay the cost. A start plays
 // the stage at once (Battle): GAME_START, the turns as GAME_ROUND, then PLAYER_AWARD (AsGameEnd: on a win the
 // rolls of First/RepeatAwards, on a loss FaildReward), PLAYER_GAME_RESULT and, on a win, PLAYER_STAGE_COMPLETE
-// (StageCount, the demon battlefield's layer), these last ones after the turns' playback time (BattlePace). A mop-up gives each time's RepeatAwards rolls in its response.
+// (StageCount, the demon battlefield's layer), these last ones once the client has entered the battle scene (SceneLoadTime);
+// the client waits out the turns' playback itself. A mop-up gives each time's RepeatAwards rolls in its response.
 // A level change by the awards goes to the PlayerLevel tasks.
 // Leave (2016) ends the game with GAME_DESTROY. The hang-up reward (2037) gives HangUpReward of the player's
 // demon battlefield layer for the time since the last claim (or the player's creation), the rates taken per
@@ -24,8 +25,8 @@ namespace GameServer
         /// <summary>玩家 id → 正在进行的游戏</summary>
         private readonly Dictionary<long, EcContainer> myGames = new Dictionary<long, EcContainer>();
         private long myLastGameId = 0;
-        /// <summary>战斗结果晚于开局的倍数（按回合的播放时间）；0 为立即</summary>
-        public float BattlePace = 1;
+        /// <summary>客户端进战斗场景的时间（秒）：GameEndUI.Start 先记下等级与经验，奖励与结果在这之后到</summary>
+        const float SceneLoadTime = 0.5f;
 
         partial void AddStageHandlers()
         {
@@ -85,7 +86,7 @@ namespace GameServer
             return ErrCode.Ok;
         }
 
-        /// <summary>开一局并打完，推送开始与各回合；客户端放完这些回合之后才结算（end），如同战斗在服务器上按时进行</summary>
+        /// <summary>开一局并打完，推送开始与各回合；客户端进了战斗场景再结算（end），回合由客户端自己放完</summary>
         void PlayGame(Account account, StageInfo info, Action<EcContainer, int, int> end)
         {
             EcContainer game = Battle.Build(account.Player, info, ++myLastGameId);
@@ -94,13 +95,7 @@ namespace GameServer
             List<GameRoundMsg> rounds = new List<GameRoundMsg>();
             int winFaction = Battle.Run(game, rounds);
             rounds.ForEach(round => account.Connection.Push(MsgType.GAME_ROUND, round));
-            float seconds = BattlePace * rounds.Sum(round => round.StepList.Count > 0 ? round.StepList[round.StepList.Count - 1].Time : 0);
-            if (seconds <= 0)
-            {
-                end(game, winFaction, rounds.Count);
-                return;
-            }
-            Task.Delay(TimeSpan.FromSeconds(seconds)).ContinueWith(task =>
+            Task.Delay(TimeSpan.FromSeconds(SceneLoadTime)).ContinueWith(task =>
             {
                 lock (myLock)
                 {

@@ -118,10 +118,12 @@ namespace UnityPlayer
             Battle("Battle", 2001);
             Battle("BattleSecretArea", 2002);
             Battle("BattleDemon", 2003);
+            Battle("BattleWorld", 2004, false);
         }
 
-        // A battle scene: GameRoot with the container of its game class.
-        void Battle(string scene, int classId)
+        // A battle scene: GameRoot with the container of its game class; a stage's battle (not a world stage's) also shows
+        // the stage's name, fast-forward and the next stage.
+        void Battle(string scene, int classId, bool stage = true)
         {
             SceneManager.Scenes[scene] = () =>
             {
@@ -136,13 +138,24 @@ namespace UnityPlayer
                     g.myClassIds = new List<int> { classId };
                 });
                 Root<GamePlayManager>();
-                Root<GameCurrentStageText>(t => t.myText.text = "{0}");
+                if (stage)
+                {
+                    Root<GameCurrentStageText>(t => t.myText.text = "{0}");
+                }
                 Root<GameRoundUI>(u => u.myIconPrefab = Template("GameRoundCharacterIcon"));
-                Root<MeSkillListUI>(u => u.mySkillListUI.myIconPrefab = Template("GameSkillIcon"));
+                Root<MeSkillListUI>(u =>
+                {
+                    GameSkillIcon icon = Template("GameSkillIcon").GetComponent<GameSkillIcon>();
+                    icon.myCdText.transform.SetParent(icon.myCdObj.transform, false); // the cooldown shows with its object
+                    u.mySkillListUI.myIconPrefab = icon.gameObject;
+                });
                 Root<GameSpeedUI>();
-                Root<GameFastforwardBtn>();
+                if (stage)
+                {
+                    Root<GameFastforwardBtn>();
+                }
                 // the end UI: the win panel (the awards, the next stage, leave) and the lose panel (leave), hidden until the end
-                Root<GameEndUI>(u =>
+                GameEndUI end = Root<GameEndUI>(u =>
                 {
                     if (u.myWinEffect.GetComponent<GameAwardPanel>() == null)
                     {
@@ -160,6 +173,7 @@ namespace UnityPlayer
                         u.myLoseEffect.SetActive(false);
                     }
                 });
+                end.GetComponentInChildren<GameBattleNextStageBtn>(true).gameObject.SetActive(stage);
             };
         }
 
@@ -802,7 +816,11 @@ namespace UnityPlayer
             string text = t.GetComponent<Text>()?.text;
             bool click = t.GetComponents<IPointerClickHandler>().Any(h => !(h is Selectable s) || s.interactable);
             bool drag = t.GetComponent<EventTrigger>() != null;
-            string at = t.GetComponent<MyEntity>() != null && t.GetComponent<MyTransform>() != null ? " at " + t.position : ""; // an entity's place
+            // an entity's place, a battle character's cell and its HP bar
+            string at = t.GetComponent<MyEntity>() == null ? "" : t.GetComponent<MyTransform>() != null ? " at " + t.position
+                : t.GetComponent<MyGridTransform>() is MyGridTransform grid ? " at cell " + grid.Grid : "";
+            MyBattle battle = t.GetComponent<MyBattle>();
+            at += battle != null ? " HP " + Mathf.RoundToInt(battle.myHpSlider.myFill.localScale.x * 100) + "%" : "";
             if (click || drag || at != "" || !string.IsNullOrEmpty(text))
             {
                 output.WriteLine(path + (click ? " [click]" : "") + (drag ? " [drag]" : "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text + "\"") + at);

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Linq;
 using Common;
 using UnityEngine;
@@ -61,7 +62,7 @@ namespace Game.Tests
             myScene.SetActive(true);
         }
 
-        /// <summary>Frames of 0.1 s with the network pumped, until the game has ended, then the end UI's delay.</summary>
+        /// <summary>Frames of 0.1 s with the network pumped, until the game has ended; the result; then the end UI's delay.</summary>
         void PlayToEnd()
         {
             for (int i = 0; i < 1000 && !myPlay.IsGameEnd; i++)
@@ -70,6 +71,7 @@ namespace Game.Tests
                 PlayerLoop.Tick(0.1f);
             }
             Assert.True(myPlay.IsGameEnd);
+            PumpUntil(() => MeManager.Instance.GameResult != null);
             for (int i = 0; i < 30; i++)
             {
                 PlayerLoop.Tick(0.1f);
@@ -93,9 +95,6 @@ namespace Game.Tests
                 EnterBattle();
                 GameBattleNextStageBtn next = Load<GameBattleNextStageBtn>();
                 PlayerLoop.Tick(0.1f);
-                // the stand-in pushes the award with GAME_START, before GameEndUI.Start takes the level and exp it starts from
-                myEndUI.myLevel = 1;
-                myEndUI.myExp = 0;
                 Assert.False(myPlay.IsGameEnd);
                 Assert.NotEmpty(MeManager.MainGame.RoundMsgList); // paced: later turns wait
                 PlayToEnd();
@@ -111,13 +110,18 @@ namespace Game.Tests
 
                 Give((Const.PlayerExpItemId, 540));
                 EventSystem.current.Click(next.gameObject);
-                PumpUntil(() => MeManager.Instance.GameResult.GameId == MeManager.MainGame.Container.Id && MeManager.MainGame.StageId == 102);
+                PumpUntil(() => MeManager.MainGame.StageId == 102);
                 EnterBattle();
                 PlayerLoop.Tick(0.02f);
+                float playback = MeManager.MainGame.RoundMsgList.Sum(r => r.StepList.Last().Time);
+                Stopwatch watch = Stopwatch.StartNew();
                 myPlay.Fastforward();
                 Assert.True(myPlay.IsGameEnd);
                 Assert.Equal(1, myEnded);
                 Assert.Empty(MeManager.MainGame.RoundMsgList);
+                PlayToEnd();
+                Assert.True(myEndUI.myWinEffect.activeSelf);
+                Assert.True(watch.Elapsed.TotalSeconds < playback / 2); // the result without waiting out the turns' playback
 
                 StartStage(201);
                 EnterBattle();

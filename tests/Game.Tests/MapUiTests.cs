@@ -34,6 +34,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WorldBattleShowsItsFightersAtTheirCellsWithTheirHpAndNoStage()
+        {
+            string[] screens = Play("map_ui_battle", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)/myBtn\n"
+                + "wait 0.2\nlist\n", out string errors);
+
+            Assert.Equal("", errors);
+            Assert.StartsWith("list\nscene BattleWorld\n", screens[0]);
+            Assert.Contains("/3100(Clone) at cell 1,2 HP 100%\n", screens[0]);
+            Assert.Contains("/3500(Clone) at cell 5,2 HP ", screens[0]);
+            Assert.DoesNotContain("stage_0", screens[0]);
+        }
+
+        [Fact]
         public void HomeLayoutSavedInTheEditorIsThereAtTheNextLogin()
         {
             Play("map_ui_edit", $"click MainPanel/myHomeEditBtn\nclick {Item}myItemBn\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\n"

@@ -40,7 +40,6 @@ namespace Game.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             ChannelManager.Instance.myCurrentServer = new ServerConfig { name = "test", ip = "127.0.0.1", port = port };
-            myServer.BattlePace = 0; // the result at once, with the turns
             myServer.Start(port);
 
             MeManager.Instance.ResetAll();

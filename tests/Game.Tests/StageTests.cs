@@ -20,12 +20,13 @@ namespace Game.Tests
             AwardManager.Instance.MsgList.Clear();
         }
 
-        /// <summary>As StageInfoPanel, StageListPanel and GameBattleNextStageBtn start a stage; all the game's pushes come before the answer.</summary>
+        /// <summary>As StageInfoPanel, StageListPanel and GameBattleNextStageBtn start a stage; the game's start and turns come
+        /// before the answer, its result after (waited for here).</summary>
         static int StartStage(int stageId)
         {
             int? result = null;
             OperPlayerStartStage.DoOperation(stageId, errCode => result = errCode);
-            PumpUntil(() => result != null);
+            PumpUntil(() => result != null && (result != ErrCode.Ok || MeManager.Instance.GameResult != null));
             return result.Value;
         }
 

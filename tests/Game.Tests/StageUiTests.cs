@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The stage jobs as a user types them in the UnityPlayer, against the stand-in (whose results come at once here).</summary>
+    /// <summary>The stage jobs as a user types them in the UnityPlayer, against the stand-in.</summary>
     [Collection("Network")]
     public class StageUiTests : ServerTestBase
     {
@@ -18,8 +18,8 @@ namespace Game.Tests
             StringWriter output = new StringWriter();
             string errors = ConfigTests.Errors(() => new UnityPlayer.Player().Run(new StringReader("wait 0.5\nclick LoginPanel/myLoginBtn\nwait 1.5\n"
                 + "click MainPanel/myStageTab\nclick UIRoot/StageListPanel/StageListPanelChapter(Clone)/StageListPanelItem(Clone)[1]/myBtn\nlist\n"
-                + "click UIRoot/MessageDialog/myOkBtn\nclick UIRoot/StageListPanel/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1\nlist\n"
-                + $"click {win}GameBattleNextStageBtn(Clone)\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1\nlist\nclick {lose}LeaveGameBtn(Clone)/myBtn\n"
+                + "click UIRoot/MessageDialog/myOkBtn\nclick UIRoot/StageListPanel/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1.5\nlist\n"
+                + $"click {win}GameBattleNextStageBtn(Clone)\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1.5\nlist\nclick {lose}LeaveGameBtn(Clone)/myBtn\n"
                 + "wait 0.1\nclick MainPanel/myPictureTab\nclick UIRoot/PicturePanel/myPictureContent/mySlot/PictureIcon(Clone)/myBtn\nlist\nquit\n"), output));
             string[] screens = output.ToString().Split("> ").Where(b => b.StartsWith("list")).ToArray();
 
