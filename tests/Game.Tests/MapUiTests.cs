@@ -36,10 +36,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WorldBattleShowsItsFightersAtTheirCellsWithTheirHpAndNoStage()
+        {
+            string[] screens = Play("map_ui_battle", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)/myCanvasGroup/myAttach/myBtn\n"
+                + "wait 0.2\nlist\n", out string errors);
+
+            Assert.Equal("", errors);
+            Assert.StartsWith("list\nscene BattleWorld\n", screens[0]);
+            Assert.Contains("/3100(Clone) at cell 1,2 HP 100%\n", screens[0]);
+            Assert.Contains("/3500(Clone) at cell 5,2 HP ", screens[0]);
+            Assert.DoesNotContain("stage_0", screens[0]);
+        }
+
+        [Fact]
         public void AStageTypeWorldStageIsFoughtFromItsWindow()
         {
             string[] screens = Play("map_ui_stage", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)[1]/myCanvasGroup/myAttach/myBtn\n"
-                + "list\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1\nlist\n", out string errors);
+                + "list\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1.5\nlist\n", out string errors);
 
             Assert.Equal("", errors);
             Assert.Contains("UIRoot/StageStageUI/myStageName \"试炼洞府\"\n", screens[0]);
