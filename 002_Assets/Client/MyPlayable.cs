@@ -12,7 +12,7 @@ public class MyPlayable : MonoBehaviour
         Stop,
     }
 
-    [Tooltip("播放时长，小于等于0则一直播放到 Stop")]
+    [Tooltip("播放时长，为0则立即结束，小于0则一直播放到 Stop")]
     public float myDuration;
     [Tooltip("Stop(false) 后等这么久再销毁，留给表现淡出")]
     public float myFadeOutTime;
@@ -32,6 +32,10 @@ public class MyPlayable : MonoBehaviour
         if (myDuration > 0)
         {
             StartCoroutine(Delay(myDuration / mySpeed, () => Stop()));
+        }
+        else if (myDuration == 0)
+        {
+            Stop();
         }
     }
 

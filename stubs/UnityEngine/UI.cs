@@ -159,6 +159,14 @@ namespace UnityEngine.UI
         }
 
         protected override void OnDisable() => myGroup?.myToggles.Remove(this);
+
+        void OnDestroy()
+        {
+            if (myGroup != null)
+            {
+                myGroup.EnsureValidState(); // as Unity's: the group keeps one on when a toggle goes
+            }
+        }
     }
 
     public class ToggleGroup : UIBehaviour
@@ -168,6 +176,8 @@ namespace UnityEngine.UI
         public bool allowSwitchOff { get; set; }
 
         void Start() => EnsureValidState(); // as Unity's: the first toggle on when none is
+
+        protected override void OnEnable() => EnsureValidState(); // and again when it is enabled
 
         internal void NotifyToggleOn(Toggle toggle, bool sendCallback)
         {

@@ -27,6 +27,7 @@ namespace UnityPlayer
         const int FramesPerSecond = 30;
 
         readonly List<GameObject> myRoots = new List<GameObject>();
+        readonly Dictionary<string, AudioClip> myClips = new Dictionary<string, AudioClip>();
 
         public static void Main(string[] args)
         {
@@ -67,13 +68,20 @@ namespace UnityPlayer
                     m.myDefPrefab = Template("ItemIcon");
                     m.myDefAwardPrefab = Template("ItemAwardIcon");
                 }, true);
+                if (SoundManager.Instance == null) // as the boot object: a test process may hold one already
+                {
+                    Root<SoundManager>(null, true);
+                }
+                Root<BgmManager>(null, true);
                 Root<SplashSceneProc>();
+                Bgm();
             };
             SceneManager.Scenes["Login"] = () =>
             {
                 Root<WindowManager>(null, false, "UIRoot");
                 Root<LoginProc>();
                 Root<LoginPanel>();
+                Bgm();
             };
             SceneManager.Scenes["Map"] = () =>
             {
@@ -114,6 +122,7 @@ namespace UnityPlayer
                     Root<HomeUIRoot>().myUIList.AddRange(new[] { GameObject.Find("MainPanel"), joyStick.gameObject });
                 }
                 Root<MapRoot>();
+                Bgm();
             };
             Battle("Battle", 2001);
             Battle("BattleSecretArea", 2002);
@@ -160,7 +169,24 @@ namespace UnityPlayer
                         u.myLoseEffect.SetActive(false);
                     }
                 });
+                Bgm();
             };
+        }
+
+        // The scene's music: a UIBgm with the scene's blank clip (looped, faded), played as the scene starts.
+        void Bgm()
+        {
+            string scene = SceneManager.GetActiveScene().name;
+            if (!myClips.TryGetValue(scene, out AudioClip clip))
+            {
+                myClips[scene] = clip = new AudioClip { name = scene };
+            }
+            Root<UIBgm>(b =>
+            {
+                b.myClip = clip;
+                b.myLoop = true;
+                b.myFadeoutTime = b.myFadeinTime = 0.5f;
+            }).Play();
         }
 
         // The entity prefabs (Resources/Entity/{classId}) that MyContainer loads: MyEntity and the My* view of each component of the EC prototype.
@@ -214,10 +240,15 @@ namespace UnityPlayer
                 Wire(Resources.Load<GameObject>(WindowManager.PATH + window));
             }
             GameObject prop = Template("PlayerPropItem", typeof(Image));
-            Set<CharacterPanelPropPanel>(p => p.myPropPrefab = prop);
+            Set<CharacterPanelPropPanel>(p =>
+            {
+                p.myPropPrefab = prop;
+                p.myLevelText.text = "Lv.{0}/{1}";
+            });
             Set<CharacterUpgradePanel>(p =>
             {
                 p.myJingjieUpPropPrefab = prop;
+                Add<MultiLanguageText>(p.myLevelNotEnoughObj).myKey = "CharacterUpgradePanel.LevelNotEnough";
                 p.myMaterialPrefab = Template("CharacterUpgradePanelMaterialItem");
                 p.myJingjieLevelText.text = "Lv.{0}/{1}";
                 p.myJingjieUnlockLevelText.text = "Lv.{0}";
@@ -264,7 +295,8 @@ namespace UnityPlayer
             Set<EquipSplitPanelDetailPanel>(p => p.myItemPrefab = Template("PlayerSubmitItem", typeof(Button)));
             Set<AchievementPanel>(p => p.myAchievementPrefab = Template("AchievementPanelItem", typeof(ConditionObj), typeof(ConditionColor)));
             // the stage windows: the stage info's battle and mop-up parts under the objects that show them; the mop-up's result
-            // items; the picture's content and stage page (the enter button on the current picture's mark)
+            // items; the picture's content and stage page (the current picture's mark, with the enter button, on the content), their
+            // icons apart for the pictures and stages that are the player's and those that are not
             Set<StageInfoPanel>(p =>
             {
                 p.myBattleBtn.transform.SetParent(p.myBattleObj.transform, false);
@@ -277,9 +309,15 @@ namespace UnityPlayer
             Set<MopUpResultPanel>(p => p.myResultPrefab = Template("MopUpResultItem"));
             Set<PicturePanel>(p =>
             {
-                p.myActiveIconPrefab = p.myDeActiveIconPrefab = Template("PictureIcon");
-                p.myStagePanel.myActiveIconPrefab = p.myStagePanel.myDeActiveIconPrefab = Template("PictureStageIcon");
+                if (p.myDeActiveIconPrefab.GetComponent<PictureIcon>() == null)
+                {
+                    p.myActiveIconPrefab = Template("PictureIcon");
+                    p.myDeActiveIconPrefab = DeActive(p.transform, "PictureIcon");
+                    p.myStagePanel.myActiveIconPrefab = Template("PictureStageIcon");
+                    p.myStagePanel.myDeActiveIconPrefab = DeActive(p.myStagePanel.transform, "PictureStageIcon");
+                }
                 p.mySlot.SetParent(p.myPictureContent.transform, false);
+                p.myCurrentObj.transform.SetParent(p.myPictureContent.transform, false);
                 p.myEnterBtn.transform.SetParent(p.myCurrentObj.transform, false);
                 p.myStagePanel.transform.SetParent(p.myStageContent.transform, false);
                 p.myExitBtn.transform.SetParent(p.myStageContent.transform, false);
@@ -471,11 +509,6 @@ namespace UnityPlayer
             });
             Set<EquipUpgradeConfirmDialog>(d => Add(d.gameObject, typeof(EquipPanelPropPanel), true));
             Set<EquipRefineConfirmDialog>(d => d.myPropItem = prop);
-            Set<PlayerPropItem>(p =>
-            {
-                p.myPropValueFromText.transform.SetParent(p.myPropPreviewObj.transform, false);
-                p.myPropValueToText.transform.SetParent(p.myPropPreviewObj.transform, false);
-            });
             Set<EquipPanelPropPanel>(p =>
             {
                 while (p.myRefinePropItems.Count < 3)
@@ -489,6 +522,11 @@ namespace UnityPlayer
                 {
                     p.myPropItems.Add(Part<PlayerPropItem>(p.transform));
                 }
+            });
+            Set<PlayerPropItem>(p =>
+            {
+                p.myPropValueFromText.transform.SetParent(p.myPropPreviewObj.transform, false);
+                p.myPropValueToText.transform.SetParent(p.myPropPreviewObj.transform, false);
             });
             Set<SkillPanel>(p =>
             {
@@ -512,6 +550,8 @@ namespace UnityPlayer
                 p.myEquipSplitPanel.myListPanel.gameObject.SetActive(false);
                 p.myEquipSplitPanel.myDetailPanel.mySelectedCountText.text = "已选{0}件";
             });
+            AudioClip click = new AudioClip { name = "Click" };
+            Set<Button>(b => Add<UIClickSound>(b.gameObject).myClip = click); // the buttons' click sound
             Set<RedDotItemBase>(r =>
             {
                 if (r.myRedDotObj != null)
@@ -620,6 +660,15 @@ namespace UnityPlayer
             template.name = name;
             template.SetActive(false);
             template.GetComponent<Toggle>().group = Add<ToggleGroup>(slot.gameObject);
+            return template;
+        }
+
+        // The template of the items that are not the player's: a copy of the item's template kept inactive in the panel, named apart.
+        static GameObject DeActive(Transform panel, string name)
+        {
+            GameObject template = Object.Instantiate(Template(name), panel);
+            template.name = name + "DeActive";
+            template.SetActive(false);
             return template;
         }
 

@@ -47,6 +47,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheChangePanelOpenedASecondTimeSelectsItsFirstItemAgain()
+        {
+            const string Weapon = Character + "myCharacterPanel/myEquipPanel/myToggleGroup/myGroup/Weapon\nwait 0.2\n";
+            string[] screens = Play("character_ui_change", () => { }, Open + $"click {Character}myCharacterPanel/myTabPanel/myToggleGroup/myGroup/Equip\n"
+                + $"wait 0.2\nclick {Weapon}click {Character}myBackBtn\nwait 0.2\nclick {Weapon}list\nquit");
+
+            Assert.Contains($"{Character}myChangeEquipPanel/myEquipDetailPanel/myName \"铁剑\"\n", screens[0]);
+        }
+
+        [Fact]
         public void ASkillsLevelUpWithoutGanwuAndAMergeOfAnOwnedSkillShowTheRefusals()
         {
             const int Slash = 1111, SwordQi = 1112;

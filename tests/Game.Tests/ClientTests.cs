@@ -11,11 +11,12 @@ namespace Game.Tests
     [Collection("Network")]
     public class ClientTests
     {
-        /// <summary>The boot scene's objects, once per process: ConsoleInitProc (ConfigTests), GlobalColors and the UI root.</summary>
+        /// <summary>The boot scene's objects, once per process: ConsoleInitProc (ConfigTests), GlobalColors, the sound manager and the UI root.</summary>
         static readonly Lazy<WindowManager> UIRoot = new Lazy<WindowManager>(() =>
         {
             Assert.Equal("", ConfigTests.BootErrors.Value);
             UnityEngine.Object.DontDestroyOnLoad(new GameObject("GlobalColors").AddComponent<GlobalColors>());
+            UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load<GameObject>("SoundManager")));
             UnityEngine.Object.DontDestroyOnLoad(new GameObject("UIRoot").AddComponent<WindowManager>());
             return WindowManager.Instance;
         });

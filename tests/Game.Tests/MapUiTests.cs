@@ -34,6 +34,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePictureOfTheWorldMapIsMarkedAndEntered()
+        {
+            string[] screens = Play("map_ui_picture", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myPictureTab\n"
+                + "click UIRoot/PicturePanel/myPictureContent/myCurrentObj/myEnterBtn\nlist\n", out string errors);
+
+            Assert.Equal("", errors);
+            Assert.Contains("UIRoot/PicturePanel/myStageContent/myStagePanel/mySlot/PictureStageIconDeActive(Clone)/myNameText \"松林\"\n", screens[0]);
+        }
+
+        [Fact]
         public void HomeLayoutSavedInTheEditorIsThereAtTheNextLogin()
         {
             Play("map_ui_edit", $"click MainPanel/myHomeEditBtn\nclick {Item}myItemBn\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\n"

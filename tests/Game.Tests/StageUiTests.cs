@@ -20,7 +20,7 @@ namespace Game.Tests
                 + "click MainPanel/myStageTab\nclick UIRoot/StageListPanel/StageListPanelChapter(Clone)/StageListPanelItem(Clone)[1]/myBtn\nlist\n"
                 + "click UIRoot/MessageDialog/myOkBtn\nclick UIRoot/StageListPanel/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1\nlist\n"
                 + $"click {win}GameBattleNextStageBtn(Clone)\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1\nlist\nclick {lose}LeaveGameBtn(Clone)/myBtn\n"
-                + "wait 0.1\nclick MainPanel/myPictureTab\nclick UIRoot/PicturePanel/myPictureContent/mySlot/PictureIcon(Clone)/myBtn\nlist\nquit\n"), output));
+                + "wait 0.1\nclick MainPanel/myPictureTab\nclick UIRoot/PicturePanel/myPictureContent/mySlot/PictureIconDeActive(Clone)/myBtn\nlist\nquit\n"), output));
             string[] screens = output.ToString().Split("> ").Where(b => b.StartsWith("list")).ToArray();
 
             Assert.Equal("", errors);
@@ -30,7 +30,7 @@ namespace Game.Tests
             Assert.Contains($"{lose}LeaveGameBtn(Clone)/myBtn [click]\n", screens[2]);
             Assert.DoesNotContain(win, screens[2]); // not the last game's result
             Assert.Contains("scene Map\n", screens[3]);
-            Assert.Contains("/PictureStageIcon(Clone)/myNameText \"松林\"\n", screens[3]);
+            Assert.Contains("/PictureStageIconDeActive(Clone)/myNameText \"松林\"\n", screens[3]);
             Assert.Empty(myErrors);
         }
     }

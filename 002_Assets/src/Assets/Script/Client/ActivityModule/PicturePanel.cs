@@ -26,7 +26,7 @@ public class PicturePanel : MonoBehaviour
 
     void Start()
     {
-        var temp = MeManager.MainPlayer.GetMapData(MapType.Travel);
+        var temp = MeManager.MainPlayer.GetMapData(MapType.World);
 
         myCurrentObj.gameObject.SetActive(false);
         foreach (var item in PictureStageManager.Instance.PictureInfoDict)
