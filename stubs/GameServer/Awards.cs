@@ -107,7 +107,7 @@ namespace GameServer
                 }
             }
             int index = due.Count > 0
-                ? due[RandomUtils.Range(0, due.Count)]
+                ? new WeightRandomSelector(due, due.Select(i => rule.WeightList[i]).ToList()).Select()
                 : rule.IdList.IndexOf(rule.Selector.Select());
             if (index < 0)
             {

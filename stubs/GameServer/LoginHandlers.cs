@@ -1,8 +1,9 @@
 // Stand-in for the game's server: login (AAA_LOGIN 1200) and player connect (PM_CONNECT 3000).
 // AAA_LOGIN checks the version, finds or creates the account's player and hands out a cookie and the
 // player server's address (this same listener). PM_CONNECT checks version and cookie, kicks out an older
-// connection of the same player (PLAYER_KICK_OUT), then pushes PLAYER_CONNECT, the home map's
-// PLAYER_MAP_DATA_ADD (first time) and PLAYER_MAP_ACTIVE, and MAP_START with the home map container.
+// connection of the same player (PLAYER_KICK_OUT), then pushes PLAYER_CONNECT, the map's (the one the player
+// is on, kept active when a connection drops, else the home) PLAYER_MAP_DATA_ADD (first time) and
+// PLAYER_MAP_ACTIVE, and MAP_START with the map container.
 // Left out: account types other than "fast", real authentication, bans, login queues, hot-update checks.
 using System;
 using System.Collections.Generic;
@@ -101,7 +102,9 @@ namespace GameServer
             connectMsg.Time = TimeManager.Instance.GetClientRealtime();
             connection.Push(MsgType.PLAYER_CONNECT, connectMsg);
 
-            EnterMap(account, MapType.Home);
+            // 回到玩家所在的地图，没有就回家园
+            PlayerMapData active = player.Maps.Find(mapData => mapData.Active);
+            EnterMap(account, active != null ? active.MapType : MapType.Home);
             return ErrCode.Ok;
         }
 

@@ -194,13 +194,6 @@ namespace GameServer
             {
                 LogUtils.Info(string.Format("GameServer player {0} offline", account.Player.Id));
                 account.Connection = null;
-                foreach (PlayerMapData mapData in account.Player.Maps)
-                {
-                    if (mapData.Active)
-                    {
-                        account.Player.DeActiveMap(mapData);
-                    }
-                }
             }
         }
     }

@@ -5,12 +5,13 @@
 // rolls of First/RepeatAwards, on a loss FaildReward), PLAYER_GAME_RESULT and, on a win, PLAYER_STAGE_COMPLETE
 // (StageCount, the demon battlefield's layer), these last ones after the turns' playback time (BattlePace). A mop-up gives each time's RepeatAwards rolls in its response.
 // A level change by the awards goes to the PlayerLevel tasks.
-// Leave (2016) ends the game with GAME_DESTROY. The hang-up reward (2037) gives HangUpReward of the player's
-// demon battlefield layer for the time since the last claim (or the player's creation), the rates taken per
+// Leave (2016) ends the game with GAME_DESTROY. A demon battlefield layer's clear banks the hang-up reward of
+// the old layer in DemonBattleFieldHangUpReward; the hang-up reward (2037) gives the bank and HangUpReward of the
+// player's layer for the time since the last clear or claim (or the player's creation), the rates taken per
 // hour (inferred). Debug move (2903) puts a character of the game on the target cell with a Move action
 // (ActionGridMove), pushed and ended at once.
-// Left out: daily reset of Repeat counts; the fraction of an item that a hang-up claim rounds away, and the
-// layers' own spans (the whole time counts at the current layer's rate); checks of the debug move's target cell.
+// Left out: daily reset of Repeat counts; the fraction of an item that a hang-up bank rounds away; checks of
+// the debug move's target cell.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -130,8 +131,8 @@ namespace GameServer
                 StagePartInfoDemonBattlefield demon = info.PartInfo as StagePartInfoDemonBattlefield;
                 if (demon != null)
                 {
+                    BankHangUpReward(player, TimeManager.Instance.GetClientRealtime());
                     player.DemonBattlefieldLayer = demon.Layer;
-                    player.LastDemonBattlefieldHangUpRefreshTime = TimeManager.Instance.GetClientRealtime();
                 }
                 account.Connection?.Push(MsgType.PLAYER_STAGE_COMPLETE, new IntData { Val = info.Id });
                 Tasks.Progress(account, "StageComplete", 1);
@@ -194,16 +195,30 @@ namespace GameServer
             response = null;
             Player player = connection.Account.Player;
             long now = TimeManager.Instance.GetClientRealtime();
-            float hours = Formula.SecondToHour(TimeManager.CalcTimeElapsed(Math.Max(player.LastDemonBattlefieldHangUpRewardTime, player.CreateTime), now));
-            List<KeyValuePair<int, int>> items = StageDemonBattlefieldManager.Instance.GetInfoByLayer(player.DemonBattlefieldLayer).HangUpReward
-                .Select(pair => new KeyValuePair<int, int>(pair.Key, (int)(pair.Value * hours))).Where(pair => pair.Value > 0).ToList();
+            BankHangUpReward(player, now);
+            List<KeyValuePair<int, int>> items = player.DemonBattleFieldHangUpReward.Where(pair => pair.Value > 0).ToList();
             if (items.Count > 0)
             {
                 Awards.Give(connection.Account, items, Awards.Source(SourceOperate.DemonBattlefieldHangUp));
             }
+            player.DemonBattleFieldHangUpReward.Clear();
+            player.SetDemonBattleFieldHangUpRewardDirty();
             player.LastDemonBattlefieldHangUpRewardTime = now;
-            player.LastDemonBattlefieldHangUpRefreshTime = now;
             return ErrCode.Ok;
+        }
+
+        /// <summary>当前层自上次领取或通关以来的挂机所得按此层的速率存进 DemonBattleFieldHangUpReward，从 now 起重新计时</summary>
+        static void BankHangUpReward(Player player, long now)
+        {
+            StagePartInfoDemonBattlefield info = StageDemonBattlefieldManager.Instance.GetInfoByLayer(player.DemonBattlefieldLayer);
+            float hours = Formula.SecondToHour(TimeManager.CalcTimeElapsed(Math.Max(player.LastDemonBattlefieldHangUpRefreshTime, player.CreateTime), now));
+            foreach (KeyValuePair<int, float> pair in info.HangUpReward)
+            {
+                player.DemonBattleFieldHangUpReward.TryGetValue(pair.Key, out int count);
+                player.DemonBattleFieldHangUpReward[pair.Key] = count + (int)(pair.Value * hours);
+            }
+            player.SetDemonBattleFieldHangUpRewardDirty();
+            player.LastDemonBattlefieldHangUpRefreshTime = now;
         }
 
         int DebugMove(Connection connection, MySerializable data, out MySerializable response)

@@ -102,6 +102,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePityPickGoesByTheRulesWeights()
+        {
+            // rule 10's Blue pity falls on 剑气 (weight 1) or its pieces (weight 10)
+            var player = PlayerFactory.Create(1);
+            int skills = 0;
+            for (int i = 0; i < 200; i++)
+            {
+                player.SetRewardQualityAtTimes(10, new Dictionary<Quality, int> { { Quality.Blue, 9 } });
+                skills += Awards.Roll(player, 10).FindAll(item => item.Key == 1112).Count;
+            }
+            Assert.InRange(skills, 1, 50);
+        }
+
+        [Fact]
         public void JingjieUpgradeTakesItsItemsAndLiftsTheLevelCap()
         {
             Assert.Equal(ErrCode.Ok, Login("item_jingjie"));

@@ -155,6 +155,7 @@ namespace Game.Tests
         public void BattleWonUnlocksTheStagesArea()
         {
             ToWorld("map_battle");
+            Give((Const.PlayerExpItemId, 40));
             var stage = Find(160);
             var areas = Map.RootEntity.GetComponent<AreaAgentComponent>();
             Assert.False(areas.IsAreaUnlocked(1));
@@ -167,6 +168,8 @@ namespace Game.Tests
             Assert.Null(Map.GetEntity(stage.Id));
             Assert.True(Find(162).GetComponent<WorldStageComponent>().IsActive());
             Assert.Equal(new[] { 1, 50 }, MeManager.Instance.GameResult.AwardList.Select(a => a.Id));
+            // the award's exp lifts the level, and the level achievement with it
+            Assert.Equal(2, MeManager.MainPlayer.Tasks.Single(t => t.TaskClassId == 2).CompletedTimes);
             Assert.Empty(myErrors);
         }
 

@@ -102,9 +102,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DroppedConnectionReconnectsToTheSamePlayer()
+        public void DroppedConnectionReconnectsToTheSamePlayerOnItsMap()
         {
             Assert.Equal(ErrCode.Ok, Login("net_drop"));
+            OperPlayerSwitchMap.DoOperation(MeManager.Instance.CurrentMap.Container.Id, MapType.World);
+            PumpUntil(() => MeManager.Instance.CurrentMap != null && MeManager.Instance.CurrentMap.Info.MapType == MapType.World);
             long playerId = MeManager.MainPlayer.Id;
             int? reconnect = null;
             // what ReconnectProc does on a drop
@@ -128,7 +130,7 @@ namespace Game.Tests
 
             Assert.Equal(ErrCode.Ok, reconnect);
             Assert.Equal(playerId, MeManager.MainPlayer.Id);
-            Assert.NotNull(MeManager.Instance.CurrentMap);
+            Assert.Equal(MapType.World, MeManager.Instance.CurrentMap.Info.MapType);
         }
 
         [Fact]

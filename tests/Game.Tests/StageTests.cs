@@ -188,26 +188,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonBattlefieldLayerSetsTheHangUpRewardPerHourSinceTheLastClaim()
+        public void DemonBattlefieldClearBanksTheOldLayersHangUpRewardAndTheClaimPaysItWithTheNewLayers()
         {
             Assert.Equal(ErrCode.Ok, Login("stage_demon"));
             var player = MeManager.MainPlayer;
-            Give((Const.PlayerExpItemId, 300));
-
+            ServerAccount.Player.Jingjie = Jingjie.Yinqi;
+            Give((Const.PlayerExpItemId, 1000));
             Assert.Equal(ErrCode.Ok, StartStage(401));
             Assert.Equal(2003, MeManager.MainGame.Container.ClassId);
             Assert.Equal(1, player.DemonBattlefieldLayer);
             Assert.Equal(ErrCode.PLAYER_STAGE_NOT_SUPPORT_MOP_UP, MopUp(401, 1, out _));
 
-            // created two hours ago, last claimed one hour ago
-            ServerAccount.Player.CreateTime -= 7200 * 1000;
-            ServerAccount.Player.LastDemonBattlefieldHangUpRewardTime = TimeManager.TickToTime(DateTime.UtcNow.Ticks) - 3600 * 1000;
+            // created three hours ago, layer 1 cleared two hours ago, layer 2 one hour ago
+            ServerAccount.Player.CreateTime -= 10800 * 1000;
+            ServerAccount.Player.LastDemonBattlefieldHangUpRefreshTime -= 7200 * 1000;
+            Assert.Equal(ErrCode.Ok, StartStage(402));
+            Assert.Equal(2, player.DemonBattlefieldLayer);
+            ServerAccount.Player.LastDemonBattlefieldHangUpRefreshTime -= 3600 * 1000;
             bool done = false;
             OperPlayerGetDemonBattlefieldHangUpReward.DoOperation(() => done = true);
             PumpUntil(() => done);
-            // what StageDemonBattlefieldPanel takes: layer 1's HangUpReward for one hour
+            // what StageDemonBattlefieldPanel takes: two hours of layer 1's HangUpReward and one of layer 2's
             var award = AwardManager.Instance.MsgList.Single(m => m.SourceData.SourceOperate == SourceOperate.DemonBattlefieldHangUp);
-            Assert.Equal(new[] { (1, 600), (50, 120), (53, 20) }, award.DataList.Select(d => (d.Id, d.Amount)));
+            Assert.Equal(new[] { (1, 2100), (50, 420), (53, 70) }, award.DataList.Select(d => (d.Id, d.Amount)));
+            Assert.Empty(ServerAccount.Player.DemonBattleFieldHangUpReward);
             Assert.True(TimeManager.Instance.CalcTimeElapsed(player.LastDemonBattlefieldHangUpRewardTime) < Formula.GetDemonBattlefieldTimeDelta);
         }
 
