@@ -20,8 +20,6 @@ public class MyPlayable : MonoBehaviour
     public GameObject mySource { get; set; }
     public GameObject myTarget { get; set; }
     public float mySpeed { get; set; } = 1;
-    public MySkill mySkill { get; set; }
-    public Dictionary<string, object> myParams { get; set; }
     public PlayableStatus myStatus { get; private set; }
 
     public event Action<MyPlayable> OnStop;
@@ -83,24 +81,22 @@ public static class MyPlayableUtility
     public static MyPlayable PlayPlayable(GameObject prefab, GameObject source, GameObject target = null, float speed = 1, MySkill skill = null, Dictionary<string, object> param = null)
     {
         Transform at = (target != null ? target : source).transform;
-        return Play(prefab, source, target, at.position, at.rotation, speed, skill, param);
+        return Play(prefab, source, target, at.position, at.rotation, speed);
     }
 
     // 在 position 处播放
     public static MyPlayable PlayPlayable(GameObject prefab, GameObject source, Vector3 position)
     {
-        return Play(prefab, source, null, position, source.transform.rotation, 1, null, null);
+        return Play(prefab, source, null, position, source.transform.rotation, 1);
     }
 
-    private static MyPlayable Play(GameObject prefab, GameObject source, GameObject target, Vector3 position, Quaternion rotation, float speed, MySkill skill, Dictionary<string, object> param)
+    private static MyPlayable Play(GameObject prefab, GameObject source, GameObject target, Vector3 position, Quaternion rotation, float speed)
     {
         GameObject go = UnityEngine.Object.Instantiate(prefab, position, rotation);
         MyPlayable playable = UIUtils.GetOrAddComponent<MyPlayable>(go.transform);
         playable.mySource = source;
         playable.myTarget = target;
         playable.mySpeed = speed;
-        playable.mySkill = skill;
-        playable.myParams = param;
         playable.Play();
         return playable;
     }
