@@ -31,9 +31,6 @@ namespace UnityEngine
 
     public enum DeviceType
     {
-        Unknown,
-        Handheld,
-        Console,
         Desktop,
     }
 

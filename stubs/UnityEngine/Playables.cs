@@ -7,9 +7,6 @@ namespace UnityEngine.Playables
 {
     public enum DirectorUpdateMode
     {
-        DSPClock,
-        GameTime,
-        UnscaledGameTime,
         Manual,
     }
 

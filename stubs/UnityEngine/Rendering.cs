@@ -159,7 +159,3 @@ namespace UnityEngine.Tilemaps
     {
     }
 }
-
-namespace UnityEngine.UIElements
-{
-}

@@ -34,7 +34,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => myListeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => myListeners.Remove(call);
 
         public void Invoke(T0 arg0)
         {
