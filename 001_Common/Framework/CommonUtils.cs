@@ -55,67 +55,67 @@ namespace Common
     /// <summary>日志出口，由各端注册</summary>
     public static class LogUtils
     {
-        private static Action<object> ourInfo = Console.WriteLine;
-        private static Action<object> ourWarn = Console.WriteLine;
-        private static Action<object> ourError = Console.Error.WriteLine;
-        private static Action<object, Exception> ourException = (msg, e) => Console.Error.WriteLine(msg + "\n" + e);
+        private static Action<object> InfoLogger = Console.WriteLine;
+        private static Action<object> WarnLogger = Console.WriteLine;
+        private static Action<object> ErrorLogger = Console.Error.WriteLine;
+        private static Action<object, Exception> ExceptionLogger = (msg, e) => Console.Error.WriteLine(msg + "\n" + e);
 
         public static void RegisterLogger(Action<object> debug, Action<object> info, Action<object> warn, Action<object> error, Action<object, Exception> exception)
         {
-            ourInfo = info;
-            ourWarn = warn;
-            ourError = error;
-            ourException = exception;
+            InfoLogger = info;
+            WarnLogger = warn;
+            ErrorLogger = error;
+            ExceptionLogger = exception;
         }
 
         public static void Info(object msg)
         {
-            ourInfo(msg);
+            InfoLogger(msg);
         }
 
         public static void Warn(object msg)
         {
-            ourWarn(msg);
+            WarnLogger(msg);
         }
 
         public static void Error(object msg)
         {
-            ourError(msg);
+            ErrorLogger(msg);
         }
 
         public static void Exception(object msg, Exception e)
         {
-            ourException(msg, e);
+            ExceptionLogger(msg, e);
         }
     }
 
     /// <summary>配置与资源的读取，由各端注册</summary>
     public static class ResourceUtils
     {
-        private static Func<string, string> ourLoadText;
-        private static Func<string, string[]> ourLoadLines;
-        private static Func<string, Stream> ourGetFileStream;
+        private static Func<string, string> TextLoader;
+        private static Func<string, string[]> LinesLoader;
+        private static Func<string, Stream> StreamLoader;
 
         public static void Register(Func<string, string> loadText, Func<string, string[]> loadLines, Func<string, Stream> getFileStream)
         {
-            ourLoadText = loadText;
-            ourLoadLines = loadLines;
-            ourGetFileStream = getFileStream;
+            TextLoader = loadText;
+            LinesLoader = loadLines;
+            StreamLoader = getFileStream;
         }
 
         public static string LoadText(string fileName)
         {
-            return ourLoadText(fileName);
+            return TextLoader(fileName);
         }
 
         public static string[] LoadLines(string fileName)
         {
-            return ourLoadLines(fileName);
+            return LinesLoader(fileName);
         }
 
         public static Stream GetFileStream(string fileName)
         {
-            return ourGetFileStream(fileName);
+            return StreamLoader(fileName);
         }
     }
 
@@ -139,22 +139,22 @@ namespace Common
 
     public static class RandomUtils
     {
-        private static readonly System.Random ourRandom = new System.Random();
+        private static readonly System.Random Generator = new System.Random();
 
         public static float Range(float min, float max)
         {
-            lock (ourRandom)
+            lock (Generator)
             {
-                return min + (float)ourRandom.NextDouble() * (max - min);
+                return min + (float)Generator.NextDouble() * (max - min);
             }
         }
 
         /// <summary>[min, max)</summary>
         public static int Range(int min, int max)
         {
-            lock (ourRandom)
+            lock (Generator)
             {
-                return ourRandom.Next(min, max);
+                return Generator.Next(min, max);
             }
         }
     }

@@ -27,19 +27,19 @@ namespace MessagePack.Formatters.Common
     /// 带 [MessagePackObject] 的按 Key，其余按成员名</summary>
     public class DynamicFormatter<T> : IMessagePackFormatter<T>
     {
-        static readonly Lazy<IMessagePackFormatter<T>> ourInner = new Lazy<IMessagePackFormatter<T>>(() =>
+        static readonly Lazy<IMessagePackFormatter<T>> Inner = new Lazy<IMessagePackFormatter<T>>(() =>
             (typeof(T).IsEnum || typeof(T).IsDefined(typeof(MessagePackObjectAttribute), true)
                 ? Resolvers.StandardResolver.Instance
                 : Resolvers.ContractlessStandardResolver.Instance).GetFormatterWithVerify<T>());
 
         public int Serialize(ref byte[] bytes, int offset, T value, IFormatterResolver formatterResolver)
         {
-            return ourInner.Value.Serialize(ref bytes, offset, value, formatterResolver);
+            return Inner.Value.Serialize(ref bytes, offset, value, formatterResolver);
         }
 
         public T Deserialize(byte[] bytes, int offset, IFormatterResolver formatterResolver, out int readSize)
         {
-            return ourInner.Value.Deserialize(bytes, offset, formatterResolver, out readSize);
+            return Inner.Value.Deserialize(bytes, offset, formatterResolver, out readSize);
         }
     }
 

@@ -7,7 +7,7 @@ public class MessageDialog : MonoBehaviour
     public Text myText;
     public Button myOkBtn;
 
-    private static MessageDialog ourBlock;
+    private static MessageDialog Block;
 
     void Awake()
     {
@@ -27,16 +27,16 @@ public class MessageDialog : MonoBehaviour
     public static void PopupBlock(string text)
     {
         CloseBlock();
-        ourBlock = Show(text, false);
+        Block = Show(text, false);
     }
 
     public static void CloseBlock()
     {
-        if (ourBlock != null)
+        if (Block != null)
         {
-            WindowManager.Instance.Close(ourBlock.gameObject);
+            WindowManager.Instance.Close(Block.gameObject);
         }
-        ourBlock = null;
+        Block = null;
     }
 
     private static MessageDialog Show(string text, bool canClose)

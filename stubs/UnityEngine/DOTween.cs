@@ -98,7 +98,7 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        static readonly List<Tween> ourTweens = new List<Tween>();
+        static readonly List<Tween> Tweens = new List<Tween>();
 
         public static Sequence Sequence() => Add(new Sequence());
 
@@ -107,13 +107,13 @@ namespace DG.Tweening
 
         internal static T Add<T>(T tween) where T : Tween
         {
-            ourTweens.Add(tween);
+            Tweens.Add(tween);
             return tween;
         }
 
         internal static void Kill(object target, bool complete)
         {
-            foreach (Tween tween in ourTweens.ToArray())
+            foreach (Tween tween in Tweens.ToArray())
             {
                 if (tween.myTarget == target && !tween.myKilled)
                 {
@@ -128,7 +128,7 @@ namespace DG.Tweening
 
         internal static void Tick(float deltaTime)
         {
-            foreach (Tween tween in ourTweens.ToArray())
+            foreach (Tween tween in Tweens.ToArray())
             {
                 float dt = deltaTime;
                 if (!tween.myKilled && !tween.mySequenced && tween.Advance(ref dt))
@@ -136,7 +136,7 @@ namespace DG.Tweening
                     tween.myKilled = true;
                 }
             }
-            ourTweens.RemoveAll(t => t.myKilled || t.mySequenced);
+            Tweens.RemoveAll(t => t.myKilled || t.mySequenced);
         }
     }
 

@@ -51,18 +51,18 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> ourValues = new Dictionary<string, object>();
+        static readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
-        public static bool HasKey(string key) => ourValues.ContainsKey(key);
+        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => ourValues.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static void SetInt(string key, int value) => ourValues[key] = value;
+        public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static void SetInt(string key, int value) => Values[key] = value;
         public static float GetFloat(string key) => GetFloat(key, 0);
-        public static float GetFloat(string key, float defaultValue) => ourValues.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static void SetFloat(string key, float value) => ourValues[key] = value;
+        public static float GetFloat(string key, float defaultValue) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        public static void SetFloat(string key, float value) => Values[key] = value;
         public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => ourValues.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        public static void SetString(string key, string value) => ourValues[key] = value;
+        public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static void SetString(string key, string value) => Values[key] = value;
     }
 
     public static class Debug

@@ -45,23 +45,23 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        static EventSystem ourCurrent;
+        static EventSystem CurrentSystem;
 
         public static EventSystem current
         {
             get
             {
-                if (ourCurrent == null)
+                if (CurrentSystem == null)
                 {
                     GameObject go = new GameObject("EventSystem");
                     DontDestroyOnLoad(go);
-                    ourCurrent = go.AddComponent<EventSystem>();
+                    CurrentSystem = go.AddComponent<EventSystem>();
                 }
-                return ourCurrent;
+                return CurrentSystem;
             }
         }
 
-        protected override void OnEnable() => ourCurrent = this;
+        protected override void OnEnable() => CurrentSystem = this;
 
         public bool IsPointerOverGameObject() => false;
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) => raycastResults.Clear();

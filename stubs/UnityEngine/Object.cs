@@ -61,7 +61,7 @@ namespace UnityEngine
         {
             this.name = name;
             myComponents.Add(new RectTransform { myGameObject = this });
-            PlayerLoop.ourObjects.Add(this);
+            PlayerLoop.Objects.Add(this);
         }
 
         public Transform transform => (Transform)myComponents[0];
@@ -165,7 +165,7 @@ namespace UnityEngine
             }
         }
 
-        public static GameObject Find(string name) => PlayerLoop.ourObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.myDestroyed);
+        public static GameObject Find(string name) => PlayerLoop.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.myDestroyed);
     }
 
     public class Component : Object

@@ -56,7 +56,7 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => PlayerLoop.ourObjects
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => PlayerLoop.Objects
             .Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.GetComponents<BoxCollider>())
             .Select(c => (c, at: c.Enter(ray, maxDistance))).Where(h => h.at != null)
             .Select(h => new RaycastHit { collider = h.c, point = ray.origin + ray.direction * h.at.Value }).ToArray();

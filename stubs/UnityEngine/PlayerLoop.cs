@@ -10,21 +10,21 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal static readonly List<GameObject> ourObjects = new List<GameObject>();
-        static readonly List<MonoBehaviour> ourBehaviours = new List<MonoBehaviour>();
-        static readonly List<Coroutine> ourCoroutines = new List<Coroutine>();
-        static readonly List<Object> ourPendingDestroy = new List<Object>();
-        static readonly Dictionary<(Type, string), MethodInfo> ourMethods = new Dictionary<(Type, string), MethodInfo>();
-        internal static int ourFrame;
+        internal static readonly List<GameObject> Objects = new List<GameObject>();
+        static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
+        static readonly List<Coroutine> Coroutines = new List<Coroutine>();
+        static readonly List<Object> PendingDestroy = new List<Object>();
+        static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
+        internal static int Frame;
 
         /// <summary>Runs one frame: scene load, Start, Update, coroutines, tweens, LateUpdate, end-of-frame coroutines, destroys.</summary>
         public static void Tick(float deltaTime)
         {
             Application.isPlaying = true;
-            ourFrame++;
+            Frame++;
             Time.Advance(deltaTime);
             SceneManager.LoadPending();
-            foreach (MonoBehaviour mb in ourBehaviours.ToArray())
+            foreach (MonoBehaviour mb in Behaviours.ToArray())
             {
                 if (!mb.myStarted && mb.isActiveAndEnabled && !mb.myDestroyed)
                 {
@@ -42,7 +42,7 @@ namespace UnityEngine
 
         static void Send(string message)
         {
-            foreach (MonoBehaviour mb in ourBehaviours.ToArray())
+            foreach (MonoBehaviour mb in Behaviours.ToArray())
             {
                 if (mb.myStarted && mb.isActiveAndEnabled && !mb.myDestroyed)
                 {
@@ -72,14 +72,14 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, int parameters)
         {
-            if (!ourMethods.TryGetValue((type, name + parameters), out MethodInfo method))
+            if (!Methods.TryGetValue((type, name + parameters), out MethodInfo method))
             {
                 for (Type t = type; t != null && method == null; t = t.BaseType)
                 {
                     method = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                         .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == parameters);
                 }
-                ourMethods[(type, name + parameters)] = method;
+                Methods[(type, name + parameters)] = method;
             }
             return method;
         }
@@ -87,7 +87,7 @@ namespace UnityEngine
         internal static void Wake(MonoBehaviour mb)
         {
             mb.myAwoken = true;
-            ourBehaviours.Add(mb);
+            Behaviours.Add(mb);
             Call(mb, "Awake");
             if (mb.isActiveAndEnabled && !mb.myDestroyed)
             {
@@ -130,18 +130,18 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
-            if ((object)obj != null && !ourPendingDestroy.Contains(obj))
+            if ((object)obj != null && !PendingDestroy.Contains(obj))
             {
-                ourPendingDestroy.Add(obj);
+                PendingDestroy.Add(obj);
             }
         }
 
         internal static void FlushDestroyed()
         {
-            while (ourPendingDestroy.Count > 0)
+            while (PendingDestroy.Count > 0)
             {
-                Object obj = ourPendingDestroy[0];
-                ourPendingDestroy.RemoveAt(0);
+                Object obj = PendingDestroy[0];
+                PendingDestroy.RemoveAt(0);
                 if (obj.myDestroyed)
                 {
                     continue;
@@ -184,7 +184,7 @@ namespace UnityEngine
                 Kill(c);
             }
             go.myDestroyed = true;
-            ourObjects.Remove(go);
+            Objects.Remove(go);
             foreach (Transform child in go.transform.myChildren.ToArray())
             {
                 Kill(child.gameObject);
@@ -197,7 +197,7 @@ namespace UnityEngine
             {
                 StopCoroutines(mb);
                 Call(mb, "OnDestroy");
-                ourBehaviours.Remove(mb);
+                Behaviours.Remove(mb);
             }
             c.myDestroyed = true;
         }
@@ -205,14 +205,14 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Coroutine co = new Coroutine { myOwner = owner, myRoutine = routine };
-            ourCoroutines.Add(co);
+            Coroutines.Add(co);
             Step(co);
             return co;
         }
 
         internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (Coroutine co in ourCoroutines)
+            foreach (Coroutine co in Coroutines)
             {
                 co.myDone |= co.myOwner == owner;
             }
@@ -236,27 +236,27 @@ namespace UnityEngine
             }
             object wait = co.myRoutine.Current;
             co.myWait = wait is IEnumerator nested ? StartCoroutine(co.myOwner, nested) : wait;
-            co.myFrame = ourFrame;
+            co.myFrame = Frame;
             co.myResumeTime = wait is WaitForSeconds w ? Time.time + w.mySeconds : 0;
         }
 
         static void RunCoroutines(bool endOfFrame)
         {
-            foreach (Coroutine co in ourCoroutines.ToArray())
+            foreach (Coroutine co in Coroutines.ToArray())
             {
                 bool ready = co.myWait switch
                 {
                     WaitForEndOfFrame _ => endOfFrame,
                     WaitForSeconds _ => !endOfFrame && Time.time >= co.myResumeTime,
                     Coroutine c => c.myDone,
-                    _ => !endOfFrame && ourFrame > co.myFrame,
+                    _ => !endOfFrame && Frame > co.myFrame,
                 };
                 if (ready && !co.myDone)
                 {
                     Step(co);
                 }
             }
-            ourCoroutines.RemoveAll(c => c.myDone);
+            Coroutines.RemoveAll(c => c.myDone);
         }
     }
 

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public static Camera main => PlayerLoop.ourObjects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => PlayerLoop.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
         // Screen points are world points: the ray starts at the point and runs along the camera's view.
         public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position, direction = transform.rotation * Vector3.forward };
@@ -69,16 +69,16 @@ namespace UnityEngine
 
     public static class LayerMask
     {
-        static readonly List<string> ourNames = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        static readonly List<string> Names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
 
         // Names that no built-in layer has get the next free user layer.
         public static int NameToLayer(string layerName)
         {
-            if (!ourNames.Contains(layerName))
+            if (!Names.Contains(layerName))
             {
-                ourNames.Add(layerName);
+                Names.Add(layerName);
             }
-            return ourNames.IndexOf(layerName);
+            return Names.IndexOf(layerName);
         }
     }
 

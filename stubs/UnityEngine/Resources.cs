@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Resources
     {
         static string myRoot;
-        static readonly Dictionary<string, Object> ourLoaded = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Object> Loaded = new Dictionary<string, Object>();
 
         /// <summary>The Resources folder; by default 002_Assets/src/Assets/Resources found upward from the working or the program's directory.</summary>
         public static string RootFolder
@@ -37,7 +37,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             string key = typeof(T).Name + ":" + path;
-            if (!ourLoaded.TryGetValue(key, out Object asset))
+            if (!Loaded.TryGetValue(key, out Object asset))
             {
                 if (typeof(T) == typeof(TextAsset))
                 {
@@ -47,7 +47,7 @@ namespace UnityEngine
                 {
                     asset = Prefabs.Placeholder(path.Substring(path.LastIndexOf('/') + 1));
                 }
-                ourLoaded[key] = asset;
+                Loaded[key] = asset;
             }
             return asset as T;
         }
@@ -86,19 +86,19 @@ namespace UnityEngine
     // Blank prefabs, and the copy that Instantiate makes.
     static class Prefabs
     {
-        internal static readonly GameObject ourAssetRoot = new GameObject("Assets") { myActiveSelf = false, myDontDestroy = true };
-        static readonly Dictionary<string, Type> ourTypes = new Dictionary<string, Type>();
+        internal static readonly GameObject AssetRoot = new GameObject("Assets") { myActiveSelf = false, myDontDestroy = true };
+        static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
 
         internal static GameObject Placeholder(string name)
         {
             GameObject go = new GameObject(name);
-            go.transform.SetParent(ourAssetRoot.transform, false);
-            if (!ourTypes.TryGetValue(name, out Type type))
+            go.transform.SetParent(AssetRoot.transform, false);
+            if (!Types.TryGetValue(name, out Type type))
             {
                 type = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(n => n.Name == typeof(Object).Assembly.GetName().Name))
                     .SelectMany(a => a.GetTypes())
                     .FirstOrDefault(t => t.Name == name && t.IsSubclassOf(typeof(MonoBehaviour)) && !t.IsAbstract && !t.IsGenericType);
-                ourTypes[name] = type;
+                Types[name] = type;
             }
             if (type != null)
             {

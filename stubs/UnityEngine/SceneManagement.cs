@@ -9,7 +9,7 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
 
-        public GameObject[] GetRootGameObjects() => PlayerLoop.ourObjects.Where(g => g.transform.parent == null && !g.myDontDestroy && !g.myDestroyed).ToArray();
+        public GameObject[] GetRootGameObjects() => PlayerLoop.Objects.Where(g => g.transform.parent == null && !g.myDontDestroy && !g.myDestroyed).ToArray();
     }
 
     public static class SceneManager
@@ -39,7 +39,7 @@ namespace UnityEngine.SceneManagement
             }
             string name = myPending;
             myPending = null;
-            foreach (GameObject go in PlayerLoop.ourObjects.ToArray())
+            foreach (GameObject go in PlayerLoop.Objects.ToArray())
             {
                 if (go.transform.parent == null && !go.myDontDestroy)
                 {

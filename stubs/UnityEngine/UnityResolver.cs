@@ -11,7 +11,7 @@ namespace MessagePack.Unity
     {
         public static readonly UnityResolver Instance = new UnityResolver();
 
-        static readonly Dictionary<Type, object> ourFormatters = new Dictionary<Type, object>
+        static readonly Dictionary<Type, object> Formatters = new Dictionary<Type, object>
         {
             { typeof(Vector2), new FloatsFormatter<Vector2>(2, v => new[] { v.x, v.y }, f => new Vector2(f[0], f[1])) },
             { typeof(Vector3), new FloatsFormatter<Vector3>(3, v => new[] { v.x, v.y, v.z }, f => new Vector3(f[0], f[1], f[2])) },
@@ -20,7 +20,7 @@ namespace MessagePack.Unity
 
         public IMessagePackFormatter<T> GetFormatter<T>()
         {
-            ourFormatters.TryGetValue(typeof(T), out object formatter);
+            Formatters.TryGetValue(typeof(T), out object formatter);
             return formatter as IMessagePackFormatter<T>;
         }
 
