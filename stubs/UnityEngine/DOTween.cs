@@ -272,12 +272,18 @@ namespace DG.Tweening.Core
             return myComplete || myKilled;
         }
 
-        float Eased(float t) => myEase switch
+        float Eased(float t)
         {
-            Ease.Linear => t,
-            Ease.InOutQuad => t < 0.5f ? 2 * t * t : 1 - (2 - 2 * t) * (2 - 2 * t) / 2,
-            _ => 1 - (1 - t) * (1 - t),
-        };
+            switch (myEase)
+            {
+                case Ease.Linear:
+                    return t;
+                case Ease.InOutQuad:
+                    return t < 0.5f ? 2 * t * t : 1 - (2 - 2 * t) * (2 - 2 * t) / 2;
+                default:
+                    return 1 - (1 - t) * (1 - t);
+            }
+        }
 
         internal override void Complete()
         {

@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public bool Equals(Vector2 other) => x == other.x && y == other.y;
         public override bool Equals(object obj) => obj is Vector2 v && Equals(v);
-        public override int GetHashCode() => HashCode.Combine(x, y);
+        public override int GetHashCode() => 31 * x.GetHashCode() + y.GetHashCode();
         public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
@@ -90,7 +90,7 @@ namespace UnityEngine
 
         public bool Equals(Vector3 other) => x == other.x && y == other.y && z == other.z;
         public override bool Equals(object obj) => obj is Vector3 v && Equals(v);
-        public override int GetHashCode() => HashCode.Combine(x, y, z);
+        public override int GetHashCode() => (31 * x.GetHashCode() + y.GetHashCode()) * 31 + z.GetHashCode();
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
@@ -235,7 +235,7 @@ namespace UnityEngine
 
         public bool Equals(Quaternion other) => x == other.x && y == other.y && z == other.z && w == other.w;
         public override bool Equals(object obj) => obj is Quaternion q && Equals(q);
-        public override int GetHashCode() => HashCode.Combine(x, y, z, w);
+        public override int GetHashCode() => ((31 * x.GetHashCode() + y.GetHashCode()) * 31 + z.GetHashCode()) * 31 + w.GetHashCode();
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2}, {w:F2})";
     }
 
@@ -294,7 +294,7 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
         static byte To8(float v) => (byte)Math.Round(Mathf.Clamp01(v) * 255);
         public override bool Equals(object obj) => obj is Color c && this == c;
-        public override int GetHashCode() => HashCode.Combine(r, g, b, a);
+        public override int GetHashCode() => ((31 * r.GetHashCode() + g.GetHashCode()) * 31 + b.GetHashCode()) * 31 + a.GetHashCode();
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 

@@ -244,13 +244,10 @@ namespace UnityEngine
         {
             foreach (Coroutine co in Coroutines.ToArray())
             {
-                bool ready = co.myWait switch
-                {
-                    WaitForEndOfFrame _ => endOfFrame,
-                    WaitForSeconds _ => !endOfFrame && Time.time >= co.myResumeTime,
-                    Coroutine c => c.myDone,
-                    _ => !endOfFrame && Frame > co.myFrame,
-                };
+                bool ready = co.myWait is WaitForEndOfFrame ? endOfFrame
+                    : co.myWait is WaitForSeconds ? !endOfFrame && Time.time >= co.myResumeTime
+                    : co.myWait is Coroutine c ? c.myDone
+                    : !endOfFrame && Frame > co.myFrame;
                 if (ready && !co.myDone)
                 {
                     Step(co);

@@ -17,7 +17,14 @@ namespace UnityEngine
         /// <summary>The Resources folder; by default 002_Assets/src/Assets/Resources found upward from the working or the program's directory.</summary>
         public static string RootFolder
         {
-            get => myRoot ??= FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory);
+            get
+            {
+                if (myRoot == null)
+                {
+                    myRoot = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory);
+                }
+                return myRoot;
+            }
             set => myRoot = value;
         }
 

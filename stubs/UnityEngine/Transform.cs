@@ -100,7 +100,7 @@ namespace UnityEngine
                 return;
             }
             myParent.myChildren.Remove(this);
-            myParent.myChildren.Insert(Math.Clamp(index, 0, myParent.myChildren.Count), this);
+            myParent.myChildren.Insert(Mathf.Clamp(index, 0, myParent.myChildren.Count), this);
         }
     }
 

@@ -635,7 +635,7 @@ namespace UnityPlayer
             {
                 foreach (string type in types)
                 {
-                    Toggle<CommonTabPanelToggle>(panel.myToggleGroup, type).myToggleType = Enum.Parse<CommonTabPanelToggle.CommonTabPanelToggleType>(type);
+                    Toggle<CommonTabPanelToggle>(panel.myToggleGroup, type).myToggleType = (CommonTabPanelToggle.CommonTabPanelToggleType)Enum.Parse(typeof(CommonTabPanelToggle.CommonTabPanelToggleType), type);
                 }
                 panel.myToggleGroup.myGroup.GetComponentInChildren<Toggle>(true).isOn = true;
             }
