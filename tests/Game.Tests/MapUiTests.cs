@@ -1,6 +1,5 @@
-using System.IO;
 using System.Linq;
-using UnityEngine;
+using Common;
 using Xunit;
 
 namespace Game.Tests
@@ -11,24 +10,12 @@ namespace Game.Tests
     {
         const string Item = "UIRoot/PlayerHomeEditorPanel/myItemSlot/PlayerHomeEditorItem(Clone)(Clone)/", Furniture = "MapRoot/myContainer/myEntitySlot/7002(Clone)";
 
-        /// <summary>The screen lists of one run of the player logged in on that device; the errors it logged.</summary>
-        static string[] Play(string device, string commands, out string errors)
-        {
-            SystemInfo.deviceUniqueIdentifier = device;
-            LogUtilsRegister.Register();
-            StringWriter output = new StringWriter();
-            string log = ConfigTests.Errors(() => new UnityPlayer.Player().Run(new StringReader("wait 0.5\nclick LoginPanel/myLoginBtn\nwait 1.5\n" + commands + "quit\n"), output));
-            errors = string.Join("\n", log.Split('\n').Where(l => l.StartsWith("Error:") || l.StartsWith("Exception:")));
-            return output.ToString().Split("> ").Where(b => b.StartsWith("list")).ToArray();
-        }
-
         [Fact]
         public void FlyFromTheMainPanelThenLandWhereTheGroundIsTappedTwiceTheStageNamesFadingInFlight()
         {
-            string[] screens = Play("map_ui_fly", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myFlyBtn\nwait 0.5\nlist\n"
-                + "touch 20 0 5\ntouch 20 0 5\nwait 1\nlist\n", out string errors);
+            string[] screens = Play("map_ui_fly", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myFlyBtn\nwait 0.5\nlist\n"
+                + "touch 20 0 5\ntouch 20 0 5\nwait 1\nlist\n");
 
-            Assert.Equal("", errors);
             Assert.Contains("/3000(Clone) at (0.0, 10.0, 0.0)\n", screens[0]);
             Assert.DoesNotContain("EntityNameUI", screens[0]);
             Assert.Contains("/3000(Clone) at (20.0, 0.0, 5.0)\n", screens[1]);
@@ -38,20 +25,18 @@ namespace Game.Tests
         [Fact]
         public void ThePictureOfTheWorldMapIsMarkedAndEntered()
         {
-            string[] screens = Play("map_ui_picture", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myPictureTab\n"
-                + "click UIRoot/PicturePanel/myPictureContent/myCurrentObj/myEnterBtn\nlist\n", out string errors);
+            string[] screens = Play("map_ui_picture", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick MainPanel/myPictureTab\n"
+                + "click UIRoot/PicturePanel/myPictureContent/myCurrentObj/myEnterBtn\nlist\n");
 
-            Assert.Equal("", errors);
             Assert.Contains("UIRoot/PicturePanel/myStageContent/myStagePanel/mySlot/PictureStageIconDeActive(Clone)/myNameText \"松林\"\n", screens[0]);
         }
 
         [Fact]
         public void WorldBattleShowsItsFightersAtTheirCellsWithTheirHpAndNoStage()
         {
-            string[] screens = Play("map_ui_battle", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)/myCanvasGroup/myAttach/myBtn\n"
-                + "wait 0.2\nlist\n", out string errors);
+            string[] screens = Play("map_ui_battle", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)/myCanvasGroup/myAttach/myBtn\n"
+                + "wait 0.2\nlist\n");
 
-            Assert.Equal("", errors);
             Assert.StartsWith("list\nscene BattleWorld\n", screens[0]);
             Assert.Contains("/3100(Clone) at cell 1,2 HP 100%\n", screens[0]);
             Assert.Contains("/3500(Clone) at cell 5,2 HP ", screens[0]);
@@ -61,33 +46,34 @@ namespace Game.Tests
         [Fact]
         public void AStageTypeWorldStageIsFoughtFromItsWindow()
         {
-            string[] screens = Play("map_ui_stage", "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)[1]/myCanvasGroup/myAttach/myBtn\n"
-                + "list\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1.5\nlist\n", out string errors);
+            string[] screens = Play("map_ui_stage", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)[1]/myCanvasGroup/myAttach/myBtn\n"
+                + "list\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1.5\nlist\n");
 
-            Assert.Equal("", errors);
             Assert.Contains("UIRoot/StageStageUI/myStageName \"试炼洞府\"\n", screens[0]);
             Assert.Contains("GameEndUI/GameAwardPanel(Clone)/LeaveGameBtn(Clone)/myBtn [click]\n", screens[1]);
         }
 
         [Fact]
-        public void HomeLayoutEditedByTouchesIsThereAtTheNextLoginAndAFurniturePutIsListed()
+        public void HomeLayoutEditedByTouchesIsThereAtTheNextLoginAndAFurniturePutIsSaved()
         {
-            Play("map_ui_edit", $"click MainPanel/myHomeEditBtn\ntouch -3 0 2\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\ntouch 0 0 2\ndrag {Furniture} 1.5 0 0.5\n"
-                + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n", out string errors);
-            string[] screens = Play("map_ui_edit", $"list\nclick MainPanel/myHomeEditBtn\nclick {Item}myPutBtn\nlist\n", out string moreErrors);
+            Play("map_ui_edit", ToMap + $"click MainPanel/myHomeEditBtn\ntouch -3 0 2\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\ntouch 0 0 2\ndrag {Furniture} 1.5 0 0.5\n"
+                + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n");
+            string[] screens = Play("map_ui_edit", ToMap + $"list\nclick MainPanel/myHomeEditBtn\nclick {Item}myPutBtn\nlist\n"
+                + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n");
+            EcContainer home = ServerAccount.Maps.Values.Single(m => m.ClassId == Const.GetMapDefClassId(MapType.Home));
 
-            Assert.Equal("", errors + moreErrors);
             Assert.DoesNotContain("/7001(Clone)", screens[0]);
             Assert.Contains("/7002(Clone) at (1.5, 0.0, 2.0)\n", screens[0]);
             Assert.Contains("\n7001(Clone) at (", screens[1]);
+            Assert.Contains(home.EntityDict.Values, e => e.ClassId == 7001);
+            Assert.Equal(3, home.RootEntity.GetComponent<HomeComponent>().FurnitureList.Count);
         }
 
         [Fact]
         public void AFurnitureDraggedOntoAnotherIsMarkedAndCannotBeSaved()
         {
-            string[] screens = Play("map_ui_overlap", $"click MainPanel/myHomeEditBtn\ntouch 0 0 2\ndrag {Furniture} 3 0 0.5\nlist\n", out string errors);
+            string[] screens = Play("map_ui_overlap", ToMap + $"click MainPanel/myHomeEditBtn\ntouch 0 0 2\ndrag {Furniture} 3 0 0.5\nlist\n");
 
-            Assert.Equal("", errors);
             Assert.Contains("/7002(Clone) at (3.0, 0.0, 2.0)\n", screens[0]);
             Assert.Contains("UIRoot/PlayerHomeEditorPanel/myCannotSaveHint", screens[0]);
             Assert.DoesNotContain("mySaveBtn", screens[0]);

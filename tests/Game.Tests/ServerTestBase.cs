@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -9,7 +10,9 @@ using System.Threading;
 using Common;
 using GameServer;
 using GodNetClient;
+using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -88,17 +91,70 @@ namespace Game.Tests
             return result.Value;
         }
 
-        /// <summary>As LoginProc.LoginFast does it, less its minimum wait.</summary>
+        /// <summary>Logs in through LoginProc.LoginFast, as the login screen does; the frame loop runs out its minimum wait.</summary>
         protected static int Login(string account)
         {
             int? result = null;
-            var wrapper = new CallbackWrapper(errCode => result = errCode);
-            var authInfo = new FastLoginAuthInfo { Account = account };
-            MeManager.Instance.IsConnecting = true;
-            ConnectManager.Instance.DoLogin("fast", authInfo, new DeviceData { DeviceId = "test" }, wrapper.HandleCallback);
-            PumpUntil(() => result != null);
-            MeManager.Instance.IsConnecting = false;
+            LoginProc login = new GameObject("LoginProc").AddComponent<LoginProc>();
+            login.LoginFast(account, errCode => result = errCode);
+            PumpUntil(() =>
+            {
+                PlayerLoop.Tick(0.1f);
+                return result != null;
+            });
+            Object.Destroy(login.gameObject);
+            PlayerLoop.Tick(0);
             return result.Value;
+        }
+
+        /// <summary>The typed lines to the login screen's button and on to the map.</summary>
+        protected const string ToMap = "wait 0.5\nclick LoginPanel/myLoginBtn\nwait 1.5\n";
+
+        /// <summary>One run of the UnityPlayer on that device: the typed lines, a step of the server (an Action) between the
+        /// lines around it. Asserts that it logged no error; returns the screens that its lists printed.</summary>
+        protected static string[] Play(string device, params object[] steps)
+        {
+            string[] screens = Play(device, out string errors, steps);
+            Assert.Equal("", errors);
+            return screens;
+        }
+
+        /// <summary>As Play, with the errors that it logged.</summary>
+        protected static string[] Play(string device, out string errors, params object[] steps)
+        {
+            SystemInfo.deviceUniqueIdentifier = device;
+            LogUtilsRegister.Register();
+            StringWriter output = new StringWriter();
+            errors = ConfigTests.Errors(() => new UnityPlayer.Player().Run(new Lines(steps), output));
+            return output.ToString().Split(new[] { "> " }, StringSplitOptions.None).Where(b => b.StartsWith("list")).ToArray();
+        }
+
+        class Lines : TextReader
+        {
+            readonly IEnumerator<string> myLines;
+
+            public Lines(object[] steps)
+            {
+                myLines = Read(steps).GetEnumerator();
+            }
+
+            static IEnumerable<string> Read(object[] steps)
+            {
+                foreach (object step in steps)
+                {
+                    if (step is Action server)
+                    {
+                        server();
+                        continue;
+                    }
+                    foreach (string line in ((string)step).Split('\n'))
+                    {
+                        yield return line;
+                    }
+                }
+            }
+
+            public override string ReadLine() => myLines.MoveNext() ? myLines.Current : null;
         }
     }
 }

@@ -1,7 +1,5 @@
-using System.IO;
 using System.Linq;
 using Common;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -13,23 +11,12 @@ namespace Game.Tests
     {
         static readonly string[] Tabs = { "Character", "Stage", "Bagualu", "Gacha", "Achievement", "Picture" };
 
-        /// <summary>The screen lists and errors of one run of the player; the process's boot stands for the Splash scene's.</summary>
-        string[] Play(string commands, out string errors)
-        {
-            LogUtilsRegister.Register();
-            StringWriter output = new StringWriter();
-            errors = ConfigTests.Errors(() => new UnityPlayer.Player().Run(new StringReader(commands), output));
-            return output.ToString().Split("> ").Where(b => b.StartsWith("list")).ToArray();
-        }
-
         [Fact]
         public void TheFirstSceneLeadsThroughLoginToTheMapWhoseTabsShowTheirWindows()
         {
-            SystemInfo.deviceUniqueIdentifier = "start_device";
-            string[] screens = Play("wait 0.5\nlist\nclick LoginPanel/myLoginBtn\nwait 1.5\nlist\n"
-                + string.Concat(Tabs.Select(t => $"click MainPanel/my{t}Tab\nlist\n")) + "quit\n", out string errors);
+            string[] screens = Play("start_device", "wait 0.5\nlist\nclick LoginPanel/myLoginBtn\nwait 1.5\nlist\n"
+                + string.Concat(Tabs.Select(t => $"click MainPanel/my{t}Tab\nlist\n")));
 
-            Assert.Equal("", errors);
             Assert.Contains("scene Login\nLoginPanel/myAccountText \"start_device\"\nLoginPanel/myLoginBtn [click]\n", screens[0]);
             Player player = ServerAccount.Player;
             long playerId = player.Id;
@@ -41,9 +28,9 @@ namespace Game.Tests
             }
             Assert.True(MySceneManager.Instance == null && WindowManager.Instance == null);
 
-            screens = Play("wait 0.5\nclick LoginPanel/myLoginBtn\nwait 1.5\nlist\nquit\n", out errors);
-            Assert.Equal("", errors);
+            screens = Play("start_device", ToMap + "list");
             Assert.Equal(playerId, MeManager.Instance.PlayerId);
+            Assert.Single(ServerAccount.Player.Maps);
             Assert.Contains($"MainPanel/myNameText/myText \"{player.Name}\"\n", screens[0]);
         }
     }
