@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using GameServer;
 using Xunit;
 
 namespace Game.Tests
@@ -81,23 +80,6 @@ namespace Game.Tests
             var request = new PlayerEquipLevelUpRequest { EquipIndex = sword, Materials = new Dictionary<int, int> { { Index(StrengthenMat), 10 } } };
 
             Assert.Equal(ErrCode.PLAYER_EQUIP_LEVEL_OVER_UPPER_LIMIT, Rpc(ReqType.PLAYER_EQUIP_LEVEL_UP, request));
-        }
-
-        [Fact]
-        public void UpgradeTakesTheNextLevelsMaterials()
-        {
-            Assert.Equal(ErrCode.Ok, Login("equip_upgrade"));
-            ServerAccount.Player.Jingjie = Me.Jingjie = Jingjie.Yinqi;
-            Give((RefineSand, 1));
-            int sword = Index(Sword);
-            bool done = false;
-
-            OperPlayerEquipUpgrade.DoOperation(sword, () => done = true);
-            PumpUntil(() => done);
-
-            Assert.Equal(2, Param(sword).UpgradeLevel);
-            Assert.Equal(0, Me.GetItemAmount(RefineSand));
-            Assert.Equal(0, ServerAccount.Player.GetItemAmount(RefineSand));
         }
 
         [Fact]

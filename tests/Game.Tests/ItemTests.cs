@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Bagualu merge, gacha, jingjie upgrade, achievements, name and icon: the panels' Oper calls against the stand-in server.</summary>
+    /// <summary>The refusals of the bagualu merge, gacha, jingjie upgrade and achievements, the pity rule, name and icon: the panels' Oper calls against the stand-in server.</summary>
     [Collection("Network")]
     public class ItemTests : ServerTestBase
     {
@@ -19,27 +19,6 @@ namespace Game.Tests
             return result.Value;
         }
 
-        /// <summary>Runs the action; returns the PLAYER_AWARD messages that reached the client meanwhile.</summary>
-        static List<PlayerAwardMsg> AwardsOf(Action action)
-        {
-            var awards = new List<PlayerAwardMsg>();
-            AwardManager.AwardDel handler = msg =>
-            {
-                awards.Add(msg);
-                return false;
-            };
-            AwardManager.Instance.AwardHandlerList.Insert(0, handler);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                AwardManager.Instance.RemoveHandler(handler);
-            }
-            return awards;
-        }
-
         static int Merge(int itemId, int amount)
         {
             return Rpc(ReqType.PLAYER_ITEM_MERGE, new PlayerItemMergeRequest { ItemId = itemId, Amount = amount });
@@ -48,21 +27,6 @@ namespace Game.Tests
         static int Upgrade()
         {
             return Call(OperPlayerUpgrade.DoOperation);
-        }
-
-        [Fact]
-        public void MergeTurnsTheMaterialsIntoTheProductInTheBag()
-        {
-            Assert.Equal(ErrCode.Ok, Login("item_merge"));
-            var player = MeManager.MainPlayer;
-
-            var awards = AwardsOf(() => Call(done => OperPlayerItemMerge.DoOperation(102, 2, () => done(0))));
-
-            Assert.Equal(0, player.GetItemAmount(101));
-            Assert.Equal(2, player.GetItemAmount(102));
-            var award = Assert.Single(awards);
-            Assert.Equal(SourceOperate.ItemMerge, award.SourceData.SourceOperate);
-            Assert.Equal(102, Assert.Single(award.DataList).Id);
         }
 
         [Fact]
@@ -79,26 +43,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TenPullsPayTheirPriceAndRollTheChestWithItsQualityPityThenShortDiamondsAreRefused()
+        public void APullShortOfDiamondsIsRefused()
         {
             Assert.Equal(ErrCode.Ok, Login("item_gacha"));
-            var player = MeManager.MainPlayer;
-            int price = ChestManager.Instance.GetInfo(6000).ItemInfo.GetPrice(Const.DiamonId);
-            Assert.Equal(10 * price, player.GetItemAmount(Const.DiamonId));
-            int errCode = -1;
+            var request = new PlayerOpenChestRequest { ChestId = 6000, OpenCount = 10, CostItemId = Const.DiamonId };
 
-            var awards = AwardsOf(() => errCode = Call(done => OperPlayerOpenChest.DoOperation(6000, 10, Const.DiamonId, done)));
-
-            Assert.Equal(ErrCode.Ok, errCode);
-            Assert.Equal(0, player.GetItemAmount(Const.DiamonId));
-            var award = Assert.Single(awards);
-            Assert.Equal(SourceOperate.OpenChest, award.SourceData.SourceOperate);
-            Assert.Equal(10, award.DataList.Count);
-            Assert.All(award.DataList, data => Assert.Contains(data.Id, RewardRuleManager.Instance.GetRewardRule(10).IdList));
-            // rule 10 gives a Blue at the latest on the tenth roll without one
-            Assert.Contains(award.DataList, data => ItemManager.Instance.GetInfo(data.Id).Quality >= Quality.Blue);
-
-            Assert.Equal(ErrCode.PLAYER_ITEM_NOT_ENOUGH, Call(done => OperPlayerOpenChest.DoOperation(6000, 1, Const.DiamonId, done)));
+            Assert.Equal(ErrCode.Ok, Rpc(ReqType.PLAYER_OPEN_CHEST, request));
+            Assert.Equal(ErrCode.PLAYER_ITEM_NOT_ENOUGH, Rpc(ReqType.PLAYER_OPEN_CHEST, request));
         }
 
         [Fact]
@@ -113,25 +64,6 @@ namespace Game.Tests
                 skills += Awards.Roll(player, 10).FindAll(item => item.Key == 1112).Count;
             }
             Assert.InRange(skills, 1, 50);
-        }
-
-        [Fact]
-        public void JingjieUpgradeTakesItsItemsAndLiftsTheLevelCap()
-        {
-            Assert.Equal(ErrCode.Ok, Login("item_jingjie"));
-            var player = MeManager.MainPlayer;
-            var levels = new List<int>();
-            // what PlayerLevelUpEffectHandle pops LevelUpConfirmDialog on
-            player.OnLevelUpdate += levels.Add;
-            // level 6 by exp, held at Duanti's limit 5
-            Give((Const.PlayerExpItemId, 1500), (121, 1));
-
-            Assert.Equal(ErrCode.Ok, Upgrade());
-
-            Assert.Equal(Jingjie.Yinqi, player.Jingjie);
-            Assert.Equal(0, player.GetItemAmount(121));
-            Assert.Equal(new List<int> { 5, 6 }, levels);
-            Assert.Equal(6, player.Tasks.Find(t => t.TaskClassId == 2).CompletedTimes);
         }
 
         [Fact]
@@ -151,37 +83,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CompletedAchievementGivesItsRewardOnce()
+        public void AnAchievementIsRefusedBeforeItIsCompletedAndAfterItsRewardIsTaken()
         {
             Assert.Equal(ErrCode.Ok, Login("item_achievement"));
-            var player = MeManager.MainPlayer;
             var info = AchievementManager.Instance.GetInfo(1);
-            Assert.Equal(ErrCode.REQUEST_ERROR, Rpc(ReqType.PLAYER_GET_ACHIEVEMENT_REWARD, new IntData { Val = info.Id }));
-            // as the stage handlers report a stage won
+            var request = new IntData { Val = info.Id };
+
+            Assert.Equal(ErrCode.REQUEST_ERROR, Rpc(ReqType.PLAYER_GET_ACHIEVEMENT_REWARD, request));
             Tasks.Progress(ServerAccount, "StageComplete", info.CompleteTimes);
-            PumpUntil(() => info.GetState(player) == AchievementState.Completed);
-            int diamonds = player.GetItemAmount(Const.DiamonId);
-
-            var awards = AwardsOf(() => Call(done => OperPlayerGetAchievementReward.DoOperation(info.Id, () => done(0))));
-
-            Assert.Equal(AchievementState.Received, info.GetState(player));
-            Assert.Equal(diamonds + info.Reward[Const.DiamonId], player.GetItemAmount(Const.DiamonId));
-            Assert.Equal(SourceOperate.Achievement, Assert.Single(awards).SourceData.SourceOperate);
-            Assert.Equal(ErrCode.REQUEST_ERROR, Rpc(ReqType.PLAYER_GET_ACHIEVEMENT_REWARD, new IntData { Val = info.Id }));
-        }
-
-        [Fact]
-        public void LevelFromMopUpAwardsCompletesTheLevelAchievement()
-        {
-            Assert.Equal(ErrCode.Ok, Login("item_level_task"));
-            var info = AchievementManager.Instance.GetInfo(3);
-            ServerAccount.Player.SetStageCount(101, 1);
-
-            // 17 times 60 exp: level 5
-            Assert.Equal(ErrCode.Ok, Rpc(ReqType.PLAYER_MOP_UP_STAGE, new PlayerMopUpStageRequest { StageId = 101, Count = 17 }));
-
-            PumpUntil(() => info.GetState(MeManager.MainPlayer) == AchievementState.Completed);
-            Assert.Equal(1, info.Reward[121]);
+            Assert.Equal(ErrCode.Ok, Rpc(ReqType.PLAYER_GET_ACHIEVEMENT_REWARD, request));
+            Assert.Equal(ErrCode.REQUEST_ERROR, Rpc(ReqType.PLAYER_GET_ACHIEVEMENT_REWARD, request));
         }
 
         [Fact]

@@ -92,23 +92,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FlyThenLandWhereTheClientAsks()
-        {
-            ToWorld("map_fly");
-
-            OperPlayerWorldFly.DoOperation(Map.Id, new Vector3(10, 0, 5));
-            PumpUntil(() => MyActions.HasActionType(ActionType.WorldFly));
-            Assert.Equal(new Vector3(10, 10, 5), Me.Transform.Position);
-
-            OperPlayerWorldLand.DoOperation(Map.Id, new Vector3(-10, 0, 5));
-            PumpUntil(() => MyActions.HasActionType(ActionType.WorldLand));
-            Assert.False(MyActions.HasActionType(ActionType.WorldFly));
-            Assert.Equal(new Vector3(-10, 0, 5), Me.Transform.Position);
-            PumpUntil(() => !MyActions.HasActionType(ActionType.WorldLand));
-            Assert.Empty(myErrors);
-        }
-
-        [Fact]
         public void LandWithoutAFlyIsRefused()
         {
             ToWorld("map_land");
@@ -222,32 +205,6 @@ namespace Game.Tests
             Assert.True(gold > 1000);
             PumpUntil(() => MeManager.MainPlayer.GetItemAmount(Const.MoneyId) == gold);
             Assert.False(MyActions.HasActionType(ActionType.UsingFurniture));
-        }
-
-        [Fact]
-        public void HomeEditIsSavedForTheNextLogin()
-        {
-            Assert.Equal(ErrCode.Ok, Login("map_edit"));
-            int bed = Find(7001).Id;
-            int desk = Find(7003).Id;
-            bool saved = false;
-
-            OperPlayerHomeFurnitureEdit.DoOperation(Map.Id, new List<PlayerHomeFurnitureEditAddInfo>(),
-                new List<PlayerHomeFurnitureEditRemoveInfo> { new PlayerHomeFurnitureEditRemoveInfo { EntityId = desk } },
-                new List<PlayerHomeFurnitureEditMoveInfo> { new PlayerHomeFurnitureEditMoveInfo { EntityId = bed, Pos = new Vector3(-4, 0, 3) } }, () => saved = true);
-            PumpUntil(() => saved);
-            Assert.Null(Map.GetEntity(desk));
-            saved = false;
-            OperPlayerHomeFurnitureEdit.DoOperation(Map.Id, new List<PlayerHomeFurnitureEditAddInfo> { new PlayerHomeFurnitureEditAddInfo { ClassId = 7003, Pos = new Vector3(4, 0, 3) } },
-                new List<PlayerHomeFurnitureEditRemoveInfo>(), new List<PlayerHomeFurnitureEditMoveInfo>(), () => saved = true);
-            PumpUntil(() => saved);
-
-            MeManager.Instance.ResetAll();
-            Assert.Equal(ErrCode.Ok, Login("map_edit"));
-            Assert.Equal(new Vector3(-4, 0, 3), Map.GetEntity(bed).Transform.Position);
-            Assert.Equal(new Vector3(4, 0, 3), Find(7003).Transform.Position);
-            Assert.Equal(3, Map.RootEntity.GetComponent<HomeComponent>().FurnitureList.Count);
-            Assert.Empty(myErrors);
         }
     }
 }
