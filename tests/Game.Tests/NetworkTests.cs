@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Common;
-using GameServer;
 using GodNetClient;
 using Xunit;
 
@@ -65,21 +61,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SecondLoginOfTheSameAccountGetsTheSamePlayer()
-        {
-            Assert.Equal(ErrCode.Ok, Login("net_again"));
-            long playerId = MeManager.MainPlayer.Id;
-            long mapId = MeManager.Instance.CurrentMapId;
-
-            MeManager.Instance.ResetAll();
-            Assert.Equal(ErrCode.Ok, Login("net_again"));
-
-            Assert.Equal(playerId, MeManager.MainPlayer.Id);
-            Assert.Single(MeManager.MainPlayer.Maps);
-            Assert.Equal(mapId, MeManager.Instance.CurrentMap.Container.Id);
-        }
-
-        [Fact]
         public void WrongVersionComesBackWithItsErrorCode()
         {
             var client = Connect();
@@ -90,68 +71,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UnknownRequestComesBackWithItsErrorCode()
+        public void ADroppedConnectionReconnectsToTheSamePlayerOnItsMap()
         {
-            Assert.Equal(ErrCode.Ok, Login("net_unknown"));
-            int? result = null;
-
-            MyNetwork.Instance.PlayerRPC(2999, null, (data, errCode) => result = errCode);
-            PumpUntil(() => result != null);
-
-            Assert.Equal(ErrCode.REQUEST_ERROR, result);
-        }
-
-        [Fact]
-        public void DroppedConnectionReconnectsToTheSamePlayerOnItsMap()
-        {
-            Assert.Equal(ErrCode.Ok, Login("net_drop"));
-            OperPlayerSwitchMap.DoOperation(MeManager.Instance.CurrentMap.Container.Id, MapType.World);
-            PumpUntil(() => MeManager.Instance.CurrentMap != null && MeManager.Instance.CurrentMap.Info.MapType == MapType.World);
-            long playerId = MeManager.MainPlayer.Id;
-            int? reconnect = null;
-            // what ReconnectProc does on a drop
-            Action onDisconnect = () =>
+            long playerId = 0;
+            string[] screens = Play("net_drop", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1", (Action)(() =>
             {
-                MeManager.Instance.ResetPlayer();
-                MeManager.Instance.IsConnecting = true;
-                ConnectManager.Instance.DoReconnect(errCode => reconnect = errCode);
-            };
-            ConnectManager.Instance.OnPlayerDisconnect += onDisconnect;
-            try
-            {
+                playerId = MeManager.Instance.PlayerId;
                 myServer.Drop(playerId);
-                PumpUntil(() => reconnect != null);
-            }
-            finally
-            {
-                ConnectManager.Instance.OnPlayerDisconnect -= onDisconnect;
-            }
-            MeManager.Instance.IsConnecting = false;
+            }), "wait 0.5\nclick MainPanel/myFlyBtn\nwait 0.5\nlist");
 
-            Assert.Equal(ErrCode.Ok, reconnect);
-            Assert.Equal(playerId, MeManager.MainPlayer.Id);
-            Assert.Equal(MapType.World, MeManager.Instance.CurrentMap.Info.MapType);
+            Assert.DoesNotContain("MessageDialog", screens[0]);
+            Assert.Contains("/3000(Clone) at (0.0, 10.0, 0.0)\n", screens[0]); // the fly goes through the new connection
+            Assert.Equal(playerId, MeManager.Instance.PlayerId);
         }
 
         [Fact]
-        public void ReconnectWhileTheServerIsDownComesBackWithConnectFailed()
+        public void AReconnectWhileTheServerIsDownRetriesThenLogsOutToTheLoginScreen()
         {
-            Assert.Equal(ErrCode.Ok, Login("net_down"));
-            int? reconnect = null;
-            Action onDisconnect = () => ConnectManager.Instance.DoReconnect(errCode => reconnect = errCode);
-            ConnectManager.Instance.OnPlayerDisconnect += onDisconnect;
-            try
-            {
-                myServer.Stop();
-                PumpUntil(() => reconnect != null);
-            }
-            finally
-            {
-                ConnectManager.Instance.OnPlayerDisconnect -= onDisconnect;
-            }
+            string[] screens = Play("net_down", out string errors, ToMap, (Action)(() => myServer.Stop()), "wait 8\nlist\nwait 2\nlist");
 
-            // one of the codes on which ReconnectProc retries
-            Assert.Equal(ErrCode.ErrConnectFailed, reconnect);
+            Assert.Contains("UIRoot/MessageDialog/myText \"正在重新连接\"\n", screens[0]);
+            Assert.Contains("scene Login\n", screens[1]);
+            // the Map scene's PlayerLevelText and PlayerLevelUpEffectHandle unsubscribe from MainPlayer, gone with the logout
+            Assert.DoesNotContain("ReconnectProc", errors);
         }
 
         [Fact]

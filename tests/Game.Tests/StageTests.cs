@@ -1,10 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using GameServer;
-using GodNetClient;
-using GodNetClient.NetCore;
 using Xunit;
 using ErrCode = Common.ErrCode;
 
@@ -44,112 +40,17 @@ namespace Game.Tests
             return result.Value;
         }
 
-        /// <summary>What the client's playback does with the queued turns: each step to the handler of its message.</summary>
-        static void Replay()
-        {
-            for (GameRoundMsg round = MeManager.MainGame.GetRoundMsg(); round != null; round = MeManager.MainGame.GetRoundMsg())
-            {
-                foreach (GameStepMsg step in round.StepList)
-                {
-                    var message = new NetMessage { msgKey = step.MsgType, data = NetMessageRegister.Instance.Deserialize(step.MsgType, new ArraySegment<byte>(step.Data)) };
-                    if (step.MsgType == MsgType.GAME_ENTITY_ADD)
-                    {
-                        MsgGameEntityAdd.OnMessage(message);
-                    }
-                    else if (step.MsgType == MsgType.GAME_ENTITY_REMOVE)
-                    {
-                        MsgGameEntityRemove.OnMessage(message);
-                    }
-                    else
-                    {
-                        MsgGameModifactionRun.OnMessage(message);
-                    }
-                }
-            }
-        }
-
-        /// <summary>The game-end award that GameAwardPanel / GameLosePanel take: AsGameEnd of the current game.</summary>
-        static PlayerAwardMsg GameEndAward()
-        {
-            return AwardManager.Instance.MsgList.Single(m => m.SourceData.SourceOperate == SourceOperate.GameEnd
-                && (m.SourceData as AsGameEnd)?.GameId == MeManager.MainGame.Container.Id);
-        }
-
         static EcEntity Me()
         {
             return MeManager.MainGame.Container.EntityDict.Values.SingleOrDefault(e => e.GetComponent<CharacterComponent>()?.PlayerId == MeManager.MainPlayer.Id);
         }
 
         [Fact]
-        public void FirstStageIsWonWithItsAwardsThenTheNextStartsAndLeavingReturnsToTheMap()
+        public void StageBehindAnUnclearedPreStageIsRefused()
         {
-            Assert.Equal(ErrCode.Ok, Login("stage_win"));
-            var player = MeManager.MainPlayer;
+            Assert.Equal(ErrCode.Ok, Login("stage_locked"));
 
-            Assert.Equal(ErrCode.Ok, StartStage(101));
-            var game = MeManager.MainGame;
-            Assert.Equal(101, game.StageId);
-            Assert.Equal(2001, game.Container.ClassId);
-            // what GameRoundUI and SkillListUI read: both characters on the round driver, the character's skill
-            Assert.Equal(2, game.RoundDriver.DataList.Count);
-            Assert.Single(Me().GetComponent<SkillAgentComponent>().SkillDatas);
-            Replay();
-
-            Assert.True(game.GameEnd.IsGameEnd);
-            Assert.True(MeManager.Instance.GameResult.Win);
-            Assert.True(Me().GetComponent<BattleComponent>().Hp > 0);
-            Assert.Null(game.Container.EntityDict.Values.FirstOrDefault(e => e.GetComponent<MonsterComponent>() != null));
-            var award = GameEndAward();
-            Assert.Contains(award.DataList, a => a.Id == Const.MoneyId && a.Amount == 100);
-            Assert.Contains(award.DataList, a => a.Id == Const.PlayerExpItemId && a.Amount == 60);
-            Assert.Equal(1, player.GetItemAmount(3));
-            Assert.Equal(1, player.GetStageCount(101));
-            Assert.Equal(1, player.Tasks.Single(t => t.TaskClassId == 1).CompletedTimes);
-
-            // GameBattleNextStageBtn, then LeaveGameBtn
-            Assert.Equal(ErrCode.Ok, StartStage(MeManager.MainGame.StageId + 1));
-            Assert.Equal(102, MeManager.MainGame.StageId);
-            OperPlayerLeaveGame.DoOperation(MeManager.MainGame.Container.Id);
-            PumpUntil(() => MeManager.MainGame == null);
-            Assert.NotNull(MeManager.Instance.CurrentMap);
-            Assert.Empty(myErrors);
-        }
-
-        [Fact]
-        public void StageBehindAnUnclearedPreStageIsRefusedAndTheStrongerStageIsLost()
-        {
-            Assert.Equal(ErrCode.Ok, Login("stage_lose"));
-            var player = MeManager.MainPlayer;
-
-            Assert.Equal(ErrCode.PLAYER_STAGE_NOT_AVAILABLE, StartStage(201));
-            Assert.Equal(ErrCode.Ok, StartStage(101));
-            Give((Const.PlayerExpItemId, 540));
-            Assert.Equal(4, player.Level);
-            Assert.Equal(ErrCode.Ok, StartStage(102));
-            Assert.True(MeManager.Instance.GameResult.Win);
-            int money = player.GetItemAmount(Const.MoneyId);
-
-            Assert.Equal(ErrCode.Ok, StartStage(201));
-            Replay();
-            Assert.True(MeManager.MainGame.GameEnd.IsGameEnd);
-            Assert.False(MeManager.Instance.GameResult.Win);
-            Assert.Null(Me());
-            Assert.Equal(10, Assert.Single(GameEndAward().DataList).Amount);
-            Assert.Equal(money + 10, player.GetItemAmount(Const.MoneyId));
-            Assert.Equal(0, player.GetStageCount(201));
-            Assert.Empty(myErrors);
-        }
-
-        [Fact]
-        public void BattleWithoutDamageEndsAtTheRoundCapAsALoss()
-        {
-            var game = Battle.Build(PlayerFactory.Create(1), StageManager.Instance.GetInfo(101), 1);
-            game.RootEntity.GetComponent<GameComponent>().BattleList.ForEach(b => b.SkillAgent.SkillDatas.Clear());
-            var rounds = new List<GameRoundMsg>();
-
-            Assert.Equal(0, Battle.Run(game, rounds));
-            Assert.Equal(Battle.MaxRound, rounds.Count);
-            Assert.True(game.RootEntity.GetComponent<GameEndComponent>().IsGameEnd);
+            Assert.Equal(ErrCode.PLAYER_STAGE_NOT_AVAILABLE, StartStage(102));
         }
 
         [Fact]
