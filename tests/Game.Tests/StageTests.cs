@@ -98,14 +98,14 @@ namespace Game.Tests
             Give((Const.PlayerExpItemId, 1000));
             Assert.Equal(ErrCode.Ok, StartStage(401));
             Assert.Equal(2003, MeManager.MainGame.Container.ClassId);
-            Assert.Equal(1, player.DemonBattlefieldLayer);
+            PumpUntil(() => player.DemonBattlefieldLayer == 1); // the clear comes after the result
             Assert.Equal(ErrCode.PLAYER_STAGE_NOT_SUPPORT_MOP_UP, MopUp(401, 1, out _));
 
             // created three hours ago, layer 1 cleared two hours ago, layer 2 one hour ago
             ServerAccount.Player.CreateTime -= 10800 * 1000;
             ServerAccount.Player.LastDemonBattlefieldHangUpRefreshTime -= 7200 * 1000;
             Assert.Equal(ErrCode.Ok, StartStage(402));
-            Assert.Equal(2, player.DemonBattlefieldLayer);
+            PumpUntil(() => player.DemonBattlefieldLayer == 2); // the clear comes after the result
             ServerAccount.Player.LastDemonBattlefieldHangUpRefreshTime -= 3600 * 1000;
             bool done = false;
             OperPlayerGetDemonBattlefieldHangUpReward.DoOperation(() => done = true);
