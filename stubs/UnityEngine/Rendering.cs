@@ -8,10 +8,13 @@ namespace UnityEngine
     {
         public static Camera main => PlayerLoop.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
-        // Screen points are world points: the ray starts at the point and runs along the camera's view.
-        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position, direction = transform.rotation * Vector3.forward };
-        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
+        // A fixed number of screen points a world unit, as a phone's camera shows a few metres across some hundreds of points.
+        // A screen point's ray runs along the camera's view through its world point, from the camera's side (Far before it).
+        const float PointsPerUnit = 100, Far = 100;
+
+        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = ScreenToWorldPoint(position) - transform.rotation * Vector3.forward * Far, direction = transform.rotation * Vector3.forward };
+        public Vector3 ScreenToWorldPoint(Vector3 position) => position / PointsPerUnit;
+        public Vector3 WorldToScreenPoint(Vector3 position) => position * PointsPerUnit;
     }
 
     public class Canvas : Behaviour

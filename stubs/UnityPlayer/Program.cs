@@ -1,7 +1,7 @@
 // Stand-in for the Unity player running the built game: it does Unity's part and no more.
 // Scenes are not written: each scene below names the root scripts the code needs, made from blank placeholder prefabs,
 // with the inspector values a scene file would hold. It runs the frame loop (30 frames a second of game time, paced
-// loosely to real time) and stands in for the screen and the touch device: it prints the active UI as text and takes
+// loosely to real time; typed by hand, also while the player types) and stands in for the screen and the touch device: it prints the active UI as text and takes
 // typed commands from standard input. The log goes to standard error.
 //   dotnet run --project stubs/UnityPlayer [-- --device <id>] [--port <n>]
 //   (--device: SystemInfo.deviceUniqueIdentifier; --port: the server's port in the client's setting, ChannelManager)
@@ -12,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -43,7 +44,7 @@ namespace UnityPlayer
             }
             TextWriter screen = Console.Out;
             Console.SetOut(Console.Error);
-            new Player().Run(Console.In, screen);
+            new Player().Run(Console.In, screen, !Console.IsInputRedirected);
         }
 
         public Player()
@@ -233,7 +234,7 @@ namespace UnityPlayer
                     }
                 }
                 // a world stage shows its name label, faded in flight and clicked on the ground; a stage state pops the stage window.
-                // The world's ground and the furniture take the map's touches, at their size. The map character walks with its move agent
+                // The world's ground, its stages and the furniture take the map's touches, at their size. The map character walks with its move agent
                 if (prefab.GetComponent<MyWorldStage>() is MyWorldStage stage)
                 {
                     Add<EntityNameCfg>(prefab);
@@ -242,6 +243,7 @@ namespace UnityPlayer
                     {
                         myUIName = s.Behaviour.CompType == StageComponentType.BehStage ? WindowName.STAGE_STAGE_UI : null
                     }).ToList();
+                    Collider(prefab, new Vector3(2, 2, 2));
                 }
                 if (prefab.GetComponent<MyWorld>() != null)
                 {
@@ -589,6 +591,13 @@ namespace UnityPlayer
                 }
                 p.LevelUpPanel.myLevelUpBtn.transform.SetParent(p.LevelUpPanel.myCanLevelUpGo.transform, false);
             });
+            Set<SkillPanelRankUpPanel>(p =>
+            {
+                if (p.myRankMaxHideGos.Count == 0) // the next rank's parts, hidden at the last rank
+                {
+                    p.myRankMaxHideGos.AddRange(new[] { p.myNextRankText.gameObject, p.mySkillPiece.gameObject });
+                }
+            });
             // the bagualu's tabs show the merge or the split panel
             Set<BagualuPanel>(p =>
             {
@@ -788,8 +797,9 @@ namespace UnityPlayer
         }
 
         /// <summary>Starts at the first scene, whose first frame loads the configs that the prefab declarations read; runs
-        /// each typed command until quit or the end of the input; then quits.</summary>
-        public void Run(TextReader input, TextWriter output)
+        /// each typed command until quit or the end of the input; then quits. Typed by hand (live), the frames go on while
+        /// the player types, as Unity's loop does; scripted input runs the frames of its commands only.</summary>
+        public void Run(TextReader input, TextWriter output, bool live = false)
         {
             SceneManager.LoadScene("Splash");
             Wait(0);
@@ -797,10 +807,21 @@ namespace UnityPlayer
             WindowPrefabs();
             output.WriteLine(Help);
             string line;
-            while ((line = input.ReadLine()) != null && Execute(line, output))
+            while ((line = live ? Typed(input) : input.ReadLine()) != null && Execute(line, output))
             {
             }
             Quit();
+        }
+
+        // The next line the player types, the frames running until it comes.
+        static string Typed(TextReader input)
+        {
+            Task<string> line = Task.Run(input.ReadLine);
+            while (!line.IsCompleted)
+            {
+                Wait(0);
+            }
+            return line.Result;
         }
 
         /// <summary>Runs one typed command; false for quit.</summary>
@@ -862,13 +883,13 @@ namespace UnityPlayer
             }
         }
 
-        // touch <x> <y> <z>: a finger down and up at that screen point (the stand-in camera's screen points are world points).
+        // touch <x> <y> <z>: a finger down and up at the screen point of that map point.
         void Touch(string[] args, TextWriter output)
         {
             output.WriteLine(args.Length == 3 ? "touched" : "nothing to touch there");
             if (args.Length == 3)
             {
-                Vector3 at = new Vector3(Number(args[0]), Number(args[1]), Number(args[2]));
+                Vector3 at = Camera.main.WorldToScreenPoint(new Vector3(Number(args[0]), Number(args[1]), Number(args[2])));
                 Press(at, true);
                 Press(at, false);
             }

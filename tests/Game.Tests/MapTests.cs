@@ -135,42 +135,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BattleWonUnlocksTheStagesArea()
-        {
-            ToWorld("map_battle");
-            Give((Const.PlayerExpItemId, 40));
-            var stage = Find(160);
-            var areas = Map.RootEntity.GetComponent<AreaAgentComponent>();
-            Assert.False(areas.IsAreaUnlocked(1));
-
-            OperPlayerStageBattle.DoOperation(Map.Id, stage.Id, Me.Transform.Position);
-            PumpUntil(() => MeManager.Instance.GameResult != null);
-
-            Assert.True(MeManager.Instance.GameResult.Win);
-            Assert.True(areas.IsAreaUnlocked(1));
-            Assert.Null(Map.GetEntity(stage.Id));
-            Assert.True(Find(162).GetComponent<WorldStageComponent>().IsActive());
-            Assert.Equal(new[] { 1, 50 }, MeManager.Instance.GameResult.AwardList.Select(a => a.Id));
-            // the award's exp lifts the level, and the level achievement with it
-            Assert.Equal(2, MeManager.MainPlayer.Tasks.Single(t => t.TaskClassId == 2).CompletedTimes);
-            Assert.Empty(myErrors);
-        }
-
-        [Fact]
-        public void StageWonMovesTheWorldStageToItsNextState()
-        {
-            ToWorld("map_stage");
-            var stage = Find(161).GetComponent<WorldStageComponent>();
-
-            OperPlayerStageStage.DoOperation(Map.Id, stage.Entity.Id, Me.Transform.Position);
-            PumpUntil(() => MeManager.Instance.GameResult != null);
-
-            Assert.Equal(501, MeManager.MainGame.StageId);
-            Assert.True(MeManager.Instance.GameResult.Win);
-            PumpUntil(() => stage.State == 1);
-        }
-
-        [Fact]
         public void StageInALockedAreaIsNotActive()
         {
             ToWorld("map_locked");

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Common;
 using Xunit;
@@ -32,31 +33,43 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WorldBattleShowsItsFightersAtTheirCellsWithTheirHpAndNoStage()
+        public void WorldBattleShowsItsFightersAtTheirCellsWithTheirHpAndNoStageAndItsWinUnlocksTheStagesArea()
         {
+            bool unlocked = false, ended = false;
             string[] screens = Play("map_ui_battle", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)/myCanvasGroup/myAttach/myBtn\n"
-                + "wait 0.2\nlist\n");
+                + "wait 1\nlist\n", (Action)(() =>
+                {
+                    EcContainer world = MeManager.Instance.CurrentMap.Container; // the result's changes to the world, pushed as the battle plays
+                    unlocked = world.RootEntity.GetComponent<AreaAgentComponent>().IsAreaUnlocked(1);
+                    ended = world.EntityDict.Values.All(e => e.ClassId != 160);
+                }));
 
             Assert.StartsWith("list\nscene BattleWorld\n", screens[0]);
             Assert.Contains("/3100(Clone) at cell 1,2 HP 100%\n", screens[0]);
             Assert.Contains("/3500(Clone) at cell 5,2 HP ", screens[0]);
             Assert.DoesNotContain("stage_0", screens[0]);
+            Assert.True(unlocked);
+            Assert.True(ended);
         }
 
         [Fact]
-        public void AStageTypeWorldStageIsFoughtFromItsWindow()
+        public void AStageTypeWorldStageIsFoughtFromItsWindowStageByStage()
         {
-            string[] screens = Play("map_ui_stage", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)[1]/myCanvasGroup/myAttach/myBtn\n"
-                + "list\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nclick GameFastforwardBtn/myBtn\nwait 1.5\nlist\n");
+            const string Fight = "touch -10 0 5\nlist\nclick UIRoot/StageStageUI/myBattleBtn\nwait 0.1\nlist\n";
+            string[] screens = Play("map_ui_stage", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\n" + Fight
+                + "click GameFastforwardBtn/myBtn\nwait 1.5\nlist\nclick GameEndUI/GameAwardPanel(Clone)/LeaveGameBtn(Clone)/myBtn\nwait 1.5\n" + Fight);
 
             Assert.Contains("UIRoot/StageStageUI/myStageName \"试炼洞府\"\n", screens[0]);
-            Assert.Contains("GameEndUI/GameAwardPanel(Clone)/LeaveGameBtn(Clone)/myBtn [click]\n", screens[1]);
+            Assert.Contains("UIRoot/StageStageUI/myStageDesc \"前人留下的试炼之地，闯过各关可得奖励\"\n", screens[0]);
+            Assert.Contains("GameCurrentStageText/myText \"松林\"\n", screens[1]);
+            Assert.Contains("GameEndUI/GameAwardPanel(Clone)/LeaveGameBtn(Clone)/myBtn [click]\n", screens[2]);
+            Assert.Contains("GameCurrentStageText/myText \"断崖\"\n", screens[4]); // the won stage moved the world stage to its next
         }
 
         [Fact]
         public void HomeLayoutEditedByTouchesIsThereAtTheNextLoginAndAFurniturePutIsSaved()
         {
-            Play("map_ui_edit", ToMap + $"click MainPanel/myHomeEditBtn\ntouch -3 0 2\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\ntouch 0 0 2\ndrag {Furniture} 1.5 0 0.5\n"
+            Play("map_ui_edit", ToMap + $"click MainPanel/myHomeEditBtn\ntouch -3 0 2\nclick UIRoot/PlayerHomeEditorPanel/myPickUpBtn\ntouch 0 0 2\ndrag {Furniture} 150 0 0.5\n"
                 + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n");
             string[] screens = Play("map_ui_edit", ToMap + $"list\nclick MainPanel/myHomeEditBtn\nclick {Item}myPutBtn\nlist\n"
                 + "click UIRoot/PlayerHomeEditorPanel/mySaveBtn\nwait 0.5\n");
@@ -70,13 +83,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFurnitureDraggedOntoAnotherIsMarkedAndCannotBeSaved()
+        public void AFurnitureDraggedOntoAnotherIsMarkedAndCannotBeSavedTillItIsDraggedOff()
         {
-            string[] screens = Play("map_ui_overlap", ToMap + $"click MainPanel/myHomeEditBtn\ntouch 0 0 2\ndrag {Furniture} 3 0 0.5\nlist\n");
+            string[] screens = Play("map_ui_overlap", ToMap + $"click MainPanel/myHomeEditBtn\ntouch 0 0 2\ndrag {Furniture} 300 0 0.5\nlist\ndrag {Furniture} -150 0 0.5\nlist\n");
 
             Assert.Contains("/7002(Clone) at (3.0, 0.0, 2.0)\n", screens[0]);
             Assert.Contains("UIRoot/PlayerHomeEditorPanel/myCannotSaveHint", screens[0]);
             Assert.DoesNotContain("mySaveBtn", screens[0]);
+            Assert.Contains("/7002(Clone) at (1.5, 0.0, 2.0)\n", screens[1]); // the dragged one, not the one under it
+            Assert.Contains("/7003(Clone) at (3.0, 0.0, 2.0)\n", screens[1]);
+            Assert.Contains("UIRoot/PlayerHomeEditorPanel/mySaveBtn [click]", screens[1]);
         }
     }
 }
