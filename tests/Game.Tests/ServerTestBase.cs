@@ -53,6 +53,7 @@ namespace Game.Tests
         {
             ConnectManager.Instance.UnlinkPlayer();
             MeManager.Instance.ResetAll();
+            DefaultPopupWindowManager.Instance.ResetDefMainPanel(); // a battle left from the stage list reopens it, in this run only
             myServer.Stop();
         }
 

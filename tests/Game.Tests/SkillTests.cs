@@ -114,6 +114,8 @@ namespace Game.Tests
             PumpUntil(() => result != null);
 
             Assert.Equal(ErrCode.PLAYER_SKILL_ALREADY_HAVE, result);
+            Assert.Equal(100, Me.GetItemAmount(Piece(Slash)));
+            Assert.Equal(100, ServerAccount.Player.GetItemAmount(Piece(Slash)));
         }
     }
 }

@@ -22,7 +22,6 @@ public class StageListPanelItem : PlayerUIBase
         if (MeManager.MainPlayer.GetStageCount(myPartInfo.Id) == 0 && myPartInfo.Info.PreStage > 0
     && MeManager.MainPlayer.GetStageCount(myPartInfo.Info.PreStage) == 0)
         {
-            MessageDialog.Popup(ErrCode.PLAYER_STAGE_NOT_AVAILABLE);
             return;
         }
         WindowManager.Instance.Popup(WindowName.STAGE_INFO_PANEL).GetComponent<StageInfoPanel>()

@@ -57,8 +57,6 @@ public class SkillMergeConfirmDialog : MonoBehaviour {
             WindowManager.Instance.Close(gameObject);
             if (ec == 0) {
                 OnMergeSuccess?.Invoke();
-            } else {
-                MessageDialog.Popup(ec);
             }
         });
     }
