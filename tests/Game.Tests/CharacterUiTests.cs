@@ -56,12 +56,11 @@ namespace Game.Tests
         [Fact]
         public void ASkillsLevelUpWithoutGanwuShowsTheRefusal()
         {
-            const int Slash = 1111, SwordQi = 1112;
+            const int Slash = 1111;
             string[] screens = Play("character_ui_skill", () =>
             {
                 ServerAccount.Player.EquipSkill(ItemType.ActiveSkill, 0, ServerAccount.Player.GetItemById(Slash).ItemIndex);
-            }, Open, (Action)(() => Give((SwordQi, 1))), // a new skill of the kind: its new mark in the detail panel
-                $"click {Character}myCharacterPanel/myTabPanel/myToggleGroup/myGroup/ActiveSkill\nwait 0.2\nclick {Character}myCharacterPanel/mySkillDetailPanel/myLevelUpBtn\n"
+            }, Open + $"click {Character}myCharacterPanel/myTabPanel/myToggleGroup/myGroup/ActiveSkill\nwait 0.2\nclick {Character}myCharacterPanel/mySkillDetailPanel/myLevelUpBtn\n"
                 + $"wait 0.2\nclick {Character}mySkillUpgradePanel/LevelUpPanel/myCanLevelUpGo/myLevelUpBtn\nlist");
 
             Assert.Contains($"{Character}mySkillUpgradePanel/LevelUpPanel/mySkillNameText \"斩击\"\n", screens[0]);

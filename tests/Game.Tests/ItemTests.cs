@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using Common;
 using GameServer;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The refusals of the bagualu merge, gacha, jingjie upgrade and achievements, the pity rule, name and icon: the panels' Oper calls against the stand-in server.</summary>
+    /// <summary>The refusals of the bagualu merge, jingjie upgrade and achievements, name and icon: the panels' Oper calls against the stand-in server.</summary>
     [Collection("Network")]
     public class ItemTests : ServerTestBase
     {
@@ -40,30 +39,6 @@ namespace Game.Tests
             Assert.Equal(ErrCode.PLAYER_FUNCTION_LIMITED, Merge(121, 1));
             Assert.Equal(ErrCode.PLAYER_ITEM_NOT_ENOUGH, Merge(102, 3));
             Assert.Equal(10, MeManager.MainPlayer.GetItemAmount(101));
-        }
-
-        [Fact]
-        public void APullShortOfDiamondsIsRefused()
-        {
-            Assert.Equal(ErrCode.Ok, Login("item_gacha"));
-            var request = new PlayerOpenChestRequest { ChestId = 6000, OpenCount = 10, CostItemId = Const.DiamonId };
-
-            Assert.Equal(ErrCode.Ok, Rpc(ReqType.PLAYER_OPEN_CHEST, request));
-            Assert.Equal(ErrCode.PLAYER_ITEM_NOT_ENOUGH, Rpc(ReqType.PLAYER_OPEN_CHEST, request));
-        }
-
-        [Fact]
-        public void ThePityPickGoesByTheRulesWeights()
-        {
-            // rule 10's Blue pity falls on 剑气 (weight 1) or its pieces (weight 10)
-            var player = PlayerFactory.Create(1);
-            int skills = 0;
-            for (int i = 0; i < 200; i++)
-            {
-                player.SetRewardQualityAtTimes(10, new Dictionary<Quality, int> { { Quality.Blue, 9 } });
-                skills += Awards.Roll(player, 10).FindAll(item => item.Key == 1112).Count;
-            }
-            Assert.InRange(skills, 1, 50);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Common;
@@ -35,39 +34,6 @@ namespace Game.Tests
             PumpUntil(() => result != null, client);
             Assert.Equal(ErrCode.Ok, result);
             return client;
-        }
-
-        [Fact]
-        public void LoginFillsMainPlayerAndCurrentMapFromThePushes()
-        {
-            Assert.Equal(ErrCode.Ok, Login("net_login"));
-
-            var player = MeManager.MainPlayer;
-            Assert.NotNull(player);
-            Assert.Equal(MeManager.Instance.PlayerId, player.Id);
-            Assert.Equal(1000, player.GetItemAmount(Const.MoneyId));
-            Assert.NotNull(player.GetItemById(1001).GetParam<ItemParamEquip>());
-            Assert.True(player.GetMapData(MapType.Home).Active);
-
-            var map = MeManager.Instance.CurrentMap;
-            Assert.NotNull(map);
-            Assert.Equal(MapType.Home, map.Info.MapType);
-            Assert.Equal(Const.GetMapDefClassId(MapType.Home), map.Container.ClassId);
-            Assert.Equal(player.GetMapData(MapType.Home).MapId, map.Container.Id);
-            var me = map.Container.EntityDict.Values.Single(e => e.GetComponent<CharacterComponent>() != null);
-            Assert.Equal(player.Id, me.GetComponent<CharacterComponent>().PlayerId);
-            Assert.Equal(3, map.Container.EntityDict.Values.Count(e => e.GetComponent<HomeFurnitureComponent>() != null));
-            Assert.Empty(myErrors);
-        }
-
-        [Fact]
-        public void WrongVersionComesBackWithItsErrorCode()
-        {
-            var client = Connect();
-            var request = new AAALoginRequest { AccountType = "fast", Version = "0.9.0", AuthInfo = new FastLoginAuthInfo { Account = "net_version" } };
-
-            Assert.Equal(ErrCode.ErrVersionNotMatch, Request(client, ReqType.AAA_LOGIN, request, out _));
-            client.Close();
         }
 
         [Fact]

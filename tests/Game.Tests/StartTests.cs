@@ -27,6 +27,12 @@ namespace Game.Tests
                 Assert.All(MainTabs.Windows, w => Assert.Equal(w == MainTabs.Windows[i], screens[2 + i].Contains("UIRoot/" + w + "/")));
             }
             Assert.True(MySceneManager.Instance == null && WindowManager.Instance == null);
+            // the home map of the pushes: the player's character and the home's three pieces of furniture
+            Assert.Contains("MapRoot/myContainer/myEntitySlot/3001(Clone) at (0.0, 0.0, -2.0)\n", screens[1]);
+            Assert.Equal(3, screens[1].Split('\n').Count(l => l.StartsWith("MapRoot/myContainer/myEntitySlot/70")));
+            Assert.Equal(player.GetMapData(MapType.Home).MapId, MeManager.Instance.CurrentMap.Container.Id);
+            Assert.Equal(1000, MeManager.MainPlayer.GetItemAmount(Const.MoneyId));
+            Assert.NotNull(MeManager.MainPlayer.GetItemById(1001).GetParam<ItemParamEquip>());
 
             screens = Play("start_device", ToMap + "list");
             Assert.Equal(playerId, MeManager.Instance.PlayerId);
