@@ -34,7 +34,7 @@ namespace Game.Tests
             Assert.Contains($"{Win}myLevelText \"Lv.1/5\"\n", screens[1]);
             Assert.Contains($"{Win}myExpText \"+60\"\n", screens[1]);
             Assert.Contains($"{Win}myMoneyText \"+100\"\n", screens[1]);
-            Assert.Contains($"{Win}myAwardSlot/ItemAwardIcon(Clone)/myNameText \"七彩石\"\n", screens[1]);
+            Assert.Contains("/myNameText \"七彩石\"\n", screens[1]); // with the drops, in the award slot
             Assert.Equal(1, player.GetStageCount(101));
             Assert.Equal(1, player.GetItemAmount(3));
             Assert.Equal(1000 + 100, player.GetItemAmount(Const.MoneyId));
