@@ -35,21 +35,17 @@ namespace Game.Tests
         [Fact]
         public void WorldBattleShowsItsFightersAtTheirCellsWithTheirHpAndNoStageAndItsWinUnlocksTheStagesArea()
         {
-            bool unlocked = false, ended = false;
             string[] screens = Play("map_ui_battle", ToMap + "click MainPanel/myWorldBtn/myButton\nwait 1\nclick EntityNameUIManager/mySlot/EntityNameUI(Clone)/myCanvasGroup/myAttach/myBtn\n"
                 + "wait 1\nlist\n", (Action)(() =>
                 {
                     EcContainer world = MeManager.Instance.CurrentMap.Container; // the result's changes to the world, pushed as the battle plays
-                    unlocked = world.RootEntity.GetComponent<AreaAgentComponent>().IsAreaUnlocked(1);
-                    ended = world.EntityDict.Values.All(e => e.ClassId != 160);
+                    PumpUntil(() => world.RootEntity.GetComponent<AreaAgentComponent>().IsAreaUnlocked(1) && world.EntityDict.Values.All(e => e.ClassId != 160));
                 }));
 
             Assert.StartsWith("list\nscene BattleWorld\n", screens[0]);
             Assert.Contains("/3100(Clone) at cell 1,2 HP 100%\n", screens[0]);
             Assert.Contains("/3500(Clone) at cell 5,2 HP ", screens[0]);
             Assert.DoesNotContain("stage_0", screens[0]);
-            Assert.True(unlocked);
-            Assert.True(ended);
         }
 
         [Fact]
