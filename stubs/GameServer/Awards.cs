@@ -1,5 +1,5 @@
-// Stand-in for the game's server: giving items (Player.Award, then PLAYER_AWARD to the client) and rolling
-// a reward rule (RewardRuleConfig) with the pity counters that Player keeps.
+// Stand-in for the game's server: giving items (Player.Award, then PLAYER_AWARD to the client; a level change
+// that they make goes to the PlayerLevel tasks) and rolling a reward rule (RewardRuleConfig) with the pity counters that Player keeps.
 // Left out: the original's roll (unknown). This one: a rule hits with its Percent, or for sure once
 // PercentMininum rolls in a row have missed; a hit picks an id by weight (WeightRandomSelector), from the
 // ids of a quality whose QualityMininum count of rolls without it is reached, or from the ids whose
@@ -48,6 +48,7 @@ namespace GameServer
         /// <summary>按顺序发给玩家（同一物品合在一处），推送 PLAYER_AWARD；返回发出的消息</summary>
         public static PlayerAwardMsg Give(Account account, IEnumerable<KeyValuePair<int, int>> items, AwardSourceData source)
         {
+            int level = account.Player.Level;
             PlayerAwardMsg msg = new PlayerAwardMsg();
             msg.SourceData = source;
             foreach (KeyValuePair<int, int> item in items)
@@ -61,7 +62,17 @@ namespace GameServer
             {
                 account.Connection.Push(MsgType.PLAYER_AWARD, msg);
             }
+            ReportLevel(account, level);
             return msg;
+        }
+
+        /// <summary>修为让等级变了就报给 PlayerLevel 任务</summary>
+        public static void ReportLevel(Account account, int oldLevel)
+        {
+            if (account.Player.Level != oldLevel)
+            {
+                Tasks.Reach(account, "PlayerLevel", account.Player.Level);
+            }
         }
 
         public static AwardSourceData Source(SourceOperate operate)

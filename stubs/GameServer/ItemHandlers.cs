@@ -104,7 +104,7 @@ namespace GameServer
             // Jingjie 的 setter 在 Inited 之后才按新境界的上限刷新等级，同客户端
             player.ClientInit();
             player.Jingjie += 1;
-            ReportLevel(connection.Account, level);
+            Awards.ReportLevel(connection.Account, level);
             return ErrCode.Ok;
         }
 
@@ -147,20 +147,10 @@ namespace GameServer
             return errCode;
         }
 
-        /// <summary>发奖（PLAYER_AWARD）；修为让等级变了就报给 PlayerLevel 任务</summary>
+        /// <summary>发奖（PLAYER_AWARD）</summary>
         static void GiveItems(Account account, IEnumerable<KeyValuePair<int, int>> items, SourceOperate operate)
         {
-            int level = account.Player.Level;
             Awards.Give(account, items, Awards.Source(operate));
-            ReportLevel(account, level);
-        }
-
-        static void ReportLevel(Account account, int oldLevel)
-        {
-            if (account.Player.Level != oldLevel)
-            {
-                Tasks.Reach(account, "PlayerLevel", account.Player.Level);
-            }
         }
     }
 }

@@ -14,8 +14,7 @@
 // (WorldStageAward, or AsGameEnd after a battle), area unlocks and state updates; then the stage takes
 // its next state, or goes when DestroyOnEnd and none is left. Furniture use (2006) runs the furniture's
 // character action for one AwardInterval of the home's HomeAwardInfo, then gives HomeFormula.HomeAward
-// of each award item over that time with the home's props (HomeStudy). A level change by a battle's or a furniture's
-// awards goes to the PlayerLevel tasks. The home edit (2018) removes,
+// of each award item over that time with the home's props (HomeStudy). The home edit (2018) removes,
 // moves and adds furniture entities.
 // Left out: movement validation; how long explore and land play (they end after ActionTime); the world's
 // position-to-area grid (explore spawns around the explorer); the furniture's own action and the end-use
@@ -361,9 +360,7 @@ namespace GameServer
             {
                 AsGameEnd source = new AsGameEnd { SourceOperate = SourceOperate.GameEnd, GameId = game.Id };
                 bool win = winFaction == Battle.PlayerFaction;
-                int level = account.Player.Level;
                 PlayerAwardMsg award = win ? FinishStage(account, map, stage, source) : Awards.Give(account, info.FaildReward, source);
-                ReportLevel(account, level);
                 account.Connection?.Push(MsgType.PLAYER_GAME_RESULT, new GameResultMsg { GameClassId = game.ClassId, GameId = game.Id, Win = win, WinFaction = winFaction, Round = roundCount, AwardList = award.DataList });
             });
             return ErrCode.Ok;
@@ -411,13 +408,9 @@ namespace GameServer
             EcEntity use = NewAction(map, behaviour.CharacterActionId);
             use.GetComponent<ActionUseFurnitureComponent>().Init(request.FurnitureId, 0, behaviour.CharacterEndActionId);
             MapAct(account, map, character, use);
-            MapEndLater(account, map, use, awardInfo.AwardInterval, () =>
-            {
-                int level = account.Player.Level;
-                Awards.Give(account, awardInfo.AwardItemFactors.Select(pair => new KeyValuePair<int, int>(pair.Key, (int)HomeFormula.HomeAward(request.HomeBehaviour, pair.Value, awardInfo.AwardInterval, home.PropDict))),
-                    Awards.Source(SourceOperate.HomeStudy));
-                ReportLevel(account, level);
-            });
+            MapEndLater(account, map, use, awardInfo.AwardInterval, () => Awards.Give(account,
+                awardInfo.AwardItemFactors.Select(pair => new KeyValuePair<int, int>(pair.Key, (int)HomeFormula.HomeAward(request.HomeBehaviour, pair.Value, awardInfo.AwardInterval, home.PropDict))),
+                Awards.Source(SourceOperate.HomeStudy)));
             return ErrCode.Ok;
         }
 

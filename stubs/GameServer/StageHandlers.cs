@@ -4,8 +4,8 @@
 // the stage at once (Battle): GAME_START, the turns as GAME_ROUND, then PLAYER_AWARD (AsGameEnd: on a win the
 // rolls of First/RepeatAwards, on a loss FaildReward), PLAYER_GAME_RESULT and, on a win, PLAYER_STAGE_COMPLETE
 // (StageCount, the demon battlefield's layer), these last ones once the client has entered the battle scene (SceneLoadTime);
-// the client waits out the turns' playback itself. A mop-up gives each time's RepeatAwards rolls in its response.
-// A level change by the awards goes to the PlayerLevel tasks.
+// the client waits out the turns' playback itself. A mop-up gives each time's RepeatAwards rolls in its response
+// (a level change by them goes to the PlayerLevel tasks).
 // Leave (2016) ends the game with GAME_DESTROY. A demon battlefield layer's clear banks the hang-up reward of
 // the old layer in DemonBattleFieldHangUpReward; the hang-up reward (2037) gives the bank and HangUpReward of the
 // player's layer for the time since the last clear or claim (or the player's creation), the rates taken per
@@ -113,10 +113,8 @@ namespace GameServer
                 Player player = account.Player;
                 bool win = winFaction == Battle.PlayerFaction;
                 int count = player.GetStageCount(info.Id);
-                int level = player.Level;
                 AsGameEnd source = new AsGameEnd { SourceOperate = SourceOperate.GameEnd, GameId = game.Id };
                 PlayerAwardMsg award = Awards.Give(account, win ? Awards.Roll(player, count == 0 ? info.FirstAwards : info.RepeatAwards) : info.FaildReward.ToList(), source);
-                ReportLevel(account, level);
                 account.Connection?.Push(MsgType.PLAYER_GAME_RESULT, new GameResultMsg { GameClassId = game.ClassId, GameId = game.Id, Win = win, WinFaction = winFaction, Round = roundCount, AwardList = award.DataList });
                 if (!win)
                 {
@@ -180,7 +178,7 @@ namespace GameServer
             player.SetStageCount(info.Id, player.GetStageCount(info.Id) + request.Count);
             mopUpResponse.StageCountDict[info.Id] = request.Count;
             Tasks.Progress(connection.Account, "StageComplete", request.Count);
-            ReportLevel(connection.Account, level);
+            Awards.ReportLevel(connection.Account, level);
             response = mopUpResponse;
             return ErrCode.Ok;
         }
