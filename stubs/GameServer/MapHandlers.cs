@@ -249,10 +249,14 @@ namespace GameServer
             PlayerStageLandRequest request = (PlayerStageLandRequest)data;
             Account account = connection.Account;
             int errCode = CheckWorldAction(connection, request.MapId, ActionType.WorldLand, out EcContainer map, out EcEntity character);
-            ActionAgentComponent agent = character?.GetComponent<ActionAgentComponent>();
-            if (errCode != ErrCode.Ok || !agent.HasActionType(ActionType.WorldFly))
+            if (errCode != ErrCode.Ok)
             {
-                return errCode != ErrCode.Ok ? errCode : ErrCode.MAP_ACTION_DISCARD;
+                return errCode;
+            }
+            ActionAgentComponent agent = character.GetComponent<ActionAgentComponent>();
+            if (!agent.HasActionType(ActionType.WorldFly))
+            {
+                return ErrCode.MAP_ACTION_DISCARD;
             }
             MapRemove(account, map, agent.FindAction(ActionType.WorldFly));
             EcEntity land = NewAction(map, ProfessionManager.Instance.GetInfo(account.Player.Profession).LandAction);

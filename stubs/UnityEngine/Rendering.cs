@@ -12,7 +12,11 @@ namespace UnityEngine
         // A screen point's ray runs along the camera's view through its world point, from the camera's side (Far before it).
         const float PointsPerUnit = 100, Far = 100;
 
-        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = ScreenToWorldPoint(position) - transform.rotation * Vector3.forward * Far, direction = transform.rotation * Vector3.forward };
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 view = transform.rotation * Vector3.forward;
+            return new Ray { origin = ScreenToWorldPoint(position) - view * Far, direction = view };
+        }
         public Vector3 ScreenToWorldPoint(Vector3 position) => position / PointsPerUnit;
         public Vector3 WorldToScreenPoint(Vector3 position) => position * PointsPerUnit;
     }
