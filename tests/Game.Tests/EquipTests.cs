@@ -9,7 +9,7 @@ namespace Game.Tests
     [Collection("Network")]
     public class EquipTests : ServerTestBase
     {
-        const int Sword = 1001, Blade = 1002, StrengthenMat = 101, RefineSand = 111;
+        const int Sword = 1001, Blade = 1002, StrengthenMat = 101, AdvancedStrengthenMat = 102, RefineSand = 111;
 
         static Player Me => MeManager.MainPlayer;
 
@@ -60,6 +60,15 @@ namespace Game.Tests
             Assert.Equal(10, Param(sword).Exp);
             Assert.Equal(7, Me.GetItemAmount(StrengthenMat));
             Assert.Equal(7, ServerAccount.Player.GetItemAmount(StrengthenMat));
+
+            // 10 + 7 × 10 + 50 exp: levels 3 and 4 need 40 and 60, 30 are left over
+            Give((AdvancedStrengthenMat, 1));
+            levels = null;
+            OperPlayerEquipLevelUp.DoOperation(sword, new Dictionary<int, int> { { Index(StrengthenMat), 7 }, { Index(AdvancedStrengthenMat), 1 } }, (from, to) => levels = (from, to));
+            PumpUntil(() => levels != null);
+
+            Assert.Equal((2, 4), levels);
+            Assert.Equal(30, Param(sword).Exp);
         }
 
         [Fact]

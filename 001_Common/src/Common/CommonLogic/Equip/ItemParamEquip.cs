@@ -54,11 +54,15 @@ namespace Common
             var level = Level;
             var totalExp = Exp + exp;
             var levelLimit = EquipUpgradeManager.Instance.GetUpgradeInfo(UpgradeLevel).LevelLimit;
-            var needExp = EquipLevelUpManager.Instance.GetLevelInfo(level + 1).Exp;
-            if (level < levelLimit && totalExp >= needExp)
+            while (level < levelLimit)
             {
+                var levelInfo = EquipLevelUpManager.Instance.GetLevelInfo(level + 1);
+                if (levelInfo == null || totalExp < levelInfo.Exp)
+                {
+                    break;
+                }
                 level++;
-                totalExp -= needExp;
+                totalExp -= levelInfo.Exp;
             }
             return (level, totalExp);
         }
