@@ -30,6 +30,8 @@ namespace Common
                 case HomePropType.StudyFactor:
                 case HomePropType.TrainFactor:
                 case HomePropType.RestFactor:
+                case HomePropType.SleepFactor:
+                case HomePropType.EatingFactor:
                 {
                     return Float2Int(1.0f);
                 }
