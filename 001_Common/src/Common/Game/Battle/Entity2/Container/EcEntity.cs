@@ -91,6 +91,7 @@ namespace Common
         public void AddComponent(EcComponent component)
         {
             this.ComponentList.Add(component);
+            this.TypedComponentDict = null;
             component.Entity = this;
             if(Awaked)
             {
