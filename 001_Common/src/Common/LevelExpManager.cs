@@ -91,7 +91,7 @@ namespace Common
             int l = 0;
             int r = expList.Count - 1;
             int mid;
-            int rst = 0;
+            int rst = -1;
             while (l <= r)
             {
                 mid = l + (r - l) / 2;
