@@ -113,8 +113,24 @@ namespace Common
         {
             if (Direction == dir) return;
 
-            _Pos += CalcOriginOffset(Info.RealCenter, Direction, dir);
+            var offset = CalcOriginOffset(Info.RealCenter, Direction, dir);
+            if (!Equals(GridGround, null))
+            {
+                GridGround.LeavePos(this);
+            }
+
+            var prePos = _Pos;
+            _Pos += offset;
             Direction = dir;
+            if (!Equals(GridGround, null))
+            {
+                GridGround.EnterPos(this);
+            }
+
+            if (prePos != _Pos && OnPosUpdated != null)
+            {
+                OnPosUpdated.Invoke(this, prePos);
+            }
         }
 
         //直接根据浮点数算,不受碰撞体形状影响,所以你要转体型相同的
