@@ -17,7 +17,7 @@ namespace Common
             GameCharacter.Die = true;
 
             GameCharacter.Battle.FireDie(Entity.Id, Status.SourceInfo.Id);
-            Container.GetEntity(Status.SourceInfo.Id).GetComponent<BattleComponent>().FireKill(Entity.Id, GameCharacter.Entity.Id);
+            Container.GetEntity(Status.SourceInfo.Id)?.GetComponent<BattleComponent>().FireKill(Entity.Id, GameCharacter.Entity.Id);
             Container.RootEntity.GetComponent<GameComponent>().FireDie(Status.SourceInfo.Id, Status.SourceInfo.Faction, GameCharacter.Entity.Id, GameCharacter.Battle.Faction);
         }
 
