@@ -85,9 +85,25 @@ namespace Common
             }
         }
 
+        // 读取完整的一条记录（引号内可含换行）
+        private static string ReadRecord(StreamReader sr, string lineText)
+        {
+            string next;
+            while ((lineText.Split('"').Length - 1) % 2 != 0 && (next = sr.ReadLine()) != null)
+            {
+                lineText += "\n" + next;
+            }
+            return lineText;
+        }
+
         // 序列化对象
         private static string SerializeObject(object obj)
         {
+            if (obj == null)
+            {
+                return "";
+            }
+
             if (obj is string)
             {
                 return string.Format("\"{0}\"", (obj as string).Replace("\"", "\"\""));
@@ -202,6 +218,7 @@ namespace Common
                         continue;
                     }
                     Dictionary<string, object> oneRow = new Dictionary<string, object>();
+                    lineText = ReadRecord(sr, lineText);
                     row = GetRow(lineText, heads.Length);
                     for (int i = 0; i < columnAmount; ++i)
                     {
@@ -393,6 +410,7 @@ namespace Common
 				        continue;
 				    }
 				    Dictionary<string, object> oneRow = new Dictionary<string, object>();
+					lineText = ReadRecord(sr, lineText);
 					row = GetRow(lineText, titles.Length);
 					for (int i = 0; i < columnAmount; ++i)
 					{
