@@ -178,6 +178,10 @@ namespace Common
             {
                 return Quaternion.AngleAxis(EndAngle, Vector3.up);
             }
+            if (Path.Count < 2)
+            {
+                return Action.ApplyEntity.Transform.Rotation;
+            }
             index = Math.Min(Path.Count - 2, index);
             var dir = Path[index + 1] - Path[index];
             dir.y = 0;
