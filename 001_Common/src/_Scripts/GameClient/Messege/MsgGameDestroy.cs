@@ -14,7 +14,7 @@ public class MsgGameDestroy
     {
         LogUtils.Info("MsgGameDestroy");
         LongData msg = (LongData)data.data;
-        if (MeManager.MainGame.Container == null || msg.Val != MeManager.MainGame.Container.Id)
+        if (MeManager.MainGame == null || MeManager.MainGame.Container == null || msg.Val != MeManager.MainGame.Container.Id)
         {
             return;
         }
