@@ -185,7 +185,7 @@ namespace Common
 
         public static float EffectRate(Dictionary<PropType, int> sourceProps, Dictionary<PropType, int> targetProps, float baseRate)
         {
-            float sourceEffectRate = GetProp(targetProps, PropType.BaseEffectRate) + GetProp(sourceProps, PropType.EffectRate);
+            float sourceEffectRate = GetProp(sourceProps, PropType.BaseEffectRate) + GetProp(sourceProps, PropType.EffectRate);
             // 目标效果闪避
             float targetEffectDodge = GetProp(targetProps, PropType.BaseEffectDodge) + GetProp(targetProps, PropType.EffectDodge);
             return baseRate + 2 * sourceEffectRate / (sourceEffectRate + targetEffectDodge) - 1;
@@ -423,28 +423,28 @@ namespace Common
             if (maxHpPercent != 0)
             {
                 int maxHp = GetRawProp(baseProps, PropType.MaxHp);
-                equipsProps[PropType.MaxHp] += (int)(maxHp * maxHpPercent);
+                equipsProps[PropType.MaxHp] = (equipsProps.TryGetValue(PropType.MaxHp, out int added) ? added : 0) + (int)(maxHp * maxHpPercent);
                 equipsProps.Remove(PropType.MaxHpPercent);
             }
             float attackPercent = GetProp(equipsProps, PropType.AttackPercent);
             if (attackPercent != 0)
             {
                 int maxHp = GetRawProp(baseProps, PropType.Attack);
-                equipsProps[PropType.Attack] += (int)(maxHp * attackPercent);
+                equipsProps[PropType.Attack] = (equipsProps.TryGetValue(PropType.Attack, out int added) ? added : 0) + (int)(maxHp * attackPercent);
                 equipsProps.Remove(PropType.AttackPercent);
             }
             float defencePercent = GetProp(equipsProps, PropType.DefencePercent);
             if (defencePercent != 0)
             {
                 int maxHp = GetRawProp(baseProps, PropType.Defence);
-                equipsProps[PropType.Defence] += (int)(maxHp * defencePercent);
+                equipsProps[PropType.Defence] = (equipsProps.TryGetValue(PropType.Defence, out int added) ? added : 0) + (int)(maxHp * defencePercent);
                 equipsProps.Remove(PropType.DefencePercent);
             }
             float speedPercent = GetProp(equipsProps, PropType.SpeedPercent);
             if (speedPercent != 0)
             {
                 int maxHp = GetRawProp(baseProps, PropType.Speed);
-                equipsProps[PropType.Speed] += (int)(maxHp * speedPercent);
+                equipsProps[PropType.Speed] = (equipsProps.TryGetValue(PropType.Speed, out int added) ? added : 0) + (int)(maxHp * speedPercent);
                 equipsProps.Remove(PropType.SpeedPercent);
             }
             return AddProps(baseProps, equipsProps);
