@@ -10,10 +10,13 @@ public class BgmManager : MonoBehaviour
 
     private AudioSource mySource;
 
+    private AudioClip targetClip;
+
     void Awake()
     {
         Instance = this;
         mySource = GetComponent<AudioSource>();
+        targetClip = mySource.clip;
     }
 
     void OnDestroy()
@@ -24,11 +27,17 @@ public class BgmManager : MonoBehaviour
     // def：是否场景的默认音乐（调用方标记用）
     public void Play(AudioClip clip, float volume, float fadeoutTime, float fadeinTime, bool loop, AudioMixerGroup group, bool def)
     {
-        if (mySource.clip == clip)
+        if (targetClip == clip)
         {
             return;
         }
+        targetClip = clip;
         StopAllCoroutines();
+        if (mySource.clip == clip)
+        {
+            StartCoroutine(Fade(mySource.volume, volume, fadeinTime));
+            return;
+        }
         StartCoroutine(DoPlay(clip, volume, fadeoutTime, fadeinTime, loop, group));
     }
 
