@@ -23,9 +23,12 @@ public class ItemMemoObj : MonoBehaviour
         myNameText.text = name;
         myDescText.text = desc;
         gameObject.SetActive(true);
-        Rect self = GetComponent<RectTransform>().rect;
-        float dx = (rt.rect.width + self.width) / 2 + myGap;
-        float dy = (rt.rect.height + self.height) / 2 + myGap;
+        RectTransform selfRt = GetComponent<RectTransform>();
+        Rect self = selfRt.rect;
+        Vector3 selfScale = selfRt.lossyScale;
+        Vector3 rtScale = rt.lossyScale;
+        float dx = (rt.rect.width * rtScale.x + self.width * selfScale.x) / 2 + myGap * selfScale.x;
+        float dy = (rt.rect.height * rtScale.y + self.height * selfScale.y) / 2 + myGap * selfScale.y;
         switch (posType ?? UIRelPosType.Right)
         {
             case UIRelPosType.Left:

@@ -43,7 +43,7 @@ namespace UnityEngine
             set => myLocalRotation = myParent == null ? value : Quaternion.Inverse(myParent.rotation) * value;
         }
 
-        internal Vector3 lossyScale => myParent == null ? myLocalScale : Vector3.Scale(myParent.lossyScale, myLocalScale);
+        public Vector3 lossyScale => myParent == null ? myLocalScale : Vector3.Scale(myParent.lossyScale, myLocalScale);
 
         public Transform parent => myParent;
         internal Transform root => myParent == null ? this : myParent.root;
