@@ -77,11 +77,24 @@ public static class MyPlayableUtility
     public const string ParamDamagePos = "DamagePos";
     public const string ParamDamageRot = "DamageRot";
 
-    // 在 target（没有则 source）处播放
+    // 在 target（没有则伤害区域，再没有则 source）处播放
     public static MyPlayable PlayPlayable(GameObject prefab, GameObject source, GameObject target = null, float speed = 1, MySkill skill = null, Dictionary<string, object> param = null)
     {
         Transform at = (target != null ? target : source).transform;
-        return Play(prefab, source, target, at.position, at.rotation, speed);
+        Vector3 position = at.position;
+        Quaternion rotation = at.rotation;
+        if (target == null && param != null)
+        {
+            if (param.TryGetValue(ParamDamagePos, out object pos) && pos is Vector3 damagePos)
+            {
+                position = damagePos;
+            }
+            if (param.TryGetValue(ParamDamageRot, out object rot) && rot is Quaternion damageRot)
+            {
+                rotation = damageRot;
+            }
+        }
+        return Play(prefab, source, target, position, rotation, speed);
     }
 
     // 在 position 处播放
