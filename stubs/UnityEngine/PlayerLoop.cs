@@ -261,12 +261,14 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeScale { get; set; } = 1;
 
         internal static void Advance(float unscaledDelta)
         {
             realtimeSinceStartup += unscaledDelta;
+            unscaledDeltaTime = unscaledDelta;
             deltaTime = unscaledDelta * timeScale;
             time += deltaTime;
         }

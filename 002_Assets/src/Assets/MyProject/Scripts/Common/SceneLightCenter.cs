@@ -88,7 +88,7 @@ public class SceneLightCenter : MonoBehaviour
         {
             if (myWehterFadeTime > 0)
             {
-                myWetherT += myUpdateInterval / myWehterFadeTime;
+                myWetherT += Time.unscaledDeltaTime / myWehterFadeTime;
             }
             else
             {
@@ -118,7 +118,7 @@ public class SceneLightCenter : MonoBehaviour
     {
         myWetherFrom = CurWether;
         myWetherTo = wether;
-        myWehterFadeTime = fadeTime;
+        myWehterFadeTime = fadeTime < 0 ? myDefWehterFadeTime : fadeTime;
         myWetherT = 0;
         CurWether = wether;
         if (OnWetherUpdate != null)
