@@ -34,6 +34,12 @@ public class LoginProc : MonoBehaviour
         var authInfo = new FastLoginAuthInfo();
         authInfo.Account = account;
 
+        if (myWrapper != null)
+        {
+            myWrapper.Clear();
+            myWrapper = null;
+        }
+
         if(myWrapper==null)
         {
             myWrapper = new CallbackWrapper((errCode) =>
