@@ -56,6 +56,7 @@ public class PicturePanel : MonoBehaviour
 
     private void HandleEnterClick()
     {
+        if (myCurrentIcon == null) { return; }
         Icon_OnClick(myCurrentIcon);
     }
 
