@@ -56,5 +56,6 @@ public class UISound : MonoBehaviour
 	{
 		sound.myClip = this.myClip;
 		sound.myVolume = this.myVolume;
+		sound.myLoop = this.myLoop;
 	}
 }
