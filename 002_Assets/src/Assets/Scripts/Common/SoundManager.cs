@@ -43,7 +43,8 @@ public class SoundManager : MonoBehaviour
 			return;
 
 		myVolume = volume;
-		UpdateVolume();
+		source.volume = myVolume;
+		source.enabled = source.volume > 0;
 		source.clip = clip;
 		source.loop = loop;
 		if (source.enabled)
