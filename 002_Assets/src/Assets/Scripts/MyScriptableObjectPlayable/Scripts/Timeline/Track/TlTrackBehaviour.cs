@@ -31,7 +31,7 @@ public class TlTrackBehaviour : PlayableBehaviour
 
     private void CalcEndPos()
     {
-        if (myPlayable.myTarget != null)
+        if (myPlayable != null && myPlayable.myTarget != null)
             myEndPos = myTargetPos.CalcPos(myPlayable.myTarget, null);
     }
 
