@@ -38,7 +38,7 @@ public class CharacterPanelSkillListPanelItem : PlayerUIBase, IItemNewMark, IPoi
         ItemData = itemData;
         myIcon.Init(itemData, true);
         int equipedSkill = MeManager.MainPlayer.GetSkill(skillKind, slot);
-        myIcon.SetEquipedMaskVisible(itemData.ItemIndex != equipedSkill);
+        myIcon.SetEquipedMaskVisible(itemData.ItemIndex == equipedSkill);
         ItemNewMarkManager.Instance.TriggerUpdateAddition(this);
 
         bool isEquiped = false;
