@@ -115,8 +115,12 @@ public class StageDemonBattlefieldPanel : PlayerUIBase, ISwitchableWindow
             {
                 layer++;
             }
-            RectTransform rt = myLayer2StageItem[layer].GetComponent<RectTransform>();
-            myScrollRect.GetComponent<ScrollRectEnsureVisible>().CenterOnItem(rt);
+            GameObject item;
+            if (myLayer2StageItem.TryGetValue(layer, out item))
+            {
+                RectTransform rt = item.GetComponent<RectTransform>();
+                myScrollRect.GetComponent<ScrollRectEnsureVisible>().CenterOnItem(rt);
+            }
         }
 
         myCurrentLevelText.text = MeManager.MainPlayer.DemonBattlefieldLayer.ToString();
