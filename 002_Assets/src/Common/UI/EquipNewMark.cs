@@ -60,10 +60,14 @@ namespace Common
                 if (MeManager.MainPlayer.Equips.TryGetValue(typeInfo.EquipPos, out var equipId))
                 {
                     var orgEquip = MeManager.MainPlayer.GetItem(equipId);
-                    if (orgEquip.Info.Rank == info.Rank)
+                    if (orgEquip.Info.Rank <= info.Rank)
                     {
                         showNew = true;
                     }
+                }
+                else
+                {
+                    showNew = true;
                 }
             }
         }
