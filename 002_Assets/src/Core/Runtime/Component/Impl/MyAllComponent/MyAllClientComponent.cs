@@ -171,6 +171,11 @@ public class MyEquipAgent : MyComponent<EquipAgentComponent>
             myRenderer.sharedMesh.CombineMeshes(combineList.ToArray(), false, false);
             myRenderer.materials = materials.ToArray();
         }
+        else
+        {
+            myRenderer.sharedMesh = null;
+            myRenderer.materials = new Material[0];
+        }
     }
 
     ItemData PreWeapon;
@@ -343,7 +348,7 @@ public class MySizeCfg : MonoBehaviour
             return transform.position + Vector3.up * myHeight * anchor.y;
         }
 
-        var cameraAngleY = Camera.main.transform.rotation.eulerAngles.y;
+        var cameraAngleY = Camera.main.transform.rotation.eulerAngles.y * Mathf.Deg2Rad;
         var dist = myRadius * anchor.x * 2;
 
         return transform.position + new Vector3(Mathf.Cos(cameraAngleY) * dist, myHeight * anchor.y, Mathf.Sin(cameraAngleY) * dist);
