@@ -42,6 +42,7 @@ public class MapTouchInput : MonoBehaviour {
         if (Input.GetMouseButtonDown(0) && !IsPointerOverGameObject(Input.mousePosition)) {
             myScreenDown = true;
             myPrePos = Input.mousePosition;
+            myDownPos = Input.mousePosition;
             if (OnDown != null) {
                 OnDown(Input.mousePosition);
             }
