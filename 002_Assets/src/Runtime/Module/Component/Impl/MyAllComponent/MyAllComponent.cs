@@ -287,7 +287,7 @@ public class MoveAgent : MonoBehaviour
             myPathIndex++;
             if (myPathIndex < myPath.Count - 1)
             {
-                Move(myPath[myPathIndex], myPath[myPathIndex + 1], mySpeed, TimeManager.Instance.GetTime(), myTurnSpeed);
+                Move(myPath[myPathIndex], myPath[myPathIndex + 1], mySpeed, TimeManager.Instance.GetTime(), myTurnSpeed, myMoveMask);
             }
             else
             {
@@ -393,6 +393,7 @@ public class MoveAgent : MonoBehaviour
             }
             myAnimationController.Run(spd);
             myPreRunAnimSpd = spd;
+            OnSetRunAnim?.Invoke(spd);
             return;
         }
         //后续不是第一次设置速度的情况下，则变更了速度协程开始平滑更改
