@@ -134,6 +134,7 @@ namespace UnityEngine.Playables
         public static void SetTime<U>(this U playable, double value) where U : struct, IPlayable => playable.GetHandle().myTime = value;
         public static void SetSpeed<U>(this U playable, double value) where U : struct, IPlayable => playable.GetHandle().mySpeed = value;
         public static double GetDuration<U>(this U playable) where U : struct, IPlayable => playable.GetHandle().myClip?.length ?? double.MaxValue;
+        public static bool IsValid<U>(this U playable) where U : struct, IPlayable => playable.GetHandle() != null;
         public static void Destroy<U>(this U playable) where U : struct, IPlayable => playable.GetHandle()?.myGraph.Remove(playable.GetHandle());
 
         public static void ConnectInput<U, V>(this U playable, int inputIndex, V sourcePlayable, int sourceOutputIndex, float weight = 0) where U : struct, IPlayable where V : struct, IPlayable

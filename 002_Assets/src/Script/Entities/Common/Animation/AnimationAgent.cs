@@ -29,11 +29,17 @@ public class AnimationAgent : MonoBehaviour
         myOutput.SetSourcePlayable(myMixer);
         myController = AnimatorControllerPlayable.Create(myGraph, myAnimator.runtimeAnimatorController);
         myGraph.Connect(myController, 0, myMixer, 0);
+        myGraph.Play();
         myMixer.SetInputWeight(0, 1); // controller weight = 1
         for (int i = 1; i < MaxMixerPort; i++)
         {
             myMixer.SetInputWeight(i, 0);
         }
+    }
+
+    private void OnDestroy()
+    {
+        myGraph.Destroy();
     }
 
     private AnimationClipPlayable GetPlayable(int index)
@@ -83,7 +89,10 @@ public class AnimationAgent : MonoBehaviour
             StopCoroutine(myEndAnimCoro);
         }
         var curPlayable = myMixer.GetInput(myCurMixerPort);
-        myGraph.DestroySubgraph(curPlayable);
+        if (curPlayable.IsValid())
+        {
+            myGraph.DestroySubgraph(curPlayable);
+        }
     }
 
     public void StopAnim()
