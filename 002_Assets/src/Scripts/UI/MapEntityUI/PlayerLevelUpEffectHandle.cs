@@ -19,6 +19,7 @@ public class PlayerLevelUpEffectHandle : PlayerUIBase
 
     private void Instance_OnMeCharacterUpdated()
     {
+        MapRoot.Instance.OnMeCharacterUpdated -= Instance_OnMeCharacterUpdated;
         MainPlayer_OnLevelUpdate(MeManager.MainPlayer.Level);
     }
 
