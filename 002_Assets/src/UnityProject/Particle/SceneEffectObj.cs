@@ -24,7 +24,7 @@ public class SceneEffectObj : MonoBehaviour
         }
         else if (myStartTime > myEndTime)
         {
-            myDuration = myStartTime + 24 - myEndTime;
+            myDuration = 24 - myStartTime + myEndTime;
         }
         else
         {
@@ -37,7 +37,14 @@ public class SceneEffectObj : MonoBehaviour
 
     private void OnDestroy()
     {
-        UnityEngine.Object.Destroy(myPlayable);
+        if (SceneLightCenter.Instance != null)
+        {
+            SceneLightCenter.Instance.OnWetherUpdate -= Instance_OnWetherUpdate;
+        }
+        if (myPlayable != null)
+        {
+            UnityEngine.Object.Destroy(myPlayable.gameObject);
+        }
     }
 
     void Instance_OnWetherUpdate(MyLightWether wether)
@@ -46,7 +53,7 @@ public class SceneEffectObj : MonoBehaviour
         {
             if (myPlayable != null)
             {
-                UnityEngine.Object.Destroy(myPlayable);
+                UnityEngine.Object.Destroy(myPlayable.gameObject);
             }
 
             StopAllCoroutines();
