@@ -3,7 +3,7 @@
 // in the frames of GodNetClient.NetCore.NetFrame. Each connection is read on its own thread; requests
 // are handled one at a time under one lock. Accounts and players live in memory and go with the process.
 // Left out: the AAA / player-manager / gate split of the real server, its database, and any request
-// whose handler a later issue adds (those come back with ErrCode.REQUEST_ERROR).
+// that has no handler here (those come back with ErrCode.REQUEST_ERROR).
 using System;
 using System.Collections.Generic;
 using System.IO;
