@@ -145,7 +145,7 @@ namespace GameServer
             {
                 return ErrCode.MAP_MOVE_ACTION_DISCARD;
             }
-            GroundComponent ground = (GroundComponent)map.RootEntity.GetComponent<LineGroundComponent>() ?? map.RootEntity.GetComponent<GroundComponent>();
+            GroundComponent ground = map.RootEntity.GetComponent<LineGroundComponent>() ?? map.RootEntity.GetComponent<GroundComponent>();
             ActionComponent action = new ActionComponent();
             action.Init(ActionType.Move);
             ActionPathMoveComponent pathMove = new ActionPathMoveComponent();
