@@ -15,7 +15,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 39600;
+            return (ushort)Opcode.ItemParamSkill;
         }
 
         [Key(0)]

@@ -72,7 +72,7 @@ namespace Common
         /// </summary>
         public override ushort GetOpCode()
         {
-            return 13033;
+            return (ushort)Opcode.ItemParamEquip;
         }
     }
 

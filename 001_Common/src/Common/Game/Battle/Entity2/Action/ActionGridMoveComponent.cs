@@ -31,7 +31,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 24283;
+            return (ushort)Opcode.ActionGridMoveComponent;
         }
     }
 }

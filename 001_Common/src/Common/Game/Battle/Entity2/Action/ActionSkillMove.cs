@@ -25,7 +25,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 2783;
+            return (ushort)Opcode.ActionSkillMoveComponent;
         }
     }
 }

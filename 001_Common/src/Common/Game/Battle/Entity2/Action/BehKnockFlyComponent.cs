@@ -12,7 +12,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 14781;
+            return (ushort)Opcode.BehKnockFlyComponent;
         }
     }
 

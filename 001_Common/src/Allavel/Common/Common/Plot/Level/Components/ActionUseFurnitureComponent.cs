@@ -70,7 +70,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 45245;
+            return (ushort)Opcode.ActionUseFurnitureComponent;
         }
     }
 }
