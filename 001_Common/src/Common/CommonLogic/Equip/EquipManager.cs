@@ -75,17 +75,17 @@ namespace Common
             var info = GetTypeInfo(type);
             if (info == null)
             {
-                return 103; // 配置错误
+                return ErrCode.REQUEST_ERROR; // 配置错误
             }
 
             if (!info.Professions.Contains(profession))
             {
-                return 1134; // 不可装备
+                return ErrCode.PLAYER_EQUIP_TYPE_PROFESSION_ERROR; // 不可装备
             }
 
             if (info.EquipPos != pos)
             {
-                return 1114; // 与指定部位不符 
+                return ErrCode.PLAYER_EQUIPT_TYPE_POS_ERROR; // 与指定部位不符 
             }
 
             return 0;
