@@ -32,9 +32,9 @@ namespace Common
         public event Action<EcModifaction> OnModifactionRun;
         public int NewEntityId()
         {
-            if (this.CurEntityId < 1000)
+            if (this.CurEntityId < Const.PreConfigEntityIdMax)
             {
-                this.CurEntityId = 1000;
+                this.CurEntityId = Const.PreConfigEntityIdMax;
             }
             return ++this.CurEntityId;
         }
@@ -47,7 +47,7 @@ namespace Common
             {
                 if (_RootEntity == null)
                 {
-                    _RootEntity = GetEntity(1);
+                    _RootEntity = GetEntity(Const.RootEntityId);
                 }
                 return _RootEntity;
             }
