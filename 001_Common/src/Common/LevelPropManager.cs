@@ -99,7 +99,7 @@ namespace Common
         public Dictionary<PropType, int> GetProps(int classId, float level)
         {
             var floor = (int)Math.Floor(level);
-            if (level - floor < 0.00001f)
+            if (level - floor < Const.Epsilon)
             {
                 return GetProps(classId, floor);
             }
