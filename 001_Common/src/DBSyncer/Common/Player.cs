@@ -31,7 +31,7 @@ namespace Common {
         //根据经验与境界上限刷新等级
         void RefreshLevel() {
             int exp = GetItemAmount(Const.PlayerExpItemId);
-            int level = LevelExpManager.Instance.CalcLevelByExp(1, exp);
+            int level = LevelExpManager.Instance.CalcLevelByExp(LevelExpManager.PLAYER_LEVEL_UP_ID, exp);
             PlayerJingjieInfo jingjieInfo = PlayerJingjieManager.Instance.GetInfo(Jingjie);
             level = Math.Min(level, jingjieInfo.LevelLimit);
             if (level != Level) {
