@@ -1,4 +1,5 @@
 using System;
+using Common;
 
 [Serializable]
 public class ServerConfig
@@ -11,7 +12,7 @@ public class ServerConfig
 public class ChannelManager
 {
     public static ChannelManager Instance = new ChannelManager();
-    public ServerConfig myCurrentServer = new ServerConfig(){name="local", ip="127.0.0.1", port=9222};
+    public ServerConfig myCurrentServer = new ServerConfig(){name="local", ip=Const.Ip, port=Const.Port};
     
     private void Awake()
     {
