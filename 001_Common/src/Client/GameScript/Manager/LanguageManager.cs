@@ -148,7 +148,7 @@ public class LanguageManager
 		{
 			return GetText(key);
 		}
-		return GetText(ErrorCodeDict[(int)ErrCode.ErrUnknown]);
+		return GetText(ErrorCodeDict[ErrCode.ErrUnknown]);
 	}
 
 	public string GetErrTextParam(int code, params string[] args)
@@ -160,7 +160,7 @@ public class LanguageManager
 			return string.Format(textFormat, args);
 		}
 		
-		return GetText(ErrorCodeDict[(int)ErrCode.ErrUnknown]);
+		return GetText(ErrorCodeDict[ErrCode.ErrUnknown]);
 	}
 
 	public string GetErrorCode(int code)

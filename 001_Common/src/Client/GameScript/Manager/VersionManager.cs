@@ -93,18 +93,18 @@ public class VersionManager
         {
             if (firstMainVersion != FirstMainVersion || secondMainVersion != SecondMainVersion)
             {
-                return (int)ErrCode.ErrVersionNotMatch;
+                return ErrCode.ErrVersionNotMatch;
             }
             if (hotfixVersion > HotFixVersion)
             {
-                return (int)ErrCode.ErrVersionIsOld;
+                return ErrCode.ErrVersionIsOld;
             }
 
-            return (int)ErrCode.Ok;
+            return ErrCode.Ok;
         }
         else
         {
-            return (int)ErrCode.ErrVersionNotMatch;
+            return ErrCode.ErrVersionNotMatch;
         }
     }
 

@@ -34,7 +34,7 @@ namespace Common
             {
                 Type componentType = Assembly.GetExecutingAssembly().GetType("Common." + pair.Key + "Component", false);
                 EcComponent component =
-                    Activator.CreateInstance((Type)componentType) as EcComponent;
+                    Activator.CreateInstance(componentType) as EcComponent;
                 if (!string.IsNullOrEmpty(pair.Value))
                 {
                     Type infoType = Assembly.GetExecutingAssembly().GetType("Common." + pair.Key + "ComponentInfo", false);
