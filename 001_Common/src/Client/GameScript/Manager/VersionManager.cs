@@ -163,16 +163,16 @@ public class VersionManager
     /// </summary>
     public bool NeedFullUpdate(string v1, string v2)
     {
-        string[] tokenArray2 = v1.Split('.');
-        string[] tokenArray1 = v2.Split('.');
-        if (tokenArray2.Length < 2 || tokenArray1.Length < 2)
+        string[] tokenArray1 = v1.Split('.');
+        string[] tokenArray2 = v2.Split('.');
+        if (tokenArray1.Length < 2 || tokenArray2.Length < 2)
         {
             return true;
         }
 
         for (int i = 0; i < 2; i++)
         {
-            if (tokenArray2[i] != tokenArray1[i])
+            if (tokenArray1[i] != tokenArray2[i])
             {
                 return true;
             }
