@@ -89,15 +89,15 @@ namespace Common
                     {
                         stageInfo.FactionInfoList = new List<FactionInfo>();
                     }
-                    var entryList = FindFactionInfo(stageInfo.FactionInfoList, entryInfo.Faction);
-                    if (null == entryList)
+                    var factionInfo = FindFactionInfo(stageInfo.FactionInfoList, entryInfo.Faction);
+                    if (null == factionInfo)
                     {
-                        entryList = new FactionInfo();
-                        entryList.Faction = entryInfo.Faction;
-                        stageInfo.FactionInfoList.Add(entryList);
+                        factionInfo = new FactionInfo();
+                        factionInfo.Faction = entryInfo.Faction;
+                        stageInfo.FactionInfoList.Add(factionInfo);
                     }
-                    entryList.EntryPosList.Add(new Pos2d(entryInfo.PosX, entryInfo.PosY));
-                    entryList.EntryDirList.Add(entryInfo.Rot);
+                    factionInfo.EntryPosList.Add(new Pos2d(entryInfo.PosX, entryInfo.PosY));
+                    factionInfo.EntryDirList.Add(entryInfo.Rot);
                 }
             }
         }

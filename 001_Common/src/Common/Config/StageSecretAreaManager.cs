@@ -33,12 +33,12 @@ namespace Common
 
                 InfoDict.Add(info.Id, info);
 
-                if (!ElementInfoDict.TryGetValue(info.ElementType, out List<StagePartInfoSecretArea> chapterInfoList))
+                if (!ElementInfoDict.TryGetValue(info.ElementType, out List<StagePartInfoSecretArea> elementInfoList))
                 {
-                    chapterInfoList = new List<StagePartInfoSecretArea>();
-                    ElementInfoDict.Add(info.ElementType, chapterInfoList);
+                    elementInfoList = new List<StagePartInfoSecretArea>();
+                    ElementInfoDict.Add(info.ElementType, elementInfoList);
                 }
-                chapterInfoList.Add(info);
+                elementInfoList.Add(info);
             }
 
             foreach (var kvp in ElementInfoDict)
