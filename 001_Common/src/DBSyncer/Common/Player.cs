@@ -563,17 +563,17 @@ namespace Common {
             PropertyDirty(REWARD_PERCENT_AT_TIMES, RewardPercentAtTimes);
         }
         public int GetRewardPercentAtTimes(int ruleId) {
-            int id;
-            RewardPercentAtTimes.TryGetValue(ruleId, out id);
-            return id;
+            int times;
+            RewardPercentAtTimes.TryGetValue(ruleId, out times);
+            return times;
         }
 
         public const string REWARD_QUALITY_AT_TIMES = "RewardQualityAtTimes";
         [Key(18)]
         [Column("RewardQualityAtTimes")]
         public Dictionary<int, Dictionary<Quality, int>> RewardQualityAtTimes { get; set; } = new Dictionary<int, Dictionary<Quality, int>>();
-        public void SetRewardQualityAtTimes(int idx, Dictionary<Quality, int> dict) {
-            RewardQualityAtTimes[idx] = dict;
+        public void SetRewardQualityAtTimes(int ruleId, Dictionary<Quality, int> dict) {
+            RewardQualityAtTimes[ruleId] = dict;
             PropertyDirty(REWARD_QUALITY_AT_TIMES, RewardQualityAtTimes);
         }
         public Dictionary<Quality, int> GetRewardQualityAtTimes(int ruleId) {
@@ -586,8 +586,8 @@ namespace Common {
         [Key(19)]
         [Column("RewardAtTimes")]
         public Dictionary<int, List<int>> RewardAtTimes { get; set; } = new Dictionary<int, List<int>>();
-        public void SetRewardAtTimes(int idx, List<int> list) {
-            RewardAtTimes[idx] = list;
+        public void SetRewardAtTimes(int ruleId, List<int> list) {
+            RewardAtTimes[ruleId] = list;
             PropertyDirty(REWARD_AT_TIMES, RewardAtTimes);
         }
         public List<int> GetRewardAtTimes(int ruleId) {
