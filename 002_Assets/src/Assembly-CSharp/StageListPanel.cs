@@ -138,8 +138,8 @@ public class StageListPanel : PlayerUIBase
             myChapterObjs[i].SetActive(i + 1 == myCurrentChapter);
         }
 
-        var ii = StageMainManager.Instance.GetInfosByChapter(myCurrentChapter);
-        myChapterObjs[myCurrentChapter - 1].GetComponent<StageListPanelChapter>().Init(ii, myCurrentStageId, myPlayer);
+        var chapterStages = StageMainManager.Instance.GetInfosByChapter(myCurrentChapter);
+        myChapterObjs[myCurrentChapter - 1].GetComponent<StageListPanelChapter>().Init(chapterStages, myCurrentStageId, myPlayer);
     }
 
     public void SwitchTo(object data)
@@ -149,8 +149,8 @@ public class StageListPanel : PlayerUIBase
             return;
         }
         StagePanelSwitchData sData = data as StagePanelSwitchData;
-        var i = StageMainManager.Instance.GetInfo(sData.StageId);
-        myCurrentChapter = i.Chapter;
-        WindowManager.Instance.Popup(WindowName.STAGE_INFO_PANEL).GetComponent<StageInfoPanel>().Init(i);
+        var partInfo = StageMainManager.Instance.GetInfo(sData.StageId);
+        myCurrentChapter = partInfo.Chapter;
+        WindowManager.Instance.Popup(WindowName.STAGE_INFO_PANEL).GetComponent<StageInfoPanel>().Init(partInfo);
     }
 }

@@ -45,7 +45,7 @@ public class StageSecretAreaListPanel : PlayerUIBase,IWindowHandler,ISwitchableW
         myTitleText.text = LanguageManager.Instance.GetText("StageSecretAreaListPanel.title_" + elementType.ToString());
         var list = Common.StageSecretAreaManager.Instance.GetInfosByElementType(elementType);
         UIUtils.DestroyActivedChildren(myScrollRect.content);
-        int index2 = 0;
+        int itemIndex = 0;
         myItemDict.Clear();
         foreach (var i in list)
         {
@@ -53,7 +53,7 @@ public class StageSecretAreaListPanel : PlayerUIBase,IWindowHandler,ISwitchableW
             obj.SetActive(true);
             obj.GetComponent<StageSecretAreaListPanelItem>().Init(i, this);
             obj.GetComponent<Toggle>().isOn = i.StageLevel == index;
-            myItemDict.Add(++index2, obj);
+            myItemDict.Add(++itemIndex, obj);
         }
         myScrollRect.GetComponent<ScrollRectEnsureVisible>().CenterOnItem(myItemDict[index].GetComponent<RectTransform>());
 

@@ -74,9 +74,9 @@ public class MergePanelDetailPanel : PlayerUIBase
         }
     }
 
-    private void OnSliderValueChanged(float arg0)
+    private void OnSliderValueChanged(float value)
     {
-        SelectedAmount = (int)arg0;
+        SelectedAmount = (int)value;
         RefreshSelectedAmount();
     }
 

@@ -26,7 +26,7 @@ public class PicturePanel : MonoBehaviour
 
     void Start()
     {
-        var temp = MeManager.MainPlayer.GetMapData(MapType.World);
+        var worldMap = MeManager.MainPlayer.GetMapData(MapType.World);
 
         myCurrentObj.gameObject.SetActive(false);
         foreach (var item in PictureStageManager.Instance.PictureInfoDict)
@@ -39,7 +39,7 @@ public class PicturePanel : MonoBehaviour
             icon.Init(item.Value);
             icon.OnClick += Icon_OnClick;
             myIconList.Add(icon);
-            if (temp != null && temp.ClassId == item.Value.MapId)
+            if (worldMap != null && worldMap.ClassId == item.Value.MapId)
             {
                 myCurrentIcon = icon;
                 myCurrentObj.gameObject.SetActive(true);

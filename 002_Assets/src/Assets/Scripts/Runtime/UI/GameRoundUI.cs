@@ -111,9 +111,9 @@ public class GameRoundUI : MonoBehaviour
         float lastDist = 0;
         for (int i = 1; i < myIconList.Count; i++)
         {
-            var data2 = myIconList[i];
-            var data1 = myIconList[i - 1];
-            float dist = data2.myData.NextTime - data1.myData.NextTime;
+            var curIcon = myIconList[i];
+            var prevIcon = myIconList[i - 1];
+            float dist = curIcon.myData.NextTime - prevIcon.myData.NextTime;
             if (dist < minDist)
             {
                 dist = minDist;

@@ -23,7 +23,7 @@ public class GameSkillIcon : MonoBehaviour
         myRoundComp = entity.GetComponent<MyRound>();
         myRoundComp.Component.OnRoundUpdated += MyRoundComp_OnRoundUpdated;
         myRoundDriver = entity.myContainer.myRootEntity.GetComponent<MyRoundDriver>();
-        myRoundDriver.OnRoundUpdate += Component_OnRoundUpdate;
+        myRoundDriver.OnRoundUpdate += MyRoundDriver_OnRoundUpdate;
         myIcon.sprite = ResourceManager.Instance.LoadSprite(Formula.GetEcEntityIcon(mySkillData.SkillClassId));
         UpdateCd();
     }
@@ -41,7 +41,7 @@ public class GameSkillIcon : MonoBehaviour
         }
         if (myRoundDriver != null)
         {
-            myRoundDriver.OnRoundUpdate -= Component_OnRoundUpdate;
+            myRoundDriver.OnRoundUpdate -= MyRoundDriver_OnRoundUpdate;
         }
     }
 
@@ -65,7 +65,7 @@ public class GameSkillIcon : MonoBehaviour
         UpdateCd();
     }
 
-    private void Component_OnRoundUpdate()
+    private void MyRoundDriver_OnRoundUpdate()
     {
         UpdateCd();
     }

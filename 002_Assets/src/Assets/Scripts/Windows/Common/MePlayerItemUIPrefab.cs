@@ -11,7 +11,7 @@ public class MePlayerItemUIPrefab : MonoBehaviour {
 
     private void Start()
     {
-        MePlayerItemUIList id = UIUtils.Instantiate(myUIPrefab, mySlot, false).GetComponent<MePlayerItemUIList>();
-        id.Init(myPlayerItemList);
+        MePlayerItemUIList itemUIList = UIUtils.Instantiate(myUIPrefab, mySlot, false).GetComponent<MePlayerItemUIList>();
+        itemUIList.Init(myPlayerItemList);
     }
 }

@@ -24,15 +24,15 @@ public class PlayerIconImage : PlayerUIBase
 
     private void UpdateUI()
     {
-        var input = Common.Formula.GetPlayerIcon(MeManager.MainPlayer.Icon);
+        var iconPath = Common.Formula.GetPlayerIcon(MeManager.MainPlayer.Icon);
         if(myImage != null)
         {
-            myImage.texture = ResourceManager.Instance.LoadTexture(input);
+            myImage.texture = ResourceManager.Instance.LoadTexture(iconPath);
         }
 
         if(mySprite != null)
         {
-            mySprite.sprite = ResourceManager.Instance.LoadSpriteStandalone(input);
+            mySprite.sprite = ResourceManager.Instance.LoadSpriteStandalone(iconPath);
         }
     }
 

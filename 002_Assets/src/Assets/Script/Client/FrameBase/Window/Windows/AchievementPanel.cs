@@ -35,14 +35,14 @@ public class AchievementPanel : PlayerUIBase, IWindowHandler
         var list = AchievementManager.Instance.GroupInfoDict;
 
         var state2InfoList = new List<(AchievementState state, AchievementInfo info)>();
-        foreach (var l in list)
+        foreach (var group in list)
         {
-            for (var i = 0; i < l.Value.Count; i++)
+            for (var i = 0; i < group.Value.Count; i++)
             {
-                var state = l.Value[i].GetState(MeManager.MainPlayer);
-                if (i >= l.Value.Count - 1 || state != AchievementState.Received)
+                var state = group.Value[i].GetState(MeManager.MainPlayer);
+                if (i >= group.Value.Count - 1 || state != AchievementState.Received)
                 {
-                    state2InfoList.Add((state, l.Value[i]));
+                    state2InfoList.Add((state, group.Value[i]));
                     break;
                 }
             }
@@ -62,8 +62,8 @@ public class AchievementPanel : PlayerUIBase, IWindowHandler
         foreach (var item in state2InfoList)
         {
             var itemObj = UIUtils.Instantiate(myAchievementPrefab, myAchievementSlot);
-            var item2 = itemObj.GetComponent<AchievementPanelItem>();
-            item2.Init(item.info, this);
+            var achievementItem = itemObj.GetComponent<AchievementPanelItem>();
+            achievementItem.Init(item.info, this);
             itemObj.SetActive(true);
         }
     }

@@ -13,7 +13,7 @@ public class SkillPanelCanRankUpRedDotItem : RedDotItemBase {
     public List<SkillInfo> mySkillInfoList;
 
     void Awake() {
-        MyEventManager.OnSkillRankUp += MainPlayer_OnSkillRankUp;
+        MyEventManager.OnSkillRankUp += MyEventManager_OnSkillRankUp;
     }
 
     protected override void HandlePlayerUpdate() {
@@ -29,7 +29,7 @@ public class SkillPanelCanRankUpRedDotItem : RedDotItemBase {
 
     protected override void OnDestroy() {
         base.OnDestroy();
-        MyEventManager.OnSkillRankUp -= MainPlayer_OnSkillRankUp;
+        MyEventManager.OnSkillRankUp -= MyEventManager_OnSkillRankUp;
 
         if (MeManager.MainPlayer != null) {
             MeManager.MainPlayer.OnSkillUpdate -= MainPlayer_OnSkillUpdate;
@@ -37,7 +37,7 @@ public class SkillPanelCanRankUpRedDotItem : RedDotItemBase {
         }
     }
 
-    void MainPlayer_OnSkillRankUp(int index) {
+    void MyEventManager_OnSkillRankUp(int index) {
         foreach (var item in mySkillInfoList) {
             if (MeManager.MainPlayer.GetSkill(item.SkillKind, item.Slot) == index) {
                 Refresh();
