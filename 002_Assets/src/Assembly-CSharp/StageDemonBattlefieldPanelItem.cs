@@ -63,7 +63,6 @@ public class StageDemonBattlefieldPanelItem : PlayerUIBase
 
     void UpdateReward()
     {
-        HashSet<int> set = new HashSet<int>();
         var list = myPartInfo.Info.FirstAwards;
         UIUtils.DestroyChildren(myRewardSlot);
         foreach (int i in list)

@@ -88,8 +88,6 @@ public class StageInfoPanel : MonoBehaviour
             }
         }
 
-        var costInfo = ItemManager.Instance.GetInfo(myCostId);
-
         UpdateFtCountText();
 
         foreach (var item in myAwardList)

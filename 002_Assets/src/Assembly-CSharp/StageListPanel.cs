@@ -112,7 +112,6 @@ public class StageListPanel : PlayerUIBase
         myNextBtn.gameObject.SetActive(myCurrentChapter != myCurrentMaxUnlockChapter);
 
         HashSet<int> awardSet = new HashSet<int>();
-        var firstCost = MeManager.MainPlayer.GetStageCount(myCurrentStageId);
         foreach (int i in StageMainManager.Instance.GetInfo(myCurrentStageId).Info.FirstAwards)
         {
             var rule = RewardRuleManager.Instance.GetRewardRule(i);
@@ -127,7 +126,6 @@ public class StageListPanel : PlayerUIBase
         UIUtils.DestroyActivedChildren(myAwardSlot);
         foreach(int i in awardSet)
         {
-            var info = ItemManager.Instance.GetInfo(i);
             GameObject obj = UIUtils.Instantiate(myAwardPrefab, myAwardSlot, false);
             obj.SetActive(true);
             obj.GetComponent<ItemIcon>().Init(i).SetBottomText("").SetClickSwitchToInfoDialog();

@@ -78,7 +78,6 @@ public class StageSecretAreaListPanelDetailPanel : PlayerUIBase
         UIUtils.DestroyChildren(mySlot);
         foreach (int i in set)
         {
-            var info2 = Common.ItemManager.Instance.GetInfo(i);
             ItemIconManager.Instance.Instantiate(i, mySlot).SetBottomText("?").SetClickSwitchToInfoDialog();
 
         }

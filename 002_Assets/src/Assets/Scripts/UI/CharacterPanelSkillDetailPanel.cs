@@ -60,7 +60,6 @@ public class CharacterPanelSkillDetailPanel : PlayerUIBase
 
     private void RefreshProp()
     {
-        var player = MeManager.MainPlayer;
         if (Index <= 0)
             return;
         var skillInfo = SkillManager.Instance.GetInfo(SkillItem.Id);

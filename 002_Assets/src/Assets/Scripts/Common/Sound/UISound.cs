@@ -34,7 +34,6 @@ public class UISound : MonoBehaviour
 			if (myClip == null)
 				return;
 
-			bool isPopup = GetComponentInParent<PopupWindow>() != null;
 			SoundManager.Instance.Play(myClip, myVolume, myLoop);
 		}
 	}

@@ -29,7 +29,6 @@ public class WindowPopupSound : MonoBehaviour, IWindowHandler
 		if (myClip == null)
 			return;
 
-		bool isPopup = GetComponentInParent<PopupWindow>() != null;
 		SoundManager.Instance.Play(myClip, myVolume, myLoop);
 	}
 }

@@ -24,7 +24,7 @@ public class TlTrackBehaviour : PlayableBehaviour
         if (myPlayable == null || myPlayable.mySource == null)
             return;
 
-        mySourcePos.CalcPosRot(myPlayable.mySource, out myStartPos, out var temp, out myStartScale);
+        mySourcePos.CalcPosRot(myPlayable.mySource, out myStartPos, out _, out myStartScale);
         if (!myFollowTarget)
             CalcEndPos();
     }

@@ -49,7 +49,6 @@ public class GachaPanel : PlayerUIBase, IWindowHandler, ISwitchableWindow {
         myIcons.Clear();
 
         foreach (var item in msg.DataList) {
-            var me = MeManager.MainPlayer.GetItem(item.Index);
             var icon = ItemIconManager.Instance.InstantiateAward(myRewardSlot, item);
             myIcons.Add(icon.gameObject);
             UIUtils.GetOrAddComponent<UIView>(icon)
