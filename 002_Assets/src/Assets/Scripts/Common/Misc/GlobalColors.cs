@@ -31,11 +31,11 @@ public class GlobalColors : MonoBehaviour
     public Color myFriendCharacterColor;
     public Color myEnemyCharacterColor;
 
-    public Color Red = new Color32((byte)233, (byte)0, (byte)0, (byte)255);
+    public Color Red = new Color32(233, 0, 0, 255);
 
-    public Color Black = new Color32((byte)34, (byte)34, (byte)34, (byte)255);
+    public Color Black = new Color32(34, 34, 34, 255);
 
-    public Color White = new Color32((byte)217, (byte)217, (byte)217, (byte)255);
+    public Color White = new Color32(217, 217, 217, 255);
 
     /// 根据品质获得颜色
     public Color GetColorByQuality(QualityColorType type, Common.Quality quality)

@@ -38,7 +38,7 @@ public class StageDemonBattlefieldPanel : PlayerUIBase, ISwitchableWindow
 
     private bool HandleReward(PlayerAwardMsg msg)
     {
-        var sourceOperate = (SourceOperate)msg.SourceData.SourceOperate;
+        var sourceOperate = msg.SourceData.SourceOperate;
         if (sourceOperate != SourceOperate.DemonBattlefieldHangUp)
         {
             return false;
