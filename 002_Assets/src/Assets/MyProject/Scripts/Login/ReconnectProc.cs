@@ -42,7 +42,7 @@ public class ReconnectProc : MonoBehaviour
 
         ConnectManager.Instance.DoReconnect((errCode) =>
         {
-            if (errCode == 1103 || errCode == 11 || errCode == 7)
+            if (errCode == Common.ErrCode.PLAYER_LINK_ERROR || errCode == Common.ErrCode.ErrDisconnected || errCode == Common.ErrCode.ErrConnectFailed)
             {
                 Common.LogUtils.Info("ReconnectProc link error, retry...");
                 if (myReconnectTimes >= myMaxReconnectTimes)

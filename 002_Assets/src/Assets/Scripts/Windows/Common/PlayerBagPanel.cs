@@ -60,7 +60,7 @@ public class PlayerBagPanel : MonoBehaviour, IWindowHandler {
     private void OnSkillMergeBtnClick()
     {
         SkillMergeConfirmDialog dialog = WindowManager.Instance.Popup(WindowName.SKILL_MERGE_CONFIRM_DIALOG, true).GetComponent<SkillMergeConfirmDialog>();
-        dialog.Init(myItemData.Id - 2000, () => { mySkillMergeBtn.gameObject.SetActive(false); });
+        dialog.Init(myItemData.Id - SkillManager.SKILL_PIECE_OFFSET, () => { mySkillMergeBtn.gameObject.SetActive(false); });
     }
 
     private void MyToggle_onToggleChanged(GameObject obj)
@@ -100,7 +100,7 @@ public class PlayerBagPanel : MonoBehaviour, IWindowHandler {
             mySkillMergeBtn.gameObject.SetActive(false);
             if (Const.SkillPieceTypes.Contains(itemData.Info.ItemType))
             {
-                mySkillMergeBtn.gameObject.SetActive(!MeManager.MainPlayer.HasItem(itemData.Id - 2000, 1));
+                mySkillMergeBtn.gameObject.SetActive(!MeManager.MainPlayer.HasItem(itemData.Id - SkillManager.SKILL_PIECE_OFFSET, 1));
                 mySkillMergeBtn.GetComponent<SkillCanMergeRedDotItem>().Init(itemData.Id);
             }
         }

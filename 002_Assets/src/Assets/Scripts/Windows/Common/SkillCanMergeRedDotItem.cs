@@ -46,7 +46,7 @@ public class SkillCanMergeRedDotItem : RedDotItemBase {
         }
         foreach (var pair in myItems)
         {
-            int id = pair.Key - 2000;
+            int id = pair.Key - Common.SkillManager.SKILL_PIECE_OFFSET;
             if (!MeManager.MainPlayer.HasItem(id, 1))
             {
                 Common.ItemInfo itemInfo = Common.ItemManager.Instance.GetInfo(id);

@@ -56,11 +56,11 @@ public class EquipPanelUpgradePanel : MonoBehaviour {
 		for (; i < EquipParam.UpgradeLevel; ++i)
 			UIUtils.Instantiate(myCurrentUpgradeGo, myUpgradeSlot, false)
 				.SetActive(true);
-		if (i + 1 < 12)
+		if (i + 1 < Formula.PlayerEquipMaxUpgradeLevel)
 			UIUtils.Instantiate(myPreviewUpgradeGo, myUpgradeSlot, false)
 				.SetActive(true);
 		i++;
-		for (; i < 12; ++i)
+		for (; i < Formula.PlayerEquipMaxUpgradeLevel; ++i)
 			UIUtils.Instantiate(myLockUpgradeGo, myUpgradeSlot, false)
 				.SetActive(true);
 
@@ -77,7 +77,7 @@ public class EquipPanelUpgradePanel : MonoBehaviour {
 		}
 
 		var nextRefineLevel = Math.Min(EquipParam.UpgradeLevel + 1,
-			12);
+			Formula.PlayerEquipMaxUpgradeLevel);
 		myPropPanel.Init(equipInfo, EquipParam.Level, EquipParam.UpgradeLevel,
 			EquipParam.RefineLevel, EquipParam.Level, nextRefineLevel,
 			EquipParam.RefineLevel, true);

@@ -29,8 +29,8 @@ public class SkillMergeConfirmDialog : MonoBehaviour {
         NeedPiece = rankInfo.Piece;
         OnMergeSuccess += onMergeSuccess;
 
-        var myPiece = MeManager.MainPlayer.GetItemAmount(skillId + 2000);
-        SkillPiece.Init(skillId + 2000, false).SetBottomRequireCount(myPiece, NeedPiece);
+        var myPiece = MeManager.MainPlayer.GetItemAmount(skillId + SkillManager.SKILL_PIECE_OFFSET);
+        SkillPiece.Init(skillId + SkillManager.SKILL_PIECE_OFFSET, false).SetBottomRequireCount(myPiece, NeedPiece);
         SkillIcon.Init(skillId, true);
         SkillIcon.SetBottomLevel(1);
     }
@@ -48,7 +48,7 @@ public class SkillMergeConfirmDialog : MonoBehaviour {
     }
 
     void OnMergeBtnClick() {
-        if (MeManager.MainPlayer.GetItemAmount(SkillId + 2000) < NeedPiece) {
+        if (MeManager.MainPlayer.GetItemAmount(SkillId + SkillManager.SKILL_PIECE_OFFSET) < NeedPiece) {
             BroadcastManager.Instance.SystemMsg("材料不足");
             return;
         }

@@ -39,16 +39,16 @@ public class SkillPanelRankUpPanel : MonoBehaviour {
         mySkillNameText.text = Formula.GetItemName(SkillItem.Info.ClassId);
         myRankText.text = Formula.GetSkillRankText(SkillParam.Rank);
 
-        if (SkillParam.Rank < 14) {
+        if (SkillParam.Rank < Formula.MaxRank) {
             CurrentRank = SkillParam.Rank;
             NextRank = Formula.CalcPlayerSkillNextRank(SkillParam.Rank);
             myNextRankText.text = Formula.GetSkillRankText(NextRank);
             var rankInfo = SkillRankManager.Instance.GetInfo(NextRank);
-            var myPiece = MeManager.MainPlayer.GetItemAmount(SkillItem.Info.ClassId + 2000);
-            mySkillPiece.Init(SkillItem.Info.ClassId + 2000, true).SetBottomRequireCount(myPiece, rankInfo.Piece)
+            var myPiece = MeManager.MainPlayer.GetItemAmount(SkillItem.Info.ClassId + SkillManager.SKILL_PIECE_OFFSET);
+            mySkillPiece.Init(SkillItem.Info.ClassId + SkillManager.SKILL_PIECE_OFFSET, true).SetBottomRequireCount(myPiece, rankInfo.Piece)
                 .SetClickSwitchToInfoDialog();
 
-            CanRankUp = MeManager.MainPlayer.GetItemAmount(SkillItem.Info.ClassId + 2000) >= rankInfo.Piece;
+            CanRankUp = MeManager.MainPlayer.GetItemAmount(SkillItem.Info.ClassId + SkillManager.SKILL_PIECE_OFFSET) >= rankInfo.Piece;
             myRankUpBtn.interactable = true;
 
             myPropPanel.Init(SkillItem.Id, SkillParam.Level, SkillParam.Rank, SkillParam.Level, NextRank, true);
@@ -60,7 +60,7 @@ public class SkillPanelRankUpPanel : MonoBehaviour {
         mySkillDescText.text = Formula.GetSkillFunctionDesc(SkillItem.Id, SkillParam.Level, SkillParam.Rank);
 
         foreach (var item in myRankMaxHideGos) {
-            item.SetActive(SkillParam.Rank < 14);
+            item.SetActive(SkillParam.Rank < Formula.MaxRank);
         }
     }
     void OnRankUpBtnClick() {

@@ -70,7 +70,7 @@ public class SkillPanelCanRankUpRedDotItem : RedDotItemBase {
             }
 
             var rank = MeManager.MainPlayer.GetItem(index).GetParam<ItemParamSkill>().Rank;
-            if (rank >= 14) {
+            if (rank >= Formula.MaxRank) {
                 continue;
             }
 
@@ -78,7 +78,7 @@ public class SkillPanelCanRankUpRedDotItem : RedDotItemBase {
             var rankInfo = SkillRankManager.Instance.GetInfo(nextRank);
             var item = MeManager.MainPlayer.GetItem(index);
 
-            if (MeManager.MainPlayer.GetItemAmount(item.Id + 2000) >= rankInfo.Piece) {
+            if (MeManager.MainPlayer.GetItemAmount(item.Id + SkillManager.SKILL_PIECE_OFFSET) >= rankInfo.Piece) {
                 return true;
             }
         }
