@@ -72,7 +72,7 @@ public class CharacterPanelSkillDetailPanel : PlayerUIBase
             myLevel.Format(param.Level);
         if (myQualityText != null)
             myQualityText.text = Formula.GetItemRankText(param.Rank);
-        var levelUpExp = LevelExpManager.Instance.GetLevelUpExp(2, param.Level);
+        var levelUpExp = LevelExpManager.Instance.GetLevelUpExp(LevelExpManager.PLAYER_SKILL_LEVEL_UP_ID, param.Level);
         if (myExpText != null)
             myExpText.text = string.Format("{0}/{1}", 0, levelUpExp);
         if (myExpSlider != null)

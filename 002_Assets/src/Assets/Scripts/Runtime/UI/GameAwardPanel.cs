@@ -36,8 +36,8 @@ public class GameAwardPanel : GameUIBase
                .SetEase(Ease.Linear)
                .OnUpdate(() =>
            {
-               int levelUpExp = LevelExpManager.Instance.GetLevelUpExp(1, myLevel);
-               int curExp = LevelExpManager.Instance.GetExp(1, myLevel);
+               int levelUpExp = LevelExpManager.Instance.GetLevelUpExp(LevelExpManager.PLAYER_LEVEL_UP_ID, myLevel);
+               int curExp = LevelExpManager.Instance.GetExp(LevelExpManager.PLAYER_LEVEL_UP_ID, myLevel);
                myExpSlider.value = Mathf.Clamp((myExp - curExp + current) * 1f / levelUpExp, 0, 1);
                if (myExpSlider.value == 1)
                {
@@ -126,7 +126,7 @@ public class GameAwardPanel : GameUIBase
         myExp = myEndUI.myExp;
         int jingjieLimit = PlayerJingjieManager.Instance.GetInfo(MeManager.MainPlayer.Jingjie).LevelLimit;
         myLevelText.Format(myLevel, jingjieLimit);
-        myExpSlider.value = myExp * 1f / LevelExpManager.Instance.GetLevelUpExp(1, myLevel);
+        myExpSlider.value = myExp * 1f / LevelExpManager.Instance.GetLevelUpExp(LevelExpManager.PLAYER_LEVEL_UP_ID, myLevel);
 
         AwardManager.Instance.RegisterHandler(HandleAward);
     }

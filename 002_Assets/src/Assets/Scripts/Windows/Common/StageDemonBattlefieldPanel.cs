@@ -84,7 +84,7 @@ public class StageDemonBattlefieldPanel : PlayerUIBase, ISwitchableWindow
             {
                 continue;
             }
-            if (pair.Value.Layer > 80)
+            if (pair.Value.Layer > Formula.MaxStageDemonBattlefieldLayer)
             {
                 break;
             }

@@ -9,8 +9,8 @@ public class PlayerExpSlider : PlayerUIBase
     protected override void Init()
     {
         int current = MeManager.MainPlayer.GetItemAmount(Const.PlayerExpItemId);
-        current -= LevelExpManager.Instance.GetExp(1, MeManager.MainPlayer.Level);
-        var max = LevelExpManager.Instance.GetLevelUpExp(1, MeManager.MainPlayer.Level);
+        current -= LevelExpManager.Instance.GetExp(LevelExpManager.PLAYER_LEVEL_UP_ID, MeManager.MainPlayer.Level);
+        var max = LevelExpManager.Instance.GetLevelUpExp(LevelExpManager.PLAYER_LEVEL_UP_ID, MeManager.MainPlayer.Level);
         mySlider.value = (current * 1f / max);
     }
 }
