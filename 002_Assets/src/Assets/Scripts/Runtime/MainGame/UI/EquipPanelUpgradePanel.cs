@@ -76,10 +76,10 @@ public class EquipPanelUpgradePanel : MonoBehaviour {
 			}
 		}
 
-		var nextRefineLevel = Math.Min(EquipParam.UpgradeLevel + 1,
+		var nextUpgradeLevel = Math.Min(EquipParam.UpgradeLevel + 1,
 			Formula.PlayerEquipMaxUpgradeLevel);
 		myPropPanel.Init(equipInfo, EquipParam.Level, EquipParam.UpgradeLevel,
-			EquipParam.RefineLevel, EquipParam.Level, nextRefineLevel,
+			EquipParam.RefineLevel, EquipParam.Level, nextUpgradeLevel,
 			EquipParam.RefineLevel, true);
 
 		if (EquipParam.UpgradeLevel + 1 > (int) MeManager.MainPlayer.Jingjie) {
