@@ -131,9 +131,9 @@ public class EquipSplitPanelDetailPanel : PlayerUIBase
         }
 
         Dictionary<int, int> rank2Selected = new Dictionary<int, int>();
-        foreach (int itemId in mySplitPanel.mySelectedItemList)
+        foreach (int itemIndex in mySplitPanel.mySelectedItemList)
         {
-            ItemData itemData = MeManager.MainPlayer.GetItem(itemId);
+            ItemData itemData = MeManager.MainPlayer.GetItem(itemIndex);
             if (!rank2Selected.ContainsKey(itemData.Info.Rank))
             {
                 rank2Selected.Add(itemData.Info.Rank, 1);

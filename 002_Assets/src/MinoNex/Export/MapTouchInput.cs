@@ -63,10 +63,10 @@ public class MapTouchInput : MonoBehaviour {
         if (myScreenDown) {
             Vector3 pos = Input.mousePosition;
             if (Vector2.Distance(pos, myPrePos) > 1) {
-                Vector3 pos2 = pos - myPrePos;
+                Vector3 offset = pos - myPrePos;
                 myPrePos = pos;
                 if (OnDrag != null) {
-                    OnDrag(pos2);
+                    OnDrag(offset);
                 }
             }
         }

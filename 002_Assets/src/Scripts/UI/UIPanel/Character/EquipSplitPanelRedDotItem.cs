@@ -55,43 +55,43 @@ public class EquipSplitPanelRedDotItem : RedDotItemBase
 
     public override bool ShowRedDot()
     {
-        bool flag = false;
-        foreach (ItemType item in Const.EquipTypes)
+        bool showRedDot = false;
+        foreach (ItemType itemType in Const.EquipTypes)
         {
-            EquipTypeInfo iTypeInfo = EquipManager.Instance.GetTypeInfo(item);
-            Dictionary<int, List<int>> dictionary = MeManager.MainPlayer.FindItemsByType(item);
-            if (!MeManager.MainPlayer.Equips.TryGetValue(iTypeInfo.EquipPos, out var value))
+            EquipTypeInfo typeInfo = EquipManager.Instance.GetTypeInfo(itemType);
+            Dictionary<int, List<int>> itemDict = MeManager.MainPlayer.FindItemsByType(itemType);
+            if (!MeManager.MainPlayer.Equips.TryGetValue(typeInfo.EquipPos, out var equipIndex))
             {
                 return false;
             }
-            int rank = MeManager.MainPlayer.GetItem(value).Info.Rank;
-            int num = 0;
-            foreach (KeyValuePair<int, List<int>> item2 in dictionary)
+            int rank = MeManager.MainPlayer.GetItem(equipIndex).Info.Rank;
+            int lowerRankCount = 0;
+            foreach (KeyValuePair<int, List<int>> kv in itemDict)
             {
-                foreach (int item3 in item2.Value)
+                foreach (int itemIndex in kv.Value)
                 {
-                    if (item3 != value)
+                    if (itemIndex != equipIndex)
                     {
-                        ItemData item4 = MeManager.MainPlayer.GetItem(item3);
-                        if (item4.Info.Rank < rank)
+                        ItemData itemData = MeManager.MainPlayer.GetItem(itemIndex);
+                        if (itemData.Info.Rank < rank)
                         {
-                            num++;
-                            ItemParamEquip param = item4.GetParam<ItemParamEquip>();
+                            lowerRankCount++;
+                            ItemParamEquip param = itemData.GetParam<ItemParamEquip>();
                             if (param.Level > 1 || param.GetRefineTimes() > 0)
                             {
-                                flag = true;
+                                showRedDot = true;
                                 break;
                             }
                         }
                     }
                 }
             }
-            if (flag || num >= 5)
+            if (showRedDot || lowerRankCount >= 5)
             {
-                flag = true;
+                showRedDot = true;
                 break;
             }
         }
-        return flag;
+        return showRedDot;
     }
 }

@@ -418,9 +418,9 @@ public class MoveAgent : MonoBehaviour
 
             float factor = (timeElapsed / time);
 
-            var mySpd = Mathf.Lerp(startSpd, spd, factor);
-            myAnimationController.RunUpdateSpeed(mySpd);
-            myPreRunAnimSpd = mySpd;
+            var curSpd = Mathf.Lerp(startSpd, spd, factor);
+            myAnimationController.RunUpdateSpeed(curSpd);
+            myPreRunAnimSpd = curSpd;
 
             yield return 0;
         }

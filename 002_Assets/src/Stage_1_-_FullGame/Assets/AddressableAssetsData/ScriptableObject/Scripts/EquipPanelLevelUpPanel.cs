@@ -85,9 +85,9 @@ public class EquipPanelLevelUpPanel : PlayerUIBase
         {
             var go = UIUtils.Instantiate(myMaterialPrefab, myMaterialSlot);
             go.SetActive(true);
-            var itemParam = go.GetComponent<EquipPanelLevelUpPanelMaterialItem>();
+            var materialItem = go.GetComponent<EquipPanelLevelUpPanelMaterialItem>();
             //刷新材料图标和名称
-            itemParam.Init(item.Id, item.Exp);
+            materialItem.Init(item.Id, item.Exp);
         }
     }
 

@@ -73,23 +73,23 @@ public class EquipPanelRefinePanel : MonoBehaviour
         }
 
         //所有的的洗练材料item
-        List<int> idList = MeManager.MainPlayer.FindItemById(EquipItem.Id);
+        List<int> indexList = MeManager.MainPlayer.FindItemById(EquipItem.Id);
 
         UIUtils.DestroyActivedChildren(myRefineSubmitItemSlot);
 
 
-        if (idList.Count == 1)
+        if (indexList.Count == 1)
         {
             var go = UIUtils.Instantiate(myRefineSubmitItemPrefab, myRefineSubmitItemSlot);
             go.SetActive(true);
 
-            var itemParam = go.GetComponent<EquipPanelRefinePanelMaterialItem>();
-            itemParam.Init(EquipItem.Id);
+            var materialItem = go.GetComponent<EquipPanelRefinePanelMaterialItem>();
+            materialItem.Init(EquipItem.Id);
 
         }
         else
         {
-            foreach (var index in idList)
+            foreach (var index in indexList)
             {
                 if (index == EquipItem.ItemIndex)
                 {
@@ -100,9 +100,9 @@ public class EquipPanelRefinePanel : MonoBehaviour
                 go.SetActive(true);
 
 
-                var itemstate = MeManager.MainPlayer.GetItem(index);
-                var itemParam = go.GetComponent<EquipPanelRefinePanelMaterialItem>();
-                itemParam.Init(itemstate);
+                var itemData = MeManager.MainPlayer.GetItem(index);
+                var materialItem = go.GetComponent<EquipPanelRefinePanelMaterialItem>();
+                materialItem.Init(itemData);
 
 
                 var toggle = go.GetComponent<UnityEngine.UI.Toggle>();
@@ -182,18 +182,18 @@ public class EquipPanelRefinePanel : MonoBehaviour
 
                 // 洗练结束
                 var dialogGo = WindowManager.Instance.Popup(WindowName.EQUIP_REFINE_CONFIRM_DIALOG, true);
-                var ccc = new List<int>();
-                foreach (var one in EquipParam.RefineLevel)
+                var originRefineLevel = new List<int>();
+                foreach (var level in EquipParam.RefineLevel)
                 {
-                    ccc.Add(one);
+                    originRefineLevel.Add(level);
                 }
 
                 foreach (var index in propIndex)
                 {
-                    ccc[index]--;
+                    originRefineLevel[index]--;
                 }
 
-                dialogGo.GetComponent<EquipRefineConfirmDialog>().Init(EquipItem, ccc, EquipParam.RefineLevel);
+                dialogGo.GetComponent<EquipRefineConfirmDialog>().Init(EquipItem, originRefineLevel, EquipParam.RefineLevel);
             }
         );
     }
