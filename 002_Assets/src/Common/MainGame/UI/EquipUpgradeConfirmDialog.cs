@@ -26,7 +26,7 @@ public class EquipUpgradeConfirmDialog : MonoBehaviour {
 		for (; i < upgradeLevel; ++i)
 			UIUtils.Instantiate(myCurrentUpgradeGo, myUpgradeLevelSlot, false)
 				.SetActive(true);
-		for (; i < 12; ++i)
+		for (; i < Formula.PlayerEquipMaxUpgradeLevel; ++i)
 			UIUtils.Instantiate(myLockUpgradeGo, myUpgradeLevelSlot, false)
 				.SetActive(true);
 	}

@@ -65,7 +65,7 @@ public class EquipPanelCanUpgradeRedDotItem : RedDotItemBase {
 				var data = MeManager.MainPlayer.GetItem(index);
 				var itemParam = data.GetParam<ItemParamEquip>();
 
-				if (itemParam.UpgradeLevel >= 12)
+				if (itemParam.UpgradeLevel >= Formula.PlayerEquipMaxUpgradeLevel)
 					continue;
 
 				var info =

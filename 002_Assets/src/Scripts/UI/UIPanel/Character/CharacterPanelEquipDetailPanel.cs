@@ -84,7 +84,7 @@ public class CharacterPanelEquipDetailPanel : PlayerUIBase
             {
                 UIUtils.Instantiate(myStar, myUpgradeSlot, false).SetActive(true);
             }
-            for (int i = param.UpgradeLevel; i < 12; ++i)
+            for (int i = param.UpgradeLevel; i < Formula.PlayerEquipMaxUpgradeLevel; ++i)
             {
                 UIUtils.Instantiate(myEmptyStar, myUpgradeSlot, false).SetActive(true);
             }

@@ -86,7 +86,7 @@ public class EquipSplitPanelRedDotItem : RedDotItemBase
                     }
                 }
             }
-            if (showRedDot || lowerRankCount >= 5)
+            if (showRedDot || lowerRankCount >= ShowRedDotWhenEquipRankLowerThanMe)
             {
                 showRedDot = true;
                 break;
