@@ -41,7 +41,6 @@ public class EquipSplitPanelListPanel : PlayerUIBase
             if (!MeManager.MainPlayer.Equips.ContainsValue(itemIndex))
             {
                 ItemData itemData = MeManager.MainPlayer.GetItem(itemIndex);
-                EquipInfo info = EquipManager.Instance.GetInfo(itemData.Info.ClassId);
                 GameObject go = UIUtils.Instantiate(myEquipItemPrefab, myEquipSlot, false);
                 go.GetComponent<EquipSplitPanelListPanelItem>().Init(itemData);
                 Toggle toggle = go.GetComponent<Toggle>();
@@ -63,7 +62,6 @@ public class EquipSplitPanelListPanel : PlayerUIBase
         foreach (var item in myItemDict)
         {
             Toggle toggle = item.Value.GetComponent<Toggle>();
-            ItemData itemData = item.Value.GetComponent<EquipSplitPanelListPanelItem>().myItemData;
             toggle.isOn = mySplitPanel.mySelectedItemSet.Contains(item.Key);
         }
 

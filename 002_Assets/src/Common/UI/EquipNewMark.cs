@@ -50,7 +50,6 @@ namespace Common
             }
             if (myTypes.Contains(info.ItemType))
             {
-                var equip = EquipManager.Instance.GetInfo(info.ClassId);
                 EquipTypeInfo typeInfo = EquipManager.Instance.GetTypeInfo(info.ItemType);
                 if (typeInfo == null) // 功法等没有装备栏位的物品：有新的就显示
                 {

@@ -118,7 +118,6 @@ public class AnimationAgent : MonoBehaviour
         while (time < fadeTime)
         {
             time += Time.deltaTime;
-            var progress = System.Math.Min(1, time / fadeTime);
             for (int i = 0; i < myMixer.GetInputCount(); i++)
             {
             }

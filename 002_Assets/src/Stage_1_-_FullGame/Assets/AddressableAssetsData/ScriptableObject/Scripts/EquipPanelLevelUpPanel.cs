@@ -61,10 +61,8 @@ public class EquipPanelLevelUpPanel : PlayerUIBase
         EquipItem = equipItem;
         EquipParam = equipParam;
 
-        Player player = MeManager.MainPlayer;
         EquipInfo equipInfo = EquipManager.Instance.GetInfo(EquipItem.Info.ClassId);
         EquipLevelInfo equipLevelInfo = EquipLevelUpManager.Instance.GetLevelInfo(EquipParam.Level + 1);
-        EquipUpgradeInfo equipUpgradeInfo = EquipUpgradeManager.Instance.GetUpgradeInfo(EquipParam.UpgradeLevel);
 
         myEquipNameText.text = Formula.GetItemName(EquipItem.Info.ClassId);
         myEquipLevelText.Format(EquipParam.Level);
