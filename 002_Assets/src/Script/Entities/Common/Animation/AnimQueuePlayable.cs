@@ -36,7 +36,7 @@ public class AnimQueuePlayable : PlayableBehaviour
             return; //Invalid state
 
         //Change clip according to clip time length.
-        m_TimeToNextClip -= (float)info.deltaTime;
+        m_TimeToNextClip -= info.deltaTime;
         if (m_TimeToNextClip <= 0.0f) //Next clip! Time to loop back around to 0 if we're at the end of the array.
         {
             m_CurrentClipIndex++;
