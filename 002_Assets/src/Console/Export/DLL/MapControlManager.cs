@@ -63,8 +63,7 @@ public class MapControlManager : MonoBehaviour {
     {
         var y = Camera.main.transform.rotation.eulerAngles.y;
         var q = Quaternion.Euler(Vector3.up * y);
-        var dir2 = q * dir;
-        return dir2;
+        return q * dir;
     }
 
     private void Instance_OnEntityClick(GameObject obj, Vector3 pos)

@@ -111,8 +111,7 @@ public class AnimationAgent : MonoBehaviour
         List<float> weights = new List<float>();
         for (int i = 0; i < myMixer.GetInputCount(); i++)
         {
-            var curWeight = myMixer.GetInputWeight(i);
-            weights.Add(curWeight);
+            weights.Add(myMixer.GetInputWeight(i));
         }
         var time = 0.0f;
         while (time < fadeTime)

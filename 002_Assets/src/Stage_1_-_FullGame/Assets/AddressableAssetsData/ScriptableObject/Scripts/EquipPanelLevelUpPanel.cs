@@ -45,8 +45,7 @@ public class EquipPanelLevelUpPanel : PlayerUIBase
 
     private void MainPlayer_OnItemCountUpdate(int index, int id, int preCount, int count, Common.AwardSourceData sourceData)
     {
-        List<EquipLevelMatInfo> equipLevelMatInfos = EquipLevelUpManager.Instance.GetAllLevelUpMatInfo();
-        foreach (var item in equipLevelMatInfos)
+        foreach (var item in EquipLevelUpManager.Instance.GetAllLevelUpMatInfo())
         {
             if (item.Id == id)
             {
