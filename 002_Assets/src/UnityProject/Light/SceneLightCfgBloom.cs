@@ -30,14 +30,14 @@ public class SceneLightCfgBloom : SceneLightCfg
 
     public override SceneLightCfg _Lerp(SceneLightCfg to, float t)
     {
-        var t2 = to as SceneLightCfgBloom;
+        var toBloom = to as SceneLightCfgBloom;
         return new SceneLightCfgBloom
         {
-            myThreshold = Mathf.Lerp(this.myThreshold, t2.myThreshold, t),
-            myIntensity = Mathf.Lerp(this.myIntensity, t2.myIntensity, t),
-            myScatter = Mathf.Lerp(this.myScatter, t2.myScatter, t),
-            myTint = Color.Lerp(this.myTint, t2.myTint, t),
-            myDirtIntensity = Mathf.Lerp(this.myDirtIntensity, t2.myDirtIntensity, t),
+            myThreshold = Mathf.Lerp(this.myThreshold, toBloom.myThreshold, t),
+            myIntensity = Mathf.Lerp(this.myIntensity, toBloom.myIntensity, t),
+            myScatter = Mathf.Lerp(this.myScatter, toBloom.myScatter, t),
+            myTint = Color.Lerp(this.myTint, toBloom.myTint, t),
+            myDirtIntensity = Mathf.Lerp(this.myDirtIntensity, toBloom.myDirtIntensity, t),
         };
     }
 }

@@ -64,12 +64,12 @@ public class StageUIManager : MonoBehaviour
             return;
         }
 
-        (Common.EcComponent, int) index = stage.Component.GetStateBehaviourComponent();
-        if (index.Item1 is Common.StageBehBattleComponent)
+        (Common.EcComponent, int) stateBehaviour = stage.Component.GetStateBehaviourComponent();
+        if (stateBehaviour.Item1 is Common.StageBehBattleComponent)
         {
             OperPlayerStageBattle.DoOperation(entity.myContainer.Id, entity.Id, MapRoot.Instance.myMeCharacter.myTransform.Position);
         }
-        else if (index.Item1 is Common.StageBehTouchComponent)
+        else if (stateBehaviour.Item1 is Common.StageBehTouchComponent)
         {
             OperPlayerStageTouch.DoOperation(entity.myContainer.Id, entity.Id);
         }
