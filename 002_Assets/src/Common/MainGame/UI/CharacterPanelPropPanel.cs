@@ -37,10 +37,10 @@ public class CharacterPanelPropPanel : PlayerUIBase {
 		myLevelText.Format(MeManager.MainPlayer.Level, jingjieInfo.LevelLimit);
 
 		var nextExp =
-			LevelExpManager.Instance.GetLevelUpExp(1,
+			LevelExpManager.Instance.GetLevelUpExp(LevelExpManager.PLAYER_LEVEL_UP_ID,
 				player.Level);
 		var currentExp = player.GetItemAmount(Const.PlayerExpItemId);
-		currentExp -= LevelExpManager.Instance.GetExp(1,
+		currentExp -= LevelExpManager.Instance.GetExp(LevelExpManager.PLAYER_LEVEL_UP_ID,
 			player.Level);
 		myExpText.text = $"{currentExp}/{nextExp}";
 		myExpSlider.value = currentExp * 1.0f / nextExp;
