@@ -198,6 +198,6 @@ public class GamePlayerInfo : MySerializable
         return result;
     }
 
-    public override ushort GetOpCode() { return 1507; }
+    public override ushort GetOpCode() { return (ushort)Opcode.GamePlayerInfo; }
 }
 }

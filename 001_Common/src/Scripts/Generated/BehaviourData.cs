@@ -19,7 +19,7 @@ namespace Common
         public Vector3 StopPos;
         public override UInt16 GetOpCode()
         {
-            return 3006;
+            return (ushort)Opcode.PlayerMapStopRequest;
         }
     }
     [MessagePackObject]
@@ -32,7 +32,7 @@ namespace Common
         public int Count;
         public override UInt16 GetOpCode()
         {
-            return 1531;
+            return (ushort)Opcode.PlayerMopUpStageRequest;
         }
     }
     [MessagePackObject]
@@ -47,7 +47,7 @@ namespace Common
         public Dictionary<int,int> StageCountDict = new Dictionary<int, int>();
         public override UInt16 GetOpCode()
         {
-            return 1532;
+            return (ushort)Opcode.PlayerMopUpStageResponse;
         }
     }
     public class PlayerOpenChestRequest : MySerializable
@@ -60,7 +60,7 @@ namespace Common
         public int CostItemId;
         public override UInt16 GetOpCode()
         {
-            return 28741;
+            return (ushort)Opcode.PlayerOpenChestRequest;
         }
     }
     [MessagePackObject]
@@ -72,7 +72,7 @@ namespace Common
         public AwardSourceData SourceData;
         public override UInt16 GetOpCode()
         {
-            return 37946;
+            return (ushort)Opcode.PlayerRemoveItemsResponse;
         }
     }
     [MessagePackObject]
@@ -82,7 +82,7 @@ namespace Common
         public int SkillId;
         public override UInt16 GetOpCode()
         {
-            return 21322;
+            return (ushort)Opcode.PlayerSkillLevelUpRequest;
         }
     }
     [MessagePackObject]
@@ -94,7 +94,7 @@ namespace Common
         public int Level;
         public override UInt16 GetOpCode()
         {
-            return 6484;
+            return (ushort)Opcode.PlayerSkillLevelUpResponse;
         }
     }
     [MessagePackObject]
@@ -109,7 +109,7 @@ namespace Common
         public Vector3 Pos;
         public override UInt16 GetOpCode()
         {
-            return 3008;
+            return (ushort)Opcode.PlayerStageBattleRequest;
         }
     }
     [MessagePackObject]
@@ -122,7 +122,7 @@ namespace Common
         public Vector3 Pos;
         public override UInt16 GetOpCode()
         {
-            return 3012;
+            return (ushort)Opcode.PlayerStageLandRequest;
         }
     }
     [MessagePackObject]
@@ -137,7 +137,7 @@ namespace Common
         public Vector3 Pos;
         public override UInt16 GetOpCode()
         {
-            return 3018;
+            return (ushort)Opcode.PlayerStageStageRequest;
         }
     }
     [MessagePackObject]
@@ -152,7 +152,7 @@ namespace Common
         public int Count;
         public override UInt16 GetOpCode()
         {
-            return 1527;
+            return (ushort)Opcode.PlayerStageSubmitSimpleData;
         }
     }
     [MessagePackObject]
@@ -167,7 +167,7 @@ namespace Common
         public List<PlayerStageSubmitSimpleData> DataList = new List<PlayerStageSubmitSimpleData>();
         public override UInt16 GetOpCode()
         {
-            return 3014;
+            return (ushort)Opcode.PlayerStageSubmitRequest;
         }
     }
     [MessagePackObject]
@@ -180,7 +180,7 @@ namespace Common
         public int EntityId;
         public override UInt16 GetOpCode()
         {
-            return 3009;
+            return (ushort)Opcode.PlayerStageTouchRequest;
         }
     }
     [MessagePackObject]
@@ -195,7 +195,7 @@ namespace Common
         public bool IsAwardBagItem;
         public override UInt16 GetOpCode()
         {
-            return 1529;
+            return (ushort)Opcode.PlayerStartStageRequest;
         }
     }
     [MessagePackObject]
@@ -208,7 +208,7 @@ namespace Common
         public MapType TargetMapType;
         public override UInt16 GetOpCode()
         {
-            return 3011;
+            return (ushort)Opcode.PlayerSwitchMapRequest;
         }
     }
     public class PlayerTakeOffEquipRequest : MySerializable
@@ -217,7 +217,7 @@ namespace Common
         public EquipPos EquipPos;
         public override UInt16 GetOpCode()
         {
-            return 26120;
+            return (ushort)Opcode.PlayerTakeOffEquipRequest;
         }
     }
     public class PlayerTakeOffSkillRequest : MySerializable
@@ -228,7 +228,7 @@ namespace Common
         public int Slot;
         public override UInt16 GetOpCode()
         {
-            return 11722;
+            return (ushort)Opcode.PlayerTakeOffSkillRequest;
         }
     }
     [MessagePackObject]
@@ -241,7 +241,7 @@ namespace Common
         public MySerializable MsgData;
         public override UInt16 GetOpCode()
         {
-            return 3001;
+            return (ushort)Opcode.PlayerTransferRequest;
         }
     }
     public class PlayerUseFurnitureRequest : MySerializable
@@ -254,7 +254,7 @@ namespace Common
         public HomeBehaviour HomeBehaviour;
         public override UInt16 GetOpCode()
         {
-            return 40372;
+            return (ushort)Opcode.PlayerUseFurnitureRequest;
         }
     }
     public class PlayerWearEquipRequest : MySerializable
@@ -265,7 +265,7 @@ namespace Common
         public int Index;
         public override UInt16 GetOpCode()
         {
-            return 12999;
+            return (ushort)Opcode.PlayerWearEquipRequest;
         }
     }
     [MessagePackObject]
@@ -278,7 +278,7 @@ namespace Common
         public Vector3 Pos;
         public override UInt16 GetOpCode()
         {
-            return 3007;
+            return (ushort)Opcode.PlayerWorldExploreRequest;
         }
     }
     [MessagePackObject]
@@ -291,7 +291,7 @@ namespace Common
         public Vector3 Pos;
         public override UInt16 GetOpCode()
         {
-            return 3010;
+            return (ushort)Opcode.PlayerWorldFlyRequest;
         }
     }
     [MessagePackObject]
@@ -301,7 +301,7 @@ namespace Common
         public int Cookie;
         public override UInt16 GetOpCode()
         {
-            return 5238;
+            return (ushort)Opcode.AsCookie;
         }
     }
     [MessagePackObject]
@@ -311,7 +311,7 @@ namespace Common
         public long GameId;
         public override UInt16 GetOpCode()
         {
-            return 6342;
+            return (ushort)Opcode.AsGameEnd;
         }
     }
     [MessagePackObject]
@@ -325,7 +325,7 @@ namespace Common
         public Vector3 Pos;
         public override UInt16 GetOpCode()
         {
-            return 32897;
+            return (ushort)Opcode.AsMapEntity;
         }
     }
     [MessagePackObject]
@@ -339,7 +339,7 @@ namespace Common
         public bool IsBagItem;
         public override UInt16 GetOpCode()
         {
-            return 60480;
+            return (ushort)Opcode.AwardSourceData;
         }
     }
     [MessagePackObject]
@@ -356,7 +356,7 @@ namespace Common
         public long PlayerId = 0;
         public override UInt16 GetOpCode()
         {
-            return 2601;
+            return (ushort)Opcode.PCCreateResponse;
         }
     }
     [MessagePackObject]
@@ -371,7 +371,7 @@ namespace Common
         public int Handle = 0;
         public override UInt16 GetOpCode()
         {
-            return 2600;
+            return (ushort)Opcode.PCLoadOrPrepareResponse;
         }
     }
     [MessagePackObject]
@@ -392,7 +392,7 @@ namespace Common
         public int Weight;
         public override UInt16 GetOpCode()
         {
-            return 2300;
+            return (ushort)Opcode.PMAliveResponse;
         }
     }
     [MessagePackObject]
@@ -410,7 +410,7 @@ namespace Common
         public string ExtData;
         public override UInt16 GetOpCode()
         {
-            return 2301;
+            return (ushort)Opcode.PMConnectRequest;
         }
     }
     [MessagePackObject]
@@ -418,7 +418,7 @@ namespace Common
     {
         public override UInt16 GetOpCode()
         {
-            return 2247;
+            return (ushort)Opcode.PlayerTaskUpdateMsg;
         }
         [Key(0)]
         public List<TaskData> TaskList = new List<TaskData>();
@@ -447,7 +447,7 @@ namespace Common
         }
         public override UInt16 GetOpCode()
         {
-            return 60443;
+            return (ushort)Opcode.Pos2dw;
         }
     }
     [MessagePackObject]
@@ -468,7 +468,7 @@ namespace Common
         }
         public override UInt16 GetOpCode()
         {
-            return 2017;
+            return (ushort)Opcode.Vector3w;
         }
     }
 }

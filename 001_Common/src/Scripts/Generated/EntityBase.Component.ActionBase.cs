@@ -46,7 +46,7 @@ namespace Common
         public ActionAgentComponent ActionAgent => Action.ActionAgent;
         public override UInt16 GetOpCode()
         {
-            return 220;
+            return (ushort)Opcode.ActionBaseComponent;
         }
         #endregion
     }

@@ -71,7 +71,7 @@ namespace Common
         }
         public override UInt16 GetOpCode()
         {
-            return 219;
+            return (ushort)Opcode.ActionComponent;
         }
     }
     [Serializable]

@@ -207,7 +207,7 @@ namespace Common
         }
         public override UInt16 GetOpCode()
         {
-            return 241;
+            return (ushort)Opcode.ActionPathMoveComponent;
         }
         private void EndImpl()
         {

@@ -61,7 +61,7 @@ namespace Common
         }
         public override UInt16 GetOpCode()
         {
-            return 292;
+            return (ushort)Opcode.ActionTransferComponent;
         }
         private void EndImpl()
         {

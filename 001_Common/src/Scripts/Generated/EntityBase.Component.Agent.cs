@@ -19,7 +19,7 @@ namespace Common
         public int EntityId;
         public override UInt16 GetOpCode()
         {
-            return 1506;
+            return (ushort)Opcode.ActionRuntimeData;
         }
     }
     /// <summary>
@@ -201,7 +201,7 @@ namespace Common
         }
         public override ushort GetOpCode()
         {
-            return 217;
+            return (ushort)Opcode.ActionAgentComponent;
         }
     }
 }

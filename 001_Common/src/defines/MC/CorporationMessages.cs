@@ -25,7 +25,7 @@ namespace Common {
         public Dictionary<int, ItemData> Items = new Dictionary<int, ItemData>();
 
         public override ushort GetOpCode() {
-            return 104;
+            return (ushort)Opcode.Corporation;
         }
     }
 }

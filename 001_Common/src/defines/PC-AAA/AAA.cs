@@ -19,7 +19,7 @@ namespace Common {
         public DeviceData DeviceData;
 
         public override ushort GetOpCode() {
-            return 2201;
+            return (ushort)Opcode.AAALoginRequest;
         }
     }
 
@@ -42,7 +42,7 @@ namespace Common {
         public int Cookie;
 
         public override ushort GetOpCode() {
-            return 2202;
+            return (ushort)Opcode.AAALoginResponse;
         }
     }
 
@@ -53,7 +53,7 @@ namespace Common {
         public string Account;
 
         public override ushort GetOpCode() {
-            return 1516;
+            return (ushort)Opcode.AuthInfo;
         }
     }
 
@@ -61,7 +61,7 @@ namespace Common {
     [ExplicitOpcode(1509)]
     public class FastLoginAuthInfo : AuthInfo {
         public override ushort GetOpCode() {
-            return 1509;
+            return (ushort)Opcode.FastLoginAuthInfo;
         }
     }
 }

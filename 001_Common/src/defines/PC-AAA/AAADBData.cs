@@ -35,7 +35,7 @@ namespace Common {
         public int GraphicsShaderLevel;
 
         public override ushort GetOpCode() {
-            return 48795;
+            return (ushort)Opcode.DeviceData;
         }
     }
 
@@ -88,7 +88,7 @@ namespace Common {
         #endregion IAutoIncrementKeyPoco
 
         public override ushort GetOpCode() {
-            return 35981;
+            return (ushort)Opcode.AccountData;
         }
     }
 }

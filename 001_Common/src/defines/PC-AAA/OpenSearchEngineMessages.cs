@@ -9,7 +9,7 @@ namespace Common {
         public bool Val;
 
         public override ushort GetOpCode() {
-            return 2000;
+            return (ushort)Opcode.BoolData;
         }
     }
 
@@ -20,7 +20,7 @@ namespace Common {
         public string Val;
 
         public override ushort GetOpCode() {
-            return 2004;
+            return (ushort)Opcode.StringData;
         }
     }
 
@@ -31,7 +31,7 @@ namespace Common {
         public int Val;
 
         public override ushort GetOpCode() {
-            return 2001;
+            return (ushort)Opcode.IntData;
         }
     }
 
@@ -48,7 +48,7 @@ namespace Common {
             return l == null ? null : new IntDictData { Dict = new System.Collections.Generic.Dictionary<int, int>(l) };
         }
         public override ushort GetOpCode() {
-            return 2002;
+            return (ushort)Opcode.IntDictData;
         }
     }
 
@@ -64,7 +64,7 @@ namespace Common {
             return l == null ? null : new StringArrayData { List = new System.Collections.Generic.List<string>(l) };
         }
         public override ushort GetOpCode() {
-            return 2005;
+            return (ushort)Opcode.StringArrayData;
         }
     }
 
@@ -75,7 +75,7 @@ namespace Common {
         public uint Val;
 
         public override ushort GetOpCode() {
-            return 2006;
+            return (ushort)Opcode.UIntData;
         }
     }
 
@@ -86,7 +86,7 @@ namespace Common {
         public long Val;
 
         public override ushort GetOpCode() {
-            return 2007;
+            return (ushort)Opcode.LongData;
         }
     }
     #endregion bug

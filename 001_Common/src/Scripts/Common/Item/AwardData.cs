@@ -43,6 +43,6 @@ public class AwardData : MySerializable
 	[Key(5)]
 	public int AgiotageId;
 
-	public override ushort GetOpCode() { return 1511; }
+	public override ushort GetOpCode() { return (ushort)Opcode.AwardData; }
 }
 }

@@ -193,6 +193,6 @@ public class ItemData : MySerializable, IAutoIncrementKeyPoco
 
 	#endregion
 
-	public override ushort GetOpCode() { return 1515; }
+	public override ushort GetOpCode() { return (ushort)Opcode.ItemData; }
 }
 }

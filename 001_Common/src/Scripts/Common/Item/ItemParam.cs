@@ -13,7 +13,7 @@ namespace Common
 [MessagePackObject]
 public class ItemParam : MySerializable
 {
-	public override ushort GetOpCode() { return 1512; }
+	public override ushort GetOpCode() { return (ushort)Opcode.ItemParam; }
 }
 
 /// <summary>
@@ -39,7 +39,7 @@ public class ItemParamExpireTime : ItemParam
 	/// </summary>
 	public bool CanExpire() { return ExpireTime < NO_EXPIRE_TIME; }
 
-	public override ushort GetOpCode() { return 1513; }
+	public override ushort GetOpCode() { return (ushort)Opcode.ItemParamExpireTime; }
 }
 
 /// <summary>
@@ -52,7 +52,7 @@ public class ItemParamSelectable : ItemParam
 	[Key(0)]
 	public Dictionary<int, int> IdCountDict = new Dictionary<int, int>();
 
-	public override ushort GetOpCode() { return 1514; }
+	public override ushort GetOpCode() { return (ushort)Opcode.ItemParamSelectable; }
 }
 
 /// <summary>
@@ -66,6 +66,6 @@ public class ItemParamAutoIncrease : ItemParam
 	[Key(0)]
 	public long LastUpdateTime;
 
-	public override ushort GetOpCode() { return 18938; }
+	public override ushort GetOpCode() { return (ushort)Opcode.ItemParamAutoIncrease; }
 }
 }

@@ -52,6 +52,6 @@ public class MapPlayerInfo : MySerializable
         return LevelPropManager.Instance.GetProps(infom.JingjieMapPropId, (int)Jingjie);
     }
 
-    public override ushort GetOpCode() { return 30266; }
+    public override ushort GetOpCode() { return (ushort)Opcode.MapPlayerInfo; }
 }
 }

@@ -18,7 +18,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 103;
+            return (ushort)Opcode.Team;
         }
 	}
 }

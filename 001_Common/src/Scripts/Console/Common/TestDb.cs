@@ -44,7 +44,7 @@ namespace Common
 		public List<Profession> ProfessionList { get; set; }
 		public override ushort GetOpCode()
         {
-            return 1521;
+            return (ushort)Opcode.TestDb;
         }
 	}
 }

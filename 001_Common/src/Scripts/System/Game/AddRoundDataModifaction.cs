@@ -28,7 +28,7 @@ namespace Common {
 		}
 
 		public override ushort GetOpCode() {
-			return 295;
+			return (ushort)Opcode.AddRoundDataModifaction;
 		}
 	}
 }

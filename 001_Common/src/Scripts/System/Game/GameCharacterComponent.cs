@@ -48,7 +48,7 @@ namespace Common
 
 		public override ushort GetOpCode()
 		{
-			return 270;
+			return (ushort)Opcode.GameCharacterComponent;
 		}
 	}
 }

@@ -80,7 +80,7 @@ namespace Common {
 		#endregion
 
 		public override ushort GetOpCode() {
-			return 232;
+			return (ushort)Opcode.GameComponent;
 		}
 
 		[IgnoreMember] public LinkedList<GameRoundMsg> RoundMsgList = new LinkedList<GameRoundMsg>();
@@ -113,7 +113,7 @@ namespace Common {
 	[ServerOnly]
 	public class GameSucMonsterDieComponent: GameLogicComponent {
 		public override ushort GetOpCode() {
-			return 226;
+			return (ushort)Opcode.GameSucMonsterDieComponent;
 		}
 	}
 }

@@ -68,7 +68,7 @@ namespace Common {
 		}
 
 		public override ushort GetOpCode() {
-			return 53724;
+			return (ushort)Opcode.DebugChangeEquipModifaction;
 		}
 	}
 
@@ -95,7 +95,7 @@ namespace Common {
 		}
 
 		public override ushort GetOpCode() {
-			return 51746;
+			return (ushort)Opcode.DebugChangeSkillModifaction;
 		}
 	}
 
@@ -104,7 +104,7 @@ namespace Common {
 	[ServerOnly]
 	public class DebugCharacterControllerComponent: EcComponent {
 		public override ushort GetOpCode() {
-			return 34713;
+			return (ushort)Opcode.DebugCharacterControllerComponent;
 		}
 	}
 
@@ -115,7 +115,7 @@ namespace Common {
 		[Key(0)] public GameDebugSetting Settings = new GameDebugSetting();
 
 		public override ushort GetOpCode() {
-			return 25820;
+			return (ushort)Opcode.GameDebugCenterComponent;
 		}
 
 		#endregion

@@ -24,7 +24,7 @@ namespace Common {
 		#endregion
 
 		public override ushort GetOpCode() {
-			return 228;
+			return (ushort)Opcode.GameEndComponent;
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Common {
 	[ServerOnly]
 	public class GameFailedPlayerDieComponent: GameLogicComponent {
 		public override ushort GetOpCode() {
-			return 229;
+			return (ushort)Opcode.GameFailedPlayerDieComponent;
 		}
 	}
 }

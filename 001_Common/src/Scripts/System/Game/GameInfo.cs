@@ -11,7 +11,7 @@ namespace Common {
 		[Key(2)] public List<Direction> EntryDirList = new List<Direction>();
 
 		public override ushort GetOpCode() {
-			return 24348;
+			return (ushort)Opcode.FactionInfo;
 		}
 	}
 }

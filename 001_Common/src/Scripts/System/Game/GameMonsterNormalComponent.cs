@@ -16,7 +16,7 @@ namespace Common {
 	[ServerOnly]
 	public class GameMonsterNormalComponent: GameLogicComponent<GameMonsterNormalComponentInfo> {
 		public override ushort GetOpCode() {
-			return 227;
+			return (ushort)Opcode.GameMonsterNormalComponent;
 		}
 	}
 }

@@ -187,7 +187,7 @@ namespace Common {
 		}
 
 		public override ushort GetOpCode() {
-			return 215;
+			return (ushort)Opcode.GridGroundComponent;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Common {
 	[MessagePackObject]
 	public class MonsterSpawnerComponent: GameLogicComponent {
 		public override ushort GetOpCode() {
-			return 221;
+			return (ushort)Opcode.MonsterSpawnerComponent;
 		}
 	}
 }

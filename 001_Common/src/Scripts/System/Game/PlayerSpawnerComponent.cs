@@ -14,7 +14,7 @@ namespace Common {
 	[ServerOnly]
 	public class PlayerSpawnerComponent: GameLogicComponent<PlayerSpawnerComponentInfo> {
 		public override ushort GetOpCode() {
-			return 222;
+			return (ushort)Opcode.PlayerSpawnerComponent;
 		}
 	}
 }

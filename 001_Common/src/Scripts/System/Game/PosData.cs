@@ -14,7 +14,7 @@ namespace Common {
 		[IgnoreMember, JsonIgnore] public HashSet<EcEntity> Entitys = new HashSet<EcEntity>();
 
 		public override ushort GetOpCode() {
-			return 1500;
+			return (ushort)Opcode.GamePosData;
 		}
 	}
 

@@ -121,7 +121,7 @@ namespace Common {
 		#endregion
 
 		public override ushort GetOpCode() {
-			return 216;
+			return (ushort)Opcode.RoundDriverComponent;
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Common {
 		[IgnoreMember, JsonIgnore] public RoundComponent RoundComponent;
 
 		public override ushort GetOpCode() {
-			return 1505;
+			return (ushort)Opcode.RoundRuntimeData;
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2008;
+            return (ushort)Opcode.LongList;
         }
 
         public static implicit operator List<long>(LongList d)
@@ -36,7 +36,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2003;
+            return (ushort)Opcode.IntList;
         }
 
         public static implicit operator List<int>(IntList d)
@@ -59,7 +59,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2020;
+            return (ushort)Opcode.Vector3List;
         }
 
         public static implicit operator List<UnityEngine.Vector3>(Vector3List d)
@@ -87,7 +87,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 2009;
+            return (ushort)Opcode.IntBoolData;
         }
     }
     
@@ -104,7 +104,7 @@ namespace Common
         }
         public override ushort GetOpCode()
         {
-            return 2016;
+            return (ushort)Opcode.MessageData;
         }
     }
     
@@ -119,7 +119,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2011;
+            return (ushort)Opcode.ObjData;
         }
     }
     
@@ -136,7 +136,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2012;
+            return (ushort)Opcode.ObjListData;
         }
     }
     
@@ -153,7 +153,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 2013;
+            return (ushort)Opcode.StringIntListData;
         }
     }
 
@@ -170,7 +170,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 2010;
+            return (ushort)Opcode.IntStringData;
         }
     }
     
@@ -195,7 +195,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2018;
+            return (ushort)Opcode.StringSet;
         }
     }
     
@@ -220,7 +220,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2019;
+            return (ushort)Opcode.IntSet;
         }
     }
 
@@ -233,7 +233,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 2014;
+            return (ushort)Opcode.RequestData;
         }
     }
 
@@ -246,7 +246,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 2015;
+            return (ushort)Opcode.ResponseData;
         }
     }
     
@@ -261,7 +261,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2500;
+            return (ushort)Opcode.ManagerAliveData;
         }
     }
     
@@ -277,7 +277,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2501;
+            return (ushort)Opcode.BroadcastRequest;
         }
     }
 
@@ -290,7 +290,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 3003;
+            return (ushort)Opcode.PlayerAwardRequest;
         }
     }
 
@@ -302,7 +302,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 3005;
+            return (ushort)Opcode.PlayerAwardRequestList;
         }
     }
     
@@ -316,7 +316,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 3013;
+            return (ushort)Opcode.PlayerGameNextRoundRequest;
         }
     }
     
@@ -330,7 +330,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 3004;
+            return (ushort)Opcode.PlayerAwardMsg;
         }
     }
     
@@ -344,7 +344,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 3019;
+            return (ushort)Opcode.PlayerChangeMapRequest;
         }
     }
     
@@ -356,7 +356,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 3002;
+            return (ushort)Opcode.PlayerGameRecordMsg;
         }
     }
     
@@ -370,7 +370,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 3016;
+            return (ushort)Opcode.PlayerBagUpdateMsg;
         }
     }
     
@@ -388,7 +388,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 3000;
+            return (ushort)Opcode.PlayerConnectMsg;
         }
     }
 
@@ -405,7 +405,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 53297;
+            return (ushort)Opcode.PlayerDebugApplySkillRequest;
         }
     }
 
@@ -426,7 +426,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 23143;
+            return (ushort)Opcode.PlayerDebugChangeEquipRequest;
         }
     }
 
@@ -447,7 +447,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 8745;
+            return (ushort)Opcode.PlayerDebugChangeSkillRequest;
         }
     }
 
@@ -462,7 +462,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 25396;
+            return (ushort)Opcode.PlayerDebugMoveRequest;
         }
     }
 
@@ -483,7 +483,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 22987;
+            return (ushort)Opcode.PlayerDebugSpawnMonsterRequest;
         }
     }
 
@@ -494,7 +494,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 42190;
+            return (ushort)Opcode.PlayerDebugStageMopupRequest;
         }
     }
 
@@ -510,7 +510,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 1525;
+            return (ushort)Opcode.PlayerGameEndListenerData;
         }
     }
 
@@ -526,7 +526,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 3017;
+            return (ushort)Opcode.PlayerMapMoveRequest;
         }
     }
 
@@ -536,7 +536,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 15477;
+            return (ushort)Opcode.PlayerEndUseFurnitureRequest;
         }
     }
 
@@ -576,7 +576,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 3015;
+            return (ushort)Opcode.PlayerHomeFurnitureEditRequest;
         }
     }
 
@@ -592,7 +592,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 1517;
+            return (ushort)Opcode.PlayerSingleAwardData;
         }
     }
 
@@ -604,7 +604,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4836;
+            return (ushort)Opcode.PlayerItemMergeRequest;
         }
     }
 
@@ -614,7 +614,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 16976;
+            return (ushort)Opcode.PlayerItemSplitRequest;
         }
     }
 
@@ -628,7 +628,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 20931;
+            return (ushort)Opcode.PlayerEquipSkillRequest;
         }
     }
 
@@ -641,7 +641,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 25101;
+            return (ushort)Opcode.PlayerEquipLevelUpRequest;
         }
     }
 
@@ -656,7 +656,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 25267;
+            return (ushort)Opcode.PlayerEquipLevelUpResponse;
         }
     }
 
@@ -669,7 +669,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 45177;
+            return (ushort)Opcode.PlayerEquipRefineRequest;
         }
     }
 
@@ -682,7 +682,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 22373;
+            return (ushort)Opcode.PlayerEquipRefineResponse;
         }
     }
 }

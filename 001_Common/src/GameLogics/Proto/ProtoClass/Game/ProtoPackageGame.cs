@@ -12,7 +12,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4000;
+            return (ushort)Opcode.GameStartMsg;
         }
     }
     
@@ -34,7 +34,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 4001;
+            return (ushort)Opcode.GameResultMsg;
         }
     }
     
@@ -46,7 +46,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4002;
+            return (ushort)Opcode.GameRoundMsg;
         }
     }
     
@@ -58,7 +58,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4008;
+            return (ushort)Opcode.GamePackMsg;
         }
     }
     [MessagePack.MessagePackObject(false)]
@@ -73,7 +73,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 4003;
+            return (ushort)Opcode.GameCreateResponse;
         }
     }
     [MessagePack.MessagePackObject(false)]
@@ -84,7 +84,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4004;
+            return (ushort)Opcode.GameEnterRequest;
         }
     }
 
@@ -98,7 +98,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 4005;
+            return (ushort)Opcode.GameEntityRemoveMsg;
         }
     }
 
@@ -110,7 +110,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4006;
+            return (ushort)Opcode.GameEntityAddMsg;
         }
     }
 
@@ -139,7 +139,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 32834;
+            return (ushort)Opcode.GameStartRequest;
         }
     }
 
@@ -155,7 +155,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 4007;
+            return (ushort)Opcode.GameStepMsg;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 2100;
+            return (ushort)Opcode.LogRequest;
         }
     }
 }

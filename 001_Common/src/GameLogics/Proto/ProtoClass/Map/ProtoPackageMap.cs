@@ -10,7 +10,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 5000;
+            return (ushort)Opcode.MapStartMsg;
         }
     }
     
@@ -26,7 +26,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 5001;
+            return (ushort)Opcode.MapCreateResponse;
         }
     }
     
@@ -40,7 +40,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 5002;
+            return (ushort)Opcode.MapPlayerUpdateMsg;
         }
     }
 
@@ -56,7 +56,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 5004;
+            return (ushort)Opcode.MapEntityRemoveMsg;
         }
     }
     
@@ -70,7 +70,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 5003;
+            return (ushort)Opcode.MapEntityAddMsg;
         }
     }
     
@@ -83,7 +83,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 5005;
+            return (ushort)Opcode.MapModifactionMsg;
         }
     }
     
@@ -97,7 +97,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 5006;
+            return (ushort)Opcode.WorldExploreMsg;
         }
     }
     
@@ -117,7 +117,7 @@ namespace Common
         
         public override ushort GetOpCode()
         {
-            return 5007;
+            return (ushort)Opcode.MapGameEndRequest;
         }
     }
 }

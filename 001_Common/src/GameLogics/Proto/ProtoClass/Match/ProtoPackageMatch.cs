@@ -10,7 +10,7 @@ namespace Common
 
         public override ushort GetOpCode()
         {
-            return 2700;
+            return (ushort)Opcode.McPlayerOnlineResponse;
         }
     }
 }

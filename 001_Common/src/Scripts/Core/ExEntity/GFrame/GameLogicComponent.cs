@@ -14,7 +14,7 @@ namespace Common {
 		#endregion
 
 		public override ushort GetOpCode() {
-			return 233;
+			return (ushort)Opcode.GameLogicComponent;
 		}
 	}
 }

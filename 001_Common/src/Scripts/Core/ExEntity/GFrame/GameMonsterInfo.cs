@@ -16,7 +16,7 @@ namespace Common {
 		[Key(4)] public int Faction = 127;
 
 		public override ushort GetOpCode() {
-			return 1510;
+			return (ushort)Opcode.GameMonsterInfo;
 		}
 	}
 
@@ -41,7 +41,7 @@ namespace Common {
 		}
 
 		public override ushort GetOpCode() {
-			return 1524;
+			return (ushort)Opcode.GameMonsterInfoList;
 		}
 	}
 }

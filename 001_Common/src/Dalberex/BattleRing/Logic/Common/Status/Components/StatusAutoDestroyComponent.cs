@@ -8,7 +8,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 12753;
+            return (ushort)Opcode.StatusAutoDestroyComponent;
         }
     }
 }

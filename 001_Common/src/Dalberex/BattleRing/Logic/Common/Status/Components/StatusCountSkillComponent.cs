@@ -20,7 +20,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 59253;
+            return (ushort)Opcode.StatusCountSkillComponent;
         }
     }
 }

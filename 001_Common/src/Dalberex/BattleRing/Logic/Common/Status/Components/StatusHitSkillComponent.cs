@@ -26,7 +26,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 46333;
+            return (ushort)Opcode.StatusHitSkillComponent;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Common
     {
         public override ushort GetOpCode()
         {
-            return 19731;
+            return (ushort)Opcode.HomeAiComponent;
         }
     }
 }
