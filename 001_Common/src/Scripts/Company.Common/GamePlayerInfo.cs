@@ -8,7 +8,7 @@ namespace Common
 /// <summary>
 /// 游戏中玩家的简单信息，用于广播等场合
 /// </summary>
-[ExplicitOpcode(1507)]
+[ExplicitOpcode((ushort)Opcode.GamePlayerInfo)]
 [MessagePackObject]
 public class GamePlayerInfo : MySerializable
 {

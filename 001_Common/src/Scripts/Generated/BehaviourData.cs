@@ -10,7 +10,7 @@ using Common;
 namespace Common
 {
     [MessagePackObject]
-    [ExplicitOpcode(3006)]
+    [ExplicitOpcode((ushort)Opcode.PlayerMapStopRequest)]
     public class PlayerMapStopRequest : RequestData
     {
         [Key(0)]
@@ -23,7 +23,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(1531)]
+    [ExplicitOpcode((ushort)Opcode.PlayerMopUpStageRequest)]
     public class PlayerMopUpStageRequest : MySerializable
     {
         [Key(0)]
@@ -36,7 +36,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(1532)]
+    [ExplicitOpcode((ushort)Opcode.PlayerMopUpStageResponse)]
     public class PlayerMopUpStageResponse : MySerializable
     {
         [Key(0)]
@@ -98,7 +98,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3008)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStageBattleRequest)]
     public class PlayerStageBattleRequest : RequestData
     {
         [Key(0)]
@@ -113,7 +113,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3012)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStageLandRequest)]
     public class PlayerStageLandRequest : RequestData
     {
         [Key(0)]
@@ -126,7 +126,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3018)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStageStageRequest)]
     public class PlayerStageStageRequest : RequestData
     {
         [Key(0)]
@@ -141,7 +141,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(1527)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStageSubmitSimpleData)]
     public class PlayerStageSubmitSimpleData : MySerializable
     {
         [Key(0)]
@@ -156,7 +156,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3014)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStageSubmitRequest)]
     public class PlayerStageSubmitRequest : RequestData
     {
         [Key(0)]
@@ -171,7 +171,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3009)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStageTouchRequest)]
     public class PlayerStageTouchRequest : RequestData
     {
         [Key(0)]
@@ -184,7 +184,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(1529)]
+    [ExplicitOpcode((ushort)Opcode.PlayerStartStageRequest)]
     public class PlayerStartStageRequest : MySerializable
     {
         [Key(0)]
@@ -199,7 +199,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3011)]
+    [ExplicitOpcode((ushort)Opcode.PlayerSwitchMapRequest)]
     public class PlayerSwitchMapRequest : RequestData
     {
         [Key(0)]
@@ -232,7 +232,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3001)]
+    [ExplicitOpcode((ushort)Opcode.PlayerTransferRequest)]
     public class PlayerTransferRequest : RequestData
     {
         [Key(0)]
@@ -269,7 +269,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3007)]
+    [ExplicitOpcode((ushort)Opcode.PlayerWorldExploreRequest)]
     public class PlayerWorldExploreRequest : RequestData
     {
         [Key(0)]
@@ -282,7 +282,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(3010)]
+    [ExplicitOpcode((ushort)Opcode.PlayerWorldFlyRequest)]
     public class PlayerWorldFlyRequest : RequestData
     {
         [Key(0)]
@@ -343,7 +343,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(2601)]
+    [ExplicitOpcode((ushort)Opcode.PCCreateResponse)]
     public class PCCreateResponse : ResponseData
     {
         [Key(0)]
@@ -360,7 +360,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(2600)]
+    [ExplicitOpcode((ushort)Opcode.PCLoadOrPrepareResponse)]
     public class PCLoadOrPrepareResponse : ResponseData
     {
         [Key(0)]
@@ -375,7 +375,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(2300)]
+    [ExplicitOpcode((ushort)Opcode.PMAliveResponse)]
     public class PMAliveResponse : ResponseData
     {
         [Key(0)]
@@ -396,7 +396,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(2301)]
+    [ExplicitOpcode((ushort)Opcode.PMConnectRequest)]
     public class PMConnectRequest : RequestData
     {
         [Key(0)]
@@ -451,7 +451,7 @@ namespace Common
         }
     }
     [MessagePackObject]
-    [ExplicitOpcode(2017)]
+    [ExplicitOpcode((ushort)Opcode.Vector3w)]
     public class Vector3w : MySerializable
     {
         [Key(0)]

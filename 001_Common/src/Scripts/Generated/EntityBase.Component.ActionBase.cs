@@ -15,7 +15,7 @@ namespace Common
         Quaternion CalcRot();
     }
     [MessagePackObject]
-    [ExplicitOpcode(220)]
+    [ExplicitOpcode((ushort)Opcode.ActionBaseComponent)]
     public class ActionBaseComponent : EcComponent
     {
         private ActionComponent _Action;

@@ -7,7 +7,7 @@ using PBLib;
 namespace Common
 {
     [MessagePackObject]
-    [ExplicitOpcode(219)]
+    [ExplicitOpcode((ushort)Opcode.ActionComponent)]
     public class ActionComponent : EcComponent<ActionComponentInfo>
     {
         private int _ApplyId;

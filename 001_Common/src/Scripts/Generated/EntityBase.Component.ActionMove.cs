@@ -10,7 +10,7 @@ using UnityEngine;
 namespace Common
 {
     [MessagePackObject]
-    [ExplicitOpcode(241)]
+    [ExplicitOpcode((ushort)Opcode.ActionPathMoveComponent)]
     public class ActionPathMoveComponent : ActionBaseComponent, IPosAction, IRotAction
     {
         public void Init(List<Vector3> path, float speed, int moveMask, float endAngle, bool userMove)

@@ -8,7 +8,7 @@ using UnityEngine;
 namespace Common
 {
     [MessagePackObject]
-    [ExplicitOpcode(292)]
+    [ExplicitOpcode((ushort)Opcode.ActionTransferComponent)]
     public class ActionTransferComponent : ActionBaseComponent
     {
         private float _EndAngle = -1; // 结束时面相角度

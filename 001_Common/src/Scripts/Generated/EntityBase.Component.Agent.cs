@@ -8,7 +8,7 @@ using UnityEngine;
 namespace Common
 {
     [MessagePackObject]
-    [ExplicitOpcode(1506)]
+    [ExplicitOpcode((ushort)Opcode.ActionRuntimeData)]
     public class ActionRuntimeData: MySerializable
     {
         [Key(0)]
@@ -27,7 +27,7 @@ namespace Common
     /// 代理节点、数据源
     /// </summary>
     [MessagePackObject]
-    [ExplicitOpcode(217)]
+    [ExplicitOpcode((ushort)Opcode.ActionAgentComponent)]
     public class ActionAgentComponent: EcComponent
     {
         [Key(0)]

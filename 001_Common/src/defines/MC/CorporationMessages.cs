@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Common {
     [MessagePackObject]
-    [ExplicitOpcode(104)]
+    [ExplicitOpcode((ushort)Opcode.Corporation)]
     public class Corporation : MySerializable {
         [Key(0)]
         public long Id;

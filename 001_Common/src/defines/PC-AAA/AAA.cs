@@ -4,7 +4,7 @@ using MessagePack;
 
 namespace Common {
     [MessagePackObject]
-    [ExplicitOpcode(2201)]
+    [ExplicitOpcode((ushort)Opcode.AAALoginRequest)]
     public class AAALoginRequest : RequestData {
         [Key(0)]
         public string AccountType;
@@ -24,7 +24,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(2202)]
+    [ExplicitOpcode((ushort)Opcode.AAALoginResponse)]
     public class AAALoginResponse : ResponseData {
         [Key(0)]
         public string Ip;
@@ -47,7 +47,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(1516)]
+    [ExplicitOpcode((ushort)Opcode.AuthInfo)]
     public class AuthInfo : MySerializable {
         [Key(0)]
         public string Account;
@@ -58,7 +58,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(1509)]
+    [ExplicitOpcode((ushort)Opcode.FastLoginAuthInfo)]
     public class FastLoginAuthInfo : AuthInfo {
         public override ushort GetOpCode() {
             return (ushort)Opcode.FastLoginAuthInfo;

@@ -3,7 +3,7 @@ using MessagePack;
 
 namespace Common {
     [MessagePackObject]
-    [ExplicitOpcode(2000)]
+    [ExplicitOpcode((ushort)Opcode.BoolData)]
     public class BoolData : MySerializable {
         [Key(0)]
         public bool Val;
@@ -14,7 +14,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(2004)]
+    [ExplicitOpcode((ushort)Opcode.StringData)]
     public class StringData : MySerializable {
         [Key(0)]
         public string Val;
@@ -25,7 +25,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(2001)]
+    [ExplicitOpcode((ushort)Opcode.IntData)]
     public class IntData : MySerializable {
         [Key(0)]
         public int Val;
@@ -37,7 +37,7 @@ namespace Common {
 
     #region bug
     [MessagePackObject]
-    [ExplicitOpcode(2002)]
+    [ExplicitOpcode((ushort)Opcode.IntDictData)]
     public class IntDictData : MySerializable {
         [Key(0)]
         public System.Collections.Generic.Dictionary<int, int> Dict = new System.Collections.Generic.Dictionary<int, int>();
@@ -53,7 +53,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(2005)]
+    [ExplicitOpcode((ushort)Opcode.StringArrayData)]
     public class StringArrayData : MySerializable {
         [Key(0)]
         public System.Collections.Generic.List<string> List = new System.Collections.Generic.List<string>();
@@ -69,7 +69,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(2006)]
+    [ExplicitOpcode((ushort)Opcode.UIntData)]
     public class UIntData : MySerializable {
         [Key(0)]
         public uint Val;
@@ -80,7 +80,7 @@ namespace Common {
     }
 
     [MessagePackObject]
-    [ExplicitOpcode(2007)]
+    [ExplicitOpcode((ushort)Opcode.LongData)]
     public class LongData : MySerializable {
         [Key(0)]
         public long Val;

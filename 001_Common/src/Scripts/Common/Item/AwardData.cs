@@ -8,7 +8,7 @@ namespace Common
 /// <summary>
 /// 奖励数据
 /// </summary>
-[ExplicitOpcode(1511)]
+[ExplicitOpcode((ushort)Opcode.AwardData)]
 [MessagePackObject]
 public class AwardData : MySerializable
 {

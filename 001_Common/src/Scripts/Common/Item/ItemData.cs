@@ -11,7 +11,7 @@ namespace Common
 /// <summary>
 /// 物品数据
 /// </summary>
-[ExplicitOpcode(1515)]
+[ExplicitOpcode((ushort)Opcode.ItemData)]
 [MessagePackObject]
 [TableName("ItemData")]
 [PrimaryKey("RowId", AutoIncrement = true)]

@@ -9,7 +9,7 @@ namespace Common
 /// <summary>
 /// 道具参数
 /// </summary>
-[ExplicitOpcode(1512)]
+[ExplicitOpcode((ushort)Opcode.ItemParam)]
 [MessagePackObject]
 public class ItemParam : MySerializable
 {
@@ -19,7 +19,7 @@ public class ItemParam : MySerializable
 /// <summary>
 /// 道具过期时间
 /// </summary>
-[ExplicitOpcode(1513)]
+[ExplicitOpcode((ushort)Opcode.ItemParamExpireTime)]
 [MessagePackObject]
 public class ItemParamExpireTime : ItemParam
 {
@@ -45,7 +45,7 @@ public class ItemParamExpireTime : ItemParam
 /// <summary>
 /// 道具可选择
 /// </summary>
-[ExplicitOpcode(1514)]
+[ExplicitOpcode((ushort)Opcode.ItemParamSelectable)]
 [MessagePackObject]
 public class ItemParamSelectable : ItemParam
 {

@@ -7,7 +7,7 @@ namespace Common
     /// <summary>
     /// Team 对应的RpcId是103
     /// </summary>
-	[ExplicitOpcode(103)]
+	[ExplicitOpcode((ushort)Opcode.Team)]
 	[MessagePackObject(false)]
 	public class Team : MySerializable
 	{

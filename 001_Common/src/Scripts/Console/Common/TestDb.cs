@@ -10,7 +10,7 @@ namespace Common
     /// <summary>
     /// TestDb 对应的RpcId是1521
     /// </summary>
-	[ExplicitOpcode(1521)]
+	[ExplicitOpcode((ushort)Opcode.TestDb)]
 	[MessagePackObject(false)]
 	[TableName("TestDb")]
 	[PrimaryKey("Id", AutoIncrement = false)]

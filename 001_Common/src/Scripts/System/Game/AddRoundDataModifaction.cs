@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 
 namespace Common {
-	[ExplicitOpcode(295)]
+	[ExplicitOpcode((ushort)Opcode.AddRoundDataModifaction)]
 	[MessagePackObject]
 	public class AddRoundDataModifaction: EcModifaction {
 		[Key(1)] public RoundRuntimeData Data;

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Common
 {
-	[ExplicitOpcode(270)]
+	[ExplicitOpcode((ushort)Opcode.GameCharacterComponent)]
 	[MessagePackObject]
 	public class GameCharacterComponent: EcComponent<GameCharacterComponentInfo> {
 		#region SyncData

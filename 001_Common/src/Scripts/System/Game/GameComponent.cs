@@ -5,7 +5,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(232)]
+	[ExplicitOpcode((ushort)Opcode.GameComponent)]
 	[MessagePackObject]
 	public class GameComponent: EcComponent<GameComponentInfo> {
 		#region 事件分发
@@ -108,7 +108,7 @@ namespace Common {
 		}
 	}
 
-	[ExplicitOpcode(226)]
+	[ExplicitOpcode((ushort)Opcode.GameSucMonsterDieComponent)]
 	[MessagePackObject]
 	[ServerOnly]
 	public class GameSucMonsterDieComponent: GameLogicComponent {

@@ -3,7 +3,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(228)]
+	[ExplicitOpcode((ushort)Opcode.GameEndComponent)]
 	[MessagePackObject]
 	public class GameEndComponent: GameLogicComponent {
 		public delegate void GameEndDel(long gameId, int winFaction);

@@ -3,7 +3,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(229)]
+	[ExplicitOpcode((ushort)Opcode.GameFailedPlayerDieComponent)]
 	[MessagePackObject]
 	[ServerOnly]
 	public class GameFailedPlayerDieComponent: GameLogicComponent {

@@ -11,7 +11,7 @@ namespace Common {
 		public T Info { get { if(_TypedInfo == null) _TypedInfo = _Info as T; return _TypedInfo; } }
 	}
 
-	[ExplicitOpcode(227)]
+	[ExplicitOpcode((ushort)Opcode.GameMonsterNormalComponent)]
 	[MessagePackObject]
 	[ServerOnly]
 	public class GameMonsterNormalComponent: GameLogicComponent<GameMonsterNormalComponentInfo> {

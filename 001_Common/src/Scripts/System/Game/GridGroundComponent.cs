@@ -14,7 +14,7 @@ namespace Common {
 		public GamePosInfo DefPosInfo = new GamePosInfo();
 	}
 
-	[ExplicitOpcode(215)]
+	[ExplicitOpcode((ushort)Opcode.GridGroundComponent)]
 	[MessagePackObject]
 	public class GridGroundComponent : GameLogicComponent<GridGroundComponentInfo> {
 		#region Unsave

@@ -3,7 +3,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(221)]
+	[ExplicitOpcode((ushort)Opcode.MonsterSpawnerComponent)]
 	[MessagePackObject]
 	public class MonsterSpawnerComponent: GameLogicComponent {
 		public override ushort GetOpCode() {

@@ -9,7 +9,7 @@ namespace Common {
 		public int CharacterClassId = 3100;
 	}
 
-	[ExplicitOpcode(222)]
+	[ExplicitOpcode((ushort)Opcode.PlayerSpawnerComponent)]
 	[MessagePackObject]
 	[ServerOnly]
 	public class PlayerSpawnerComponent: GameLogicComponent<PlayerSpawnerComponentInfo> {

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Common {
 	[Serializable]
-	[ExplicitOpcode(1500)]
+	[ExplicitOpcode((ushort)Opcode.GamePosData)]
 	[MessagePackObject]
 	[JsonObject(MemberSerialization.OptOut)]
 	public class GamePosData: MySerializable {

@@ -5,7 +5,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(216)]
+	[ExplicitOpcode((ushort)Opcode.RoundDriverComponent)]
 	[MessagePackObject]
 	public class RoundDriverComponent: GameLogicComponent {
 		#region Callback

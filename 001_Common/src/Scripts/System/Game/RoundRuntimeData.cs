@@ -3,7 +3,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(1505)]
+	[ExplicitOpcode((ushort)Opcode.RoundRuntimeData)]
 	[MessagePackObject]
 	[JsonObject(MemberSerialization.OptOut)]
 	public class RoundRuntimeData: MySerializable {

@@ -6,7 +6,7 @@ namespace Common
     /// 长整型列表
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2008)] 
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.LongList)] 
     public class LongList : MySerializable
     {
         [MessagePack.Key(0)] public List<long> ValArray;
@@ -29,7 +29,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2003)] 
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.IntList)] 
     public class IntList : MySerializable
     {
         [MessagePack.Key(0)] public List<int> ValArray;
@@ -52,7 +52,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2020)] 
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.Vector3List)] 
     public class Vector3List : MySerializable
     {
         [MessagePack.Key(0)] public List<UnityEngine.Vector3> ValArray;
@@ -78,7 +78,7 @@ namespace Common
     /// 整型和布尔数据
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2009)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.IntBoolData)]
     public class IntBoolData : MySerializable
     {
         [MessagePack.Key(0)] public int Val;
@@ -95,7 +95,7 @@ namespace Common
     /// 消息数据
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2016)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MessageData)]
     public class MessageData : MySerializable
     {
         public virtual void Reset()
@@ -112,7 +112,7 @@ namespace Common
     /// 对象数据
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2011)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.ObjData)]
     public class ObjData : MySerializable
     {
         [MessagePack.Key(0)] public MySerializable Obj;
@@ -129,7 +129,7 @@ namespace Common
     /// 对象列表数据
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2012)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.ObjListData)]
     public class ObjListData : MySerializable
     {
         [MessagePack.Key(0)] public List<MySerializable> ObjList;
@@ -144,7 +144,7 @@ namespace Common
     /// 字符串整型列表数据
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2013)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.StringIntListData)]
     public class StringIntListData : MySerializable
     {
         [MessagePack.Key(0)] public List<int> IntList = new List<int>();
@@ -161,7 +161,7 @@ namespace Common
     /// 整型和字符串数据
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2010)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.IntStringData)]
     public class IntStringData : MySerializable
     {
         [MessagePack.Key(0)] public int Int;
@@ -178,7 +178,7 @@ namespace Common
     /// 字符串集合
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2018)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.StringSet)]
     public class StringSet : MySerializable
     {
         [MessagePack.Key(0)] public HashSet<string> Set = new HashSet<string>();
@@ -203,7 +203,7 @@ namespace Common
     /// 整型集合
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2019)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.IntSet)]
     public class IntSet : MySerializable
     {
         [MessagePack.Key(0)] public HashSet<int> Set = new HashSet<int>();
@@ -228,7 +228,7 @@ namespace Common
     /// 请求
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2014)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.RequestData)]
     public class RequestData : MySerializable
     {
         public override ushort GetOpCode()
@@ -241,7 +241,7 @@ namespace Common
     /// 响应
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2015)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.ResponseData)]
     public class ResponseData : MySerializable
     {
         public override ushort GetOpCode()
@@ -254,7 +254,7 @@ namespace Common
     /// 组件心跳
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2500)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.ManagerAliveData)]
     public class ManagerAliveData : MySerializable
     {
         [MessagePack.Key(0)] public int Weight;
@@ -269,7 +269,7 @@ namespace Common
     /// 广播请求
     /// </summary>
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2501)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.BroadcastRequest)]
     public class BroadcastRequest : MySerializable
     {
         [MessagePack.Key(0)] public int ReqType;
@@ -282,7 +282,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3003)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerAwardRequest)]
     public class PlayerAwardRequest : RequestData
     {
         [MessagePack.Key(0)] public List<PlayerSingleAwardData> DataList = new List<PlayerSingleAwardData>();
@@ -295,7 +295,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3005)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerAwardRequestList)]
     public class PlayerAwardRequestList : RequestData
     {
         [MessagePack.Key(0)] public List<PlayerAwardRequest> DataList = new List<PlayerAwardRequest>();
@@ -307,7 +307,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3013)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerGameNextRoundRequest)]
     public class PlayerGameNextRoundRequest : MessageData
     {
         [MessagePack.Key(0)] public long GameId;
@@ -321,7 +321,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3004)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerAwardMsg)]
     public class PlayerAwardMsg : MessageData
     {
         [MessagePack.Key(0)] public List<AwardData> DataList = new List<AwardData>();
@@ -335,7 +335,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3019)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerChangeMapRequest)]
     public class PlayerChangeMapRequest : RequestData
     {
         [MessagePack.Key(0)] public MapType MapType;
@@ -349,7 +349,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3002)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerGameRecordMsg)]
     public class PlayerGameRecordMsg : MessageData
     {
         [MessagePack.Key(0)] public List<MessageData> RecordList = new List<MessageData>();
@@ -361,7 +361,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3016)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerBagUpdateMsg)]
     public class PlayerBagUpdateMsg : MessageData
     {
         [MessagePack.Key(0)] public int Index;
@@ -375,7 +375,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3000)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerConnectMsg)]
     public class PlayerConnectMsg : MessageData
     {
         [MessagePack.Key(0)] public int Handle;
@@ -499,7 +499,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(1525)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerGameEndListenerData)]
     public class PlayerGameEndListenerData : MySerializable
     {
         [MessagePack.Key(0)] public long MapId;
@@ -515,7 +515,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3017)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerMapMoveRequest)]
     public class PlayerMapMoveRequest : RequestData
     {
         [MessagePack.Key(0)] public long MapId;
@@ -563,7 +563,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(3015)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerHomeFurnitureEditRequest)]
     public class PlayerHomeFurnitureEditRequest : RequestData
     {
         [MessagePack.Key(0)] public long MapId;
@@ -581,7 +581,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(1517)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.PlayerSingleAwardData)]
     public class PlayerSingleAwardData : MySerializable
     {
         [MessagePack.Key(0)] public int Id;

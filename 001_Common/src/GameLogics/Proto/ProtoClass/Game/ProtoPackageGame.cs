@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Common
 {
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4000)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameStartMsg)]
     public class GameStartMsg : MessageData
     {
         [MessagePack.Key(0)] public EcContainer Game;
@@ -17,7 +17,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4001)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameResultMsg)]
     public class GameResultMsg : MessageData
     {
         [MessagePack.Key(0)] public int GameClassId;
@@ -39,7 +39,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4002)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameRoundMsg)]
     public class GameRoundMsg : MessageData
     {
         [MessagePack.Key(0)] public List<GameStepMsg> StepList = new List<GameStepMsg>();
@@ -51,7 +51,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4008)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GamePackMsg)]
     public class GamePackMsg : MessageData
     {
         [MessagePack.Key(0)] public List<GameRoundMsg> RoundList = new List<GameRoundMsg>();
@@ -62,7 +62,7 @@ namespace Common
         }
     }
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4003)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameCreateResponse)]
     public class GameCreateResponse : ResponseData
     {
         [MessagePack.Key(0)] public int NodeId;
@@ -77,7 +77,7 @@ namespace Common
         }
     }
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4004)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameEnterRequest)]
     public class GameEnterRequest : RequestData
     {
         [MessagePack.Key(0)] public List<GamePlayerInfo> PlayerList;
@@ -89,7 +89,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4005)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameEntityRemoveMsg)]
     public class GameEntityRemoveMsg : MessageData
     {
         [MessagePack.Key(0)] public int EntityId;
@@ -103,7 +103,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4006)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameEntityAddMsg)]
     public class GameEntityAddMsg : MessageData
     {
         [MessagePack.Key(0)] public EcEntity Entity;
@@ -144,7 +144,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(4007)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.GameStepMsg)]
     public class GameStepMsg : MessageData
     {
         [MessagePack.Key(0)] public int MsgType;

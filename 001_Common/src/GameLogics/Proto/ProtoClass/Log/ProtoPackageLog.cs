@@ -1,7 +1,7 @@
 namespace Common
 {
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2100)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.LogRequest)]
     public class LogRequest : RequestData
     {
         [MessagePack.Key(0)] public LogLevel LogType;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Common
 {
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5000)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapStartMsg)]
     public class MapStartMsg : MessageData
     {
         [MessagePack.Key(0)] public EcContainer Map;
@@ -15,7 +15,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5001)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapCreateResponse)]
     public class MapCreateResponse : ResponseData
     {
         [MessagePack.Key(0)] public int NodeId;
@@ -31,7 +31,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5002)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapPlayerUpdateMsg)]
     public class MapPlayerUpdateMsg : MessageData
     {
         [MessagePack.Key(0)] public MapPlayerInfo PlayerInfo;
@@ -45,7 +45,7 @@ namespace Common
     }
 
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5004)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapEntityRemoveMsg)]
     public class MapEntityRemoveMsg : MessageData
     {
         [MessagePack.Key(0)] public long ContainerId;
@@ -61,7 +61,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5003)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapEntityAddMsg)]
     public class MapEntityAddMsg : MessageData
     {
         [MessagePack.Key(0)] public long ContainerId;
@@ -75,7 +75,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5005)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapModifactionMsg)]
     public class MapModifactionMsg : MessageData
     {
         [MessagePack.Key(0)] public long ContainerId;
@@ -88,7 +88,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5006)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.WorldExploreMsg)]
     public class WorldExploreMsg : MessageData
     {
         [MessagePack.Key(0)] public long ContainerId;
@@ -102,7 +102,7 @@ namespace Common
     }
     
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(5007)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.MapGameEndRequest)]
     public class MapGameEndRequest : MessageData
     {
         [MessagePack.Key(0)] public long GameId;

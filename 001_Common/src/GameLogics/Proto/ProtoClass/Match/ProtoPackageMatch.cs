@@ -1,7 +1,7 @@
 namespace Common
 {
     [MessagePack.MessagePackObject(false)]
-    [GFrameCore.ExplicitOpcode(2700)]
+    [GFrameCore.ExplicitOpcode((ushort)Opcode.McPlayerOnlineResponse)]
     public class McPlayerOnlineResponse : ResponseData
     {
         [MessagePack.Key(0)] public int NodeId;

@@ -3,7 +3,7 @@ using MessagePack;
 using Newtonsoft.Json;
 
 namespace Common {
-	[ExplicitOpcode(233)]
+	[ExplicitOpcode((ushort)Opcode.GameLogicComponent)]
 	[MessagePackObject]
 	public class GameLogicComponent: EcComponent {
 		#region AttrComponents

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Common {
 	[Serializable]
-	[ExplicitOpcode(1510)]
+	[ExplicitOpcode((ushort)Opcode.GameMonsterInfo)]
 	[MessagePackObject]
 	public class GameMonsterInfo: MySerializable {
 		[Key(0)] public int Id;
@@ -21,7 +21,7 @@ namespace Common {
 	}
 
 	[Serializable]
-	[ExplicitOpcode(1524)]
+	[ExplicitOpcode((ushort)Opcode.GameMonsterInfoList)]
 	[MessagePackObject]
 	public class GameMonsterInfoList: MySerializable {
 		[Key(0)] public List<GameMonsterInfo> List;
