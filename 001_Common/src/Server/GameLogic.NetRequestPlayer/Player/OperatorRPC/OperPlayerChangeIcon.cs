@@ -7,7 +7,7 @@ public class OperPlayerChangeIcon
     {
         StringData request = new StringData();
         request.Val = icon;
-        MyNetwork.Instance.PlayerRPC(2038, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_CHANGE_ICON, request, (date, eData) =>
         {
             if (eData == 0)
             {

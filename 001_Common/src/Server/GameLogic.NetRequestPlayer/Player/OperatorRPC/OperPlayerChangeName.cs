@@ -7,7 +7,7 @@ public class OperPlayerChangeName
     {
         StringData request = new StringData();
         request.Val = name;
-        MyNetwork.Instance.PlayerRPC(2039, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_CHANGE_NAME, request, (date, eData) =>
         {
             if (eData == 0)
             {

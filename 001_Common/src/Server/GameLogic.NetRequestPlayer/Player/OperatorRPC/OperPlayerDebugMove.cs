@@ -8,7 +8,7 @@ public class OperPlayerDebugMove
         request.GameId = MeManager.MainGame.Container.Id;
         request.CharacterId = characterId;
         request.TargetPos = targetPos;
-        MyNetwork.Instance.PlayerRPC(2903, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_DEBUG_MOVE, request, (date, eData) =>
         {
             LogUtils.Info(string.Format("OperPlayerDebugMove response, {0}", eData));
         });

@@ -9,7 +9,7 @@ public class OperPlayerEquipLevelUp
 		PlayerEquipLevelUpRequest request = new PlayerEquipLevelUpRequest();
 		request.EquipIndex = itemIndex;
 		request.Materials = materials;
-		MyNetwork.Instance.PlayerRPC<PlayerEquipLevelUpRequest>(2032, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<PlayerEquipLevelUpRequest>(ReqType.PLAYER_EQUIP_LEVEL_UP, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

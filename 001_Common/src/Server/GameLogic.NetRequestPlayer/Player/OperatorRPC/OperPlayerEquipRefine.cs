@@ -9,7 +9,7 @@ public class OperPlayerEquipRefine
         PlayerEquipRefineRequest request = new PlayerEquipRefineRequest();
         request.EquipIndex = itemIndex;
         request.MaterialsIndex = materialIndex;
-        MyNetwork.Instance.PlayerRPC<PlayerEquipRefineRequest>(2034, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC<PlayerEquipRefineRequest>(ReqType.PLAYER_EQUIP_REFINE, request, (date, eData) =>
         {
             if (eData == 0)
             {

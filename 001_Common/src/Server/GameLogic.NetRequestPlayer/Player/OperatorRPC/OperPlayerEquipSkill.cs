@@ -9,7 +9,7 @@ public class OperPlayerEquipSkill
         request.SkillKind = skillKind;
         request.Slot = slot;
         request.Index = index;
-		MyNetwork.Instance.PlayerRPC<PlayerEquipSkillRequest>(2027, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<PlayerEquipSkillRequest>(ReqType.PLAYER_EQUIP_SKILL, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

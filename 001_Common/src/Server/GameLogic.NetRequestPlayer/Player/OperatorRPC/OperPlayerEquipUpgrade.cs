@@ -7,7 +7,7 @@ public class OperPlayerEquipUpgrade
 	{
 		IntData request = new IntData();
 		request.Val = itemIndex;
-		MyNetwork.Instance.PlayerRPC<IntData>(2033, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<IntData>(ReqType.PLAYER_EQUIP_UPGRADE, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

@@ -7,7 +7,7 @@ public class OperPlayerGetAchievementReward
     {
         IntData request = new IntData();
         request.Val = achievementId;
-        MyNetwork.Instance.PlayerRPC(2036, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_GET_ACHIEVEMENT_REWARD, request, (date, eData) =>
         {
             if (eData == 0)
             {

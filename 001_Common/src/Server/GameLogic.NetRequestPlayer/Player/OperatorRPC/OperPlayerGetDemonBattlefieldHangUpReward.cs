@@ -5,7 +5,7 @@ public class OperPlayerGetDemonBattlefieldHangUpReward
 {
     public static void DoOperation(Action callback)
     {
-        MyNetwork.Instance.PlayerRPC(2037, null, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_GET_DEMON_BATTLEFIELD_HANG_UP_REWARD, null, (date, eData) =>
         {
             if (eData == 0)
             {

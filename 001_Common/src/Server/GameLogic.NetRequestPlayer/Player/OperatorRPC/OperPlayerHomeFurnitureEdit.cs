@@ -11,7 +11,7 @@ public class OperPlayerHomeFurnitureEdit
         request.AddInfos = addInfos;
         request.RemoveInfos = removeInfos;
         request.MoveInfos = moveInfos;
-        MyNetwork.Instance.PlayerRPC(2018, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_HOME_FURNITURE_EDIT, request, (date, eData) =>
         {
             if (callback != null)
             {

@@ -8,7 +8,7 @@ public class OperPlayerItemMerge
         PlayerItemMergeRequest request = new PlayerItemMergeRequest();
         request.ItemId = itemId;
         request.Amount = amount;
-		MyNetwork.Instance.PlayerRPC<PlayerItemMergeRequest>(2019, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<PlayerItemMergeRequest>(ReqType.PLAYER_ITEM_MERGE, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

@@ -8,7 +8,7 @@ public class OperPlayerItemSplit
     {
         PlayerItemSplitRequest request = new PlayerItemSplitRequest();
         request.ItemIndexDict = itemIndexDict;
-        MyNetwork.Instance.PlayerRPC<PlayerItemSplitRequest>(2020, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC<PlayerItemSplitRequest>(ReqType.PLAYER_ITEM_SPLIT, request, (date, eData) =>
         {
             if (eData == 0)
             {

@@ -6,7 +6,7 @@ public class OperPlayerLeaveGame
     {
         LongData request = new LongData();
         request.Val = gameId;
-        MyNetwork.Instance.PlayerRPC<LongData>(2016, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC<LongData>(ReqType.PLAYER_LEAVE_GAME, request, (date, eData) =>
         {
             LogUtils.Info(string.Format("OperPlayerLeaveGame response, {0}", eData));
         });

@@ -10,7 +10,7 @@ public class OperPlayerMapMove
         request.MapId = mapId;
         request.Path = path;
         request.MoveMask = moveMask;
-        MyNetwork.Instance.PlayerRPC(2021, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_MAP_MOVE, request, (date, eData) =>
         {
 
         });

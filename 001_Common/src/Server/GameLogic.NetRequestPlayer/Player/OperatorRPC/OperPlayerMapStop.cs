@@ -9,7 +9,7 @@ public class OperPlayerMapStop
         request.MapId = mapId;
         request.StopPos = stopPos;
 
-        MyNetwork.Instance.PlayerRPC(2022, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_MAP_STOP, request, (date, eData) =>
         {
 
         });

@@ -12,7 +12,7 @@ public class OperPlayerMopUpStage
         request.StageId = stageId;
         request.Count = count;
 
-        MyNetwork.Instance.PlayerRPC(2031, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_MOP_UP_STAGE, request, (date, eData) =>
         {
             LogUtils.Info(string.Format("OperPlayerStartStage response, {0}", eData));
             PlayerMopUpStageResponse response = date as PlayerMopUpStageResponse;

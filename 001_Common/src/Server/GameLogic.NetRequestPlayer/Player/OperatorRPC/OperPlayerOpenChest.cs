@@ -9,7 +9,7 @@ public class OperPlayerOpenChest
         request.ChestId = chestId;
         request.OpenCount = openCount;
         request.CostItemId = costItemId;
-        MyNetwork.Instance.PlayerRPC(2005, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_OPEN_CHEST, request, (date, eData) =>
         {
             if (eData == 0)
             {

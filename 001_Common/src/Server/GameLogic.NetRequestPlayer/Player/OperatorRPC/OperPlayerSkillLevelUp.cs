@@ -7,7 +7,7 @@ public class OperPlayerSkillLevelUp
     {
         PlayerSkillLevelUpRequest request = new PlayerSkillLevelUpRequest();
         request.SkillId = skillId;
-        MyNetwork.Instance.PlayerRPC(2024, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_SKILL_LEVEL_UP, request, (date, eData) =>
         {
             if (eData == 0)
             {

@@ -7,7 +7,7 @@ public class OperPlayerSkillMerge
 	{
 		IntData request = new IntData();
 		request.Val = skillId;
-		MyNetwork.Instance.PlayerRPC<IntData>(2025, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<IntData>(ReqType.PLAYER_SKILL_MERGE, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

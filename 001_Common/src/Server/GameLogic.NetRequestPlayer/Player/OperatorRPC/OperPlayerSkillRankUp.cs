@@ -7,7 +7,7 @@ public class OperPlayerSkillRankUp
     {
         IntData request = new IntData();
         request.Val = skillId;
-        MyNetwork.Instance.PlayerRPC<IntData>(2023, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC<IntData>(ReqType.PLAYER_SKILL_RANK_UP, request, (date, eData) =>
         {
             if (eData == 0)
             {

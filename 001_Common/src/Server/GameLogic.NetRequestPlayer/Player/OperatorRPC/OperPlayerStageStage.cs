@@ -9,7 +9,7 @@ public class OperPlayerStageStage
         request.MapId = mapId;
         request.EntityId = stageId;
         request.Pos = pos;
-        MyNetwork.Instance.PlayerRPC(2026, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_STAGE_STAGE, request, (date, eData) =>
         {
 
         });

@@ -9,7 +9,7 @@ public class OperPlayerStartStage
         PlayerStartStageRequest request = new PlayerStartStageRequest();
         request.StageId = stageId;
 
-        MyNetwork.Instance.PlayerRPC(2001, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_START_STAGE, request, (date, eData) =>
         {
             LogUtils.Info(string.Format("OperPlayerStartStage response, {0}", eData));
             PlayerRemoveItemsResponse response = date as PlayerRemoveItemsResponse;

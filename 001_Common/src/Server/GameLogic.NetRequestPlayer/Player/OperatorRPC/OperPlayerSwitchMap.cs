@@ -8,7 +8,7 @@ public class OperPlayerSwitchMap
         PlayerSwitchMapRequest request = new PlayerSwitchMapRequest();
         request.SourceMapId = sourceMapId;
         request.TargetMapType = targetMapType;
-        MyNetwork.Instance.PlayerRPC(2012, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_SWITCH_MAP, request, (date, eData) =>
         {
             LogUtils.Info(string.Format("OperPlayerStartGame response, {0}", eData));
         });

@@ -7,7 +7,7 @@ public class OperPlayerTakeOffEquip
 	{
 		PlayerTakeOffEquipRequest request = new PlayerTakeOffEquipRequest();
 		request.EquipPos = pos;
-		MyNetwork.Instance.PlayerRPC<PlayerTakeOffEquipRequest>(2030, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<PlayerTakeOffEquipRequest>(ReqType.PLAYER_TAKE_OFF_EQUIP, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

@@ -8,7 +8,7 @@ public class OperPlayerTakeOffSkill
 		PlayerTakeOffSkillRequest request = new PlayerTakeOffSkillRequest();
 		request.SkillKind = skillKind;
 		request.Slot = slot;
-		MyNetwork.Instance.PlayerRPC<PlayerTakeOffSkillRequest>(2028, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<PlayerTakeOffSkillRequest>(ReqType.PLAYER_TAKE_OFF_SKILL, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

@@ -5,7 +5,7 @@ public class OperPlayerUpgrade
 {
 	public static void DoOperation(Action<int> callback)
 	{
-		MyNetwork.Instance.PlayerRPC(2004, null, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_UPGRADE, null, (date, eData) =>
 		{
 			if (eData == 0)
 			{

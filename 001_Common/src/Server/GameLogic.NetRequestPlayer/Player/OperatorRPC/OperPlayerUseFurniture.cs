@@ -9,7 +9,7 @@ public class OperPlayerUseFurniture
 		def.MapId = mapId;
 		def.FurnitureId = furnitureId;
 		def.HomeBehaviour = behaviour;
-		MyNetwork.Instance.PlayerRPC<PlayerUseFurnitureRequest>(2006, def, (response, ec) => 
+		MyNetwork.Instance.PlayerRPC<PlayerUseFurnitureRequest>(ReqType.PLAYER_USE_FURNITURE, def, (response, ec) => 
 		{ 
 			if (callback != null)
 			{

@@ -8,7 +8,7 @@ public class OperPlayerWearEquip
 		PlayerWearEquipRequest request = new PlayerWearEquipRequest();
 		request.EquipPos = pos;
 		request.Index = index;
-		MyNetwork.Instance.PlayerRPC<PlayerWearEquipRequest>(2029, request, (date, eData) =>
+		MyNetwork.Instance.PlayerRPC<PlayerWearEquipRequest>(ReqType.PLAYER_WEAR_EQUIP, request, (date, eData) =>
 		{
 			if (eData == 0)
 			{

@@ -10,7 +10,7 @@ public class OperPlayerWorldExplore
         request.MapId = mapId;
         request.Pos = pos;
 
-        MyNetwork.Instance.PlayerRPC(2008, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_WORLD_EXPLORE, request, (date, eData) =>
         {
             if(callback != null)
             {

@@ -9,7 +9,7 @@ public class OperPlayerWorldFly
         request.MapId = mapId;
         request.Pos = pos;
 
-        MyNetwork.Instance.PlayerRPC(2011, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_WORLD_FLY, request, (date, eData) =>
         {
 
         });

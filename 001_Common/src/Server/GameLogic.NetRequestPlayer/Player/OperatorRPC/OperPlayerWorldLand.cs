@@ -9,7 +9,7 @@ public class OperPlayerWorldLand
         request.MapId = mapId;
         request.Pos = pos;
 
-        MyNetwork.Instance.PlayerRPC(2013, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_WORLD_LAND, request, (date, eData) =>
         {
 
         });

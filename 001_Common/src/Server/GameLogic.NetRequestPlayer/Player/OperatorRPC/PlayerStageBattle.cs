@@ -10,7 +10,7 @@ public class OperPlayerStageBattle
         request.EntityId = stageId;
         request.Pos = pos;
 
-        MyNetwork.Instance.PlayerRPC(2009, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_STAGE_BATTLE, request, (date, eData) =>
         {
 
         });

@@ -8,7 +8,7 @@ public class OperPlayerStageTouch
         request.MapId = mapId;
         request.EntityId = stageId;
 
-        MyNetwork.Instance.PlayerRPC(2010, request, (date, eData) =>
+        MyNetwork.Instance.PlayerRPC(ReqType.PLAYER_STAGE_TOUCH, request, (date, eData) =>
         {
 
         });

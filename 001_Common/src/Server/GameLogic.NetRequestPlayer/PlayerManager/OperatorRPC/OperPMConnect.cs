@@ -11,7 +11,7 @@ public class OperPMConnect
         request.Cookie = cookie;
         request.Version = version;
 
-        MyNetwork.Instance.PlayerManagerRpc(3000, request, (date, eData) =>
+        MyNetwork.Instance.PlayerManagerRpc(ReqType.PM_CONNECT, request, (date, eData) =>
         {
             LogUtils.Info(string.Format("OperPMConnect response, {0}", eData));
             if(callback != null)
