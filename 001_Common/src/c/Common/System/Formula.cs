@@ -372,21 +372,21 @@ namespace Common
         {
             if (string.IsNullOrEmpty(name))
             {
-                return 1148;
+                return ErrCode.PLAYER_NAME_NOT_EMPTY;
             }
             if (name.Length > 32)
             {
-                return 1149;
+                return ErrCode.PLAYER_NAME_TOO_LONG;
             }
             if (name.Contains(" "))
             {
-                return 1150;
+                return ErrCode.PLAYER_NAME_TOO_ILLEGAL;
             }
             string patten = @"[`~!@#$^&*()=|{}':%;',\[\].<>/?~！@#￥……&*（）——|{}【】‘；：”“'。，、？]";
             Regex rg = new Regex(patten);
             if (rg.IsMatch(name))
             {
-                return 1150;
+                return ErrCode.PLAYER_NAME_TOO_ILLEGAL;
             }
             return 0;
         }
