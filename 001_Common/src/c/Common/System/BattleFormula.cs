@@ -429,22 +429,22 @@ namespace Common
             float attackPercent = GetProp(equipsProps, PropType.AttackPercent);
             if (attackPercent != 0)
             {
-                int maxHp = GetRawProp(baseProps, PropType.Attack);
-                equipsProps[PropType.Attack] = (equipsProps.TryGetValue(PropType.Attack, out int added) ? added : 0) + (int)(maxHp * attackPercent);
+                int baseAttack = GetRawProp(baseProps, PropType.Attack);
+                equipsProps[PropType.Attack] = (equipsProps.TryGetValue(PropType.Attack, out int added) ? added : 0) + (int)(baseAttack * attackPercent);
                 equipsProps.Remove(PropType.AttackPercent);
             }
             float defencePercent = GetProp(equipsProps, PropType.DefencePercent);
             if (defencePercent != 0)
             {
-                int maxHp = GetRawProp(baseProps, PropType.Defence);
-                equipsProps[PropType.Defence] = (equipsProps.TryGetValue(PropType.Defence, out int added) ? added : 0) + (int)(maxHp * defencePercent);
+                int baseDefence = GetRawProp(baseProps, PropType.Defence);
+                equipsProps[PropType.Defence] = (equipsProps.TryGetValue(PropType.Defence, out int added) ? added : 0) + (int)(baseDefence * defencePercent);
                 equipsProps.Remove(PropType.DefencePercent);
             }
             float speedPercent = GetProp(equipsProps, PropType.SpeedPercent);
             if (speedPercent != 0)
             {
-                int maxHp = GetRawProp(baseProps, PropType.Speed);
-                equipsProps[PropType.Speed] = (equipsProps.TryGetValue(PropType.Speed, out int added) ? added : 0) + (int)(maxHp * speedPercent);
+                int baseSpeed = GetRawProp(baseProps, PropType.Speed);
+                equipsProps[PropType.Speed] = (equipsProps.TryGetValue(PropType.Speed, out int added) ? added : 0) + (int)(baseSpeed * speedPercent);
                 equipsProps.Remove(PropType.SpeedPercent);
             }
             return AddProps(baseProps, equipsProps);
