@@ -158,9 +158,9 @@ namespace Common
 
         public Vector3 CalcPos()
         {
-            float passN = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
-            int index = CalcPathIndex(passN);
-            float passLen = Speed * passN;
+            float passTime = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
+            int index = CalcPathIndex(passTime);
+            float passLen = Speed * passTime;
             if (index == Path.Count - 1 || passLen == 0)
             {
                 return Path[index];
@@ -172,8 +172,8 @@ namespace Common
 
         public Quaternion CalcRot()
         {
-            float passN = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
-            int index = CalcPathIndex(passN);
+            float passTime = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
+            int index = CalcPathIndex(passTime);
             if (EndAngle >= 0 && index == Path.Count - 1)
             {
                 return Quaternion.AngleAxis(EndAngle, Vector3.up);

@@ -126,11 +126,11 @@ namespace Common
                         break;
                 }
             }
-            ActionRuntimeData action1 = new ActionRuntimeData();
-            action1.Type = action.ActionType;
-            action1.EntityClassId = action.Entity.ClassId;
-            action1.EntityId = action.Entity.Id;
-            ActionDatasAdd(action.Entity.Id, action1);
+            ActionRuntimeData actionData = new ActionRuntimeData();
+            actionData.Type = action.ActionType;
+            actionData.EntityClassId = action.Entity.ClassId;
+            actionData.EntityId = action.Entity.Id;
+            ActionDatasAdd(action.Entity.Id, actionData);
             action.ApplyId = Entity.Id;
             Container.AddEntity(action.Entity);
             if (OnActionStart != null)
