@@ -141,7 +141,7 @@ namespace Common
         {
             if (time < 0)
             {
-                time = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
+                time = TimeManager.Instance.CalcTimeElapsed(StartTime);
             }
             float passLen = Speed * time;
             for (int i = 1; i < LengthList.Count; i++)
@@ -158,7 +158,7 @@ namespace Common
 
         public Vector3 CalcPos()
         {
-            float passTime = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
+            float passTime = TimeManager.Instance.CalcTimeElapsed(StartTime);
             int index = CalcPathIndex(passTime);
             float passLen = Speed * passTime;
             if (index == Path.Count - 1 || passLen == 0)
@@ -172,7 +172,7 @@ namespace Common
 
         public Quaternion CalcRot()
         {
-            float passTime = (float) TimeManager.Instance.CalcTimeElapsed(StartTime);
+            float passTime = TimeManager.Instance.CalcTimeElapsed(StartTime);
             int index = CalcPathIndex(passTime);
             if (EndAngle >= 0 && index == Path.Count - 1)
             {

@@ -174,7 +174,7 @@ namespace Common
                     }
 
                     var predictValue = CalcPredictValue(newPos, endPos, bodyRanges, preciseTarget);
-                    var newNode = new AStarNode(newPos, node.Value + System.Convert.ToSingle(ConnectPosDist),
+                    var newNode = new AStarNode(newPos, node.Value + ConnectPosDist,
                         predictValue, node);
                     
                     nodes.Add(newNode);
