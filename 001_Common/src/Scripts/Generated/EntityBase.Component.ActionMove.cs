@@ -166,8 +166,7 @@ namespace Common
                 return Path[index];
             }
             float scale = (passLen - LengthList[index]) / (LengthList[index + 1] - LengthList[index]);
-            var pos = Vector3.Lerp(Path[index], Path[index + 1], scale);
-            return pos;
+            return Vector3.Lerp(Path[index], Path[index + 1], scale);
         }
 
         public Quaternion CalcRot()
@@ -185,8 +184,7 @@ namespace Common
             index = Math.Min(Path.Count - 2, index);
             var dir = Path[index + 1] - Path[index];
             dir.y = 0;
-            var rot = Quaternion.LookRotation(dir);
-            return rot;
+            return Quaternion.LookRotation(dir);
         }
 
         private void CalcLengthList()
