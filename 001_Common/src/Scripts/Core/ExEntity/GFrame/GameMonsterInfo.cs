@@ -13,7 +13,7 @@ namespace Common {
 		[Key(1)] public Pos2d Pos;
 		[Key(2)] public Direction Rot = Direction.Left;
 		[Key(3)] public float LevelAdd;
-		[Key(4)] public int Faction = 127;
+		[Key(4)] public int Faction = Const.MonsterFaction;
 
 		public override ushort GetOpCode() {
 			return (ushort)Opcode.GameMonsterInfo;
