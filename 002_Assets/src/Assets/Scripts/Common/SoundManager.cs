@@ -16,10 +16,10 @@ public class SoundManager : MonoBehaviour
 		Instance = this;
 	}
 
-	private void UpdateVolume()
+	private void UpdateVolume(AudioSource source)
 	{
-		myAudioSource.volume = myVolume;
-		myAudioSource.enabled = myAudioSource.volume > 0;
+		source.volume = myVolume;
+		source.enabled = source.volume > 0;
 	}
 
 	void OnDestroy()
@@ -43,8 +43,7 @@ public class SoundManager : MonoBehaviour
 			return;
 
 		myVolume = volume;
-		source.volume = myVolume;
-		source.enabled = source.volume > 0;
+		UpdateVolume(source);
 		source.clip = clip;
 		source.loop = loop;
 		if (source.enabled)
@@ -54,6 +53,6 @@ public class SoundManager : MonoBehaviour
 	public void Stop()
 	{
 		myVolume = 0;
-		UpdateVolume();
+		UpdateVolume(myAudioSource);
 	}
 }
