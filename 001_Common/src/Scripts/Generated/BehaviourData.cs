@@ -160,7 +160,7 @@ namespace Common
     public class PlayerStageSubmitRequest : RequestData
     {
         [Key(0)]
-        public int MapId;
+        public long MapId;
         [Key(1)]
         public int EntityId;
         [Key(2)]
